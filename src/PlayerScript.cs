@@ -1630,7 +1630,7 @@ public class PlayerScript : MonoBehaviour
 					GameControl.fade = 1;
 					if (GameControl.nextstep == "gameover")
 					{
-						GameControl.scene = "Menu";
+						GameControl.menu = "Menu";
 					}
 				}
 				Vector3 hudPosition = HUD.transform.position;
@@ -1645,7 +1645,7 @@ public class PlayerScript : MonoBehaviour
 					GameControl.fade = 1;
 					if (GameControl.nextstep == "gameover")
 					{
-						GameControl.scene = "Menu";
+						GameControl.menu = "Menu";
 					}
 				}
 			}
