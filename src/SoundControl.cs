@@ -231,8 +231,8 @@ public class SoundControl : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        // Runs once, on the first LateUpdate; both branches are empty, so it only walks sn and
-        // audios for indices 0 to 99, which requires both arrays to hold at least 100 entries.
+        // Runs once, on the first LateUpdate: loads the clips that the level's scripts asked for in
+        // sn and lets go of the others; sn and audios must hold at least 100 entries.
         if (soundlist == 1)
         {
             soundlist = 0;
@@ -240,9 +240,11 @@ public class SoundControl : MonoBehaviour
             {
                 if (GameControl.sn[i] == 1 && !(bool)audios[i])
                 {
+                    audios[i] = (AudioClip)Resources.Load(soundfiles[i]);
                 }
                 if (GameControl.sn[i] == 0 && (bool)audios[i])
                 {
+                    audios[i] = null;
                 }
             }
         }

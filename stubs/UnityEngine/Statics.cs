@@ -102,6 +102,12 @@ namespace UnityEngine
         public static bool autorotateToLandscapeLeft, autorotateToLandscapeRight, autorotateToPortrait, autorotateToPortraitUpsideDown;
     }
 
+    // The game's resources (its sound files) are not here: a load gives a blank clip of that name.
+    public static class Resources
+    {
+        public static Object Load(string path) { return new AudioClip { name = path }; }
+    }
+
     public static class SystemInfo
     {
         public static string deviceModel = "Android phone";

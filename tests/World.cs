@@ -1,0 +1,104 @@
+// Builds the scene objects that the scripts look up, as a scene load would, for the tests.
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public static class World
+{
+    // Empties the world and gives every script's statics (GameControl's among them) their first values.
+    public static Camera Reset()
+    {
+        Host.Clear();
+        foreach (Type t in typeof(GameControl).Assembly.GetTypes())
+            if (t.TypeInitializer != null && !t.IsGenericTypeDefinition) t.TypeInitializer.Invoke(null, null);
+        GameObject cam = Obj("Main Camera", 0, 0, "MainCamera");
+        cam.transform.position = new Vector3(0, 0, -10);
+        cam.AddComponent<AudioSource>();
+        return cam.AddComponent<Camera>();
+    }
+
+    public static GameObject Obj(string name, float x = 0, float y = 0, string tag = null)
+    {
+        GameObject g = new GameObject(name);
+        g.transform.position = new Vector3(x, y, 0);
+        if (tag != null) g.tag = tag;
+        return g;
+    }
+
+    public static BoxCollider Box(string name, float x, float y, float w = 1, float h = 1, string tag = null)
+    {
+        BoxCollider b = Obj(name, x, y, tag).AddComponent<BoxCollider>();
+        b.size = new Vector3(w, h, 1);
+        return b;
+    }
+
+    // An object with a sprite and the script T, its public fields wired; a prefab is kept out of play.
+    public static T Add<T>(string name, float x = 0, float y = 0, bool prefab = false) where T : MonoBehaviour, new()
+    {
+        GameObject g = Obj(name, x, y);
+        g.AddComponent<PackedSprite>();
+        T script = g.AddComponent<T>();
+        Wire(script);
+        g.active = !prefab;
+        return script;
+    }
+
+    public static GameObject Prefab<T>() where T : MonoBehaviour, new() { return Add<T>(typeof(T).Name, 0, 0, true).gameObject; }
+
+    // Fills each empty public field as a scene would: sprites, clips, objects and arrays of them.
+    public static void Wire(MonoBehaviour b)
+    {
+        foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (f.GetValue(b) != null) continue;
+            Vector3 at = b.transform.position;
+            Type t = f.FieldType;
+            if (t == typeof(PackedSprite))
+                f.SetValue(b, f.Name == "sprite" && b.GetComponent<PackedSprite>() != null ? b.GetComponent<PackedSprite>() : Sprite(f.Name, at));
+            else if (t == typeof(PackedSprite[]))
+            {
+                var a = new PackedSprite[20];
+                for (int i = 0; i < a.Length; i++) a[i] = Sprite(f.Name + i, at);
+                f.SetValue(b, a);
+            }
+            else if (t == typeof(AudioClip)) f.SetValue(b, new AudioClip { name = f.Name });
+            else if (t == typeof(AudioClip[]))
+            {
+                var a = new AudioClip[110];
+                for (int i = 0; i < a.Length; i++) a[i] = new AudioClip { name = f.Name + i };
+                f.SetValue(b, a);
+            }
+            else if (t == typeof(GameObject)) { GameObject g = Obj(f.Name, at.x, at.y); g.AddComponent<AudioSource>(); f.SetValue(b, g); }
+            else if (t == typeof(GameObject[])) f.SetValue(b, new GameObject[20]);
+            else if (t == typeof(Camera)) f.SetValue(b, Camera.main);
+        }
+    }
+
+    static PackedSprite Sprite(string name, Vector3 at) { return Obj(name, at.x, at.y).AddComponent<PackedSprite>(); }
+
+    // "SoundC" with its SoundControl and the prefabs of its pools, each with its effect script.
+    public static SoundControl Sound()
+    {
+        GameObject g = Obj("SoundC");
+        g.AddComponent<AudioSource>();
+        SoundControl sc = g.AddComponent<SoundControl>();
+        GameObject source = Obj("source");
+        source.AddComponent<AudioSource>();
+        source.active = false;
+        sc.source = source;
+        sc.gold = Prefab<FXgold>(); sc.flamm = Prefab<FXflamm>(); sc.fxpolar = Prefab<FXonce>();
+        sc.firebl = Prefab<FireballLeft>(); sc.firebr = Prefab<FireballRight>(); sc.magma = Prefab<eMagma>();
+        sc.batfireobj = Prefab<FXbatfire>(); sc.cocoL = Prefab<FXcocoL>(); sc.cocoR = Prefab<FXcocoR>();
+        sc.watersplash = Prefab<FXonce>(); sc.smokefx = Prefab<FXsmoke>(); sc.fxrebirth = Prefab<FXrebirth>();
+        sc.fxball = Prefab<FXball>();
+        Wire(sc);
+        sc.audios = new AudioClip[110];
+        return sc;
+    }
+
+    // Delivers a trigger message from an object of the given tag, as the engine would.
+    public static void Touch(Component target, string message, string tag, float x = 0, float y = 0)
+    {
+        target.gameObject.SendMessage(message, Box(tag, x, y, 1, 1, tag));
+    }
+}
