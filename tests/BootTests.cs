@@ -5,7 +5,7 @@ public class BootTests
 {
     static firstload Boot()
     {
-        Host.Clear();
+        World.Reset();
         GameObject boot = new GameObject("GameControl");
         boot.AddComponent<GameControl>();
         boot.AddComponent<init>();

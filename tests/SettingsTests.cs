@@ -6,7 +6,7 @@ public class SettingsTests
     [Fact]
     public void SavedRecordReadsBack()
     {
-        Host.Clear();
+        World.Reset();
         GameControl.language = 3; GameControl.controler = -1; GameControl.locked[4] = 0;
         GameControl.hsnames[2] = "abc"; GameControl.hsscores[2] = 4321; GameControl.version = 1.5f;
         SystemManager.savedata();
@@ -25,7 +25,7 @@ public class SettingsTests
     [Fact]
     public void NoRecordSetsExistsToZero()
     {
-        Host.Clear();
+        World.Reset();
         GameControl.exists = 1;
         SystemManager.loaddata();
         Assert.Equal(0, GameControl.exists);

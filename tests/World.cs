@@ -1,16 +1,31 @@
 // Builds the scene objects that the scripts look up, as a scene load would, for the tests.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public static class World
 {
-    // Empties the world and gives every script's statics (GameControl's among them) their first values.
+    static readonly List<(FieldInfo, object)> firstValues = new List<(FieldInfo, object)>();
+
+    // Keeps the first values of the scripts' statics (GameControl's among them), before any test runs.
+    [ModuleInitializer]
+    internal static void KeepFirstValues()
+    {
+        foreach (Type t in typeof(GameControl).Assembly.GetTypes())
+            if (t.Namespace != "UnityEngine" && !t.IsGenericTypeDefinition)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (!f.IsLiteral && !f.IsInitOnly) firstValues.Add((f, Copy(f.GetValue(null))));
+    }
+
+    static object Copy(object v) { return v is System.Array a ? a.Clone() : v; }
+
+    // Empties the world and gives every script's statics their first values again.
     public static Camera Reset()
     {
         Host.Clear();
-        foreach (Type t in typeof(GameControl).Assembly.GetTypes())
-            if (t.TypeInitializer != null && !t.IsGenericTypeDefinition) t.TypeInitializer.Invoke(null, null);
+        foreach ((FieldInfo f, object v) in firstValues) f.SetValue(null, Copy(v));
         GameObject cam = Obj("Main Camera", 0, 0, "MainCamera");
         cam.transform.position = new Vector3(0, 0, -10);
         cam.AddComponent<AudioSource>();
@@ -95,6 +110,37 @@ public static class World
         sc.audios = new AudioClip[110];
         return sc;
     }
+
+    public static void Frames(int n, float seconds = 0.02f)
+    {
+        for (int i = 0; i < n; i++) Host.Frame(seconds);
+    }
+
+    // Runs frames until a level is asked for, as the engine would then switch scenes; gives its name.
+    public static string UntilLevel(int most = 300)
+    {
+        for (int i = 0; i < most && Application.loadedLevelName == ""; i++) Host.Frame(0.02f);
+        return Application.loadedLevelName;
+    }
+
+    // The screen point over a place in the world, for the main camera as it stands.
+    public static Vector2 ScreenPoint(Vector3 at)
+    {
+        Camera c = Camera.main;
+        Vector3 p = c.transform.position;
+        float h = c.orthographicSize, w = h * Screen.width / Screen.height;
+        return new Vector2((at.x - p.x) / (2 * w) * Screen.width + Screen.width / 2f, (at.y - p.y) / (2 * h) * Screen.height + Screen.height / 2f);
+    }
+
+    // Fire1 released with the mouse over a place, for one frame.
+    public static void Click(Vector3 at)
+    {
+        Input.mousePosition = ScreenPoint(at);
+        Input.buttonsUp.Add("Fire1");
+        Host.Frame(0.02f);
+    }
+
+    public static void Click(string button) { Click(GameObject.Find(button).transform.position); }
 
     // Delivers a trigger message from an object of the given tag, as the engine would.
     public static void Touch(Component target, string message, string tag, float x = 0, float y = 0)
