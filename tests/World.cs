@@ -111,6 +111,15 @@ public static class World
         return sc;
     }
 
+    // "GUIgame" with its GUIsprites, the bonus crystals' prefab among its sprites.
+    public static GUIsprites Gui()
+    {
+        GUIsprites gs = Obj("GUIgame").AddComponent<GUIsprites>();
+        gs.bonuscrysxxl = Prefab<FXbonuscrystals>().GetComponent<PackedSprite>();
+        Wire(gs);
+        return gs;
+    }
+
     public static void Frames(int n, float seconds = 0.02f)
     {
         for (int i = 0; i < n; i++) Host.Frame(seconds);
