@@ -54,7 +54,7 @@ public class HudTests
         again.gameObject.AddComponent<Renderer>();
         Host.Frame(0.02f);
         Assert.False(first.renderer.enabled);
-        World.Touch(first, "OnTriggerEnter", "Player");
+        World.Trigger(first, "OnTriggerEnter", "Player");
         Assert.False(first.gameObject.active);
         Host.Frame(0.02f);
         Assert.Equal(4, gs.messages.lastAnim);
@@ -63,7 +63,7 @@ public class HudTests
         World.Frames(500);
         Assert.True(gs.messages.hidden);
         Assert.Equal(0, GameControl.showmessage);
-        World.Touch(again, "OnTriggerEnter", "Player");
+        World.Trigger(again, "OnTriggerEnter", "Player");
         Assert.Equal(0, GameControl.showmessage);
         Assert.True(again.gameObject.active);
     }
@@ -82,7 +82,7 @@ public class HudTests
         SoundControl sc = GameObject.Find("SoundC").GetComponent<SoundControl>();
         NextLevel exit = Exit();
         GameControl.chapter = 2; GameControl.crystals = 3; GameControl.score = 100; GameControl.isground = 1;
-        World.Touch(exit, "OnTriggerStay", "Player");
+        World.Trigger(exit, "OnTriggerStay", "Player");
         Assert.Equal(1, GameControl.countcrystals);
         Assert.Equal(sc.music[2], sc.source0.audio.lastPlayed);
         Assert.False(exit.gameObject.active);
@@ -105,7 +105,7 @@ public class HudTests
         Level();
         NextLevel exit = Exit();
         GameControl.isground = 0;
-        World.Touch(exit, "OnTriggerStay", "Player");
+        World.Trigger(exit, "OnTriggerStay", "Player");
         Assert.Equal(0, GameControl.countcrystals);
         Assert.True(exit.gameObject.active);
     }

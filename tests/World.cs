@@ -151,8 +151,21 @@ public static class World
 
     public static void Click(string button) { Click(GameObject.Find(button).transform.position); }
 
+    // A finger on the screen over a button, in one phase, for one frame.
+    public static void Finger(string button, TouchPhase phase = TouchPhase.Began, int id = 1)
+    {
+        Finger(GameObject.Find(button).transform.position, phase, id);
+    }
+
+    public static void Finger(Vector3 at, TouchPhase phase, int id = 1)
+    {
+        Input.touches = new[] { new UnityEngine.Touch { fingerId = id, position = ScreenPoint(at), phase = phase } };
+        Host.Frame(0.02f);
+        Input.touches = new UnityEngine.Touch[0];
+    }
+
     // Delivers a trigger message from an object of the given tag, as the engine would.
-    public static void Touch(Component target, string message, string tag, float x = 0, float y = 0)
+    public static void Trigger(Component target, string message, string tag, float x = 0, float y = 0)
     {
         target.gameObject.SendMessage(message, Box(tag, x, y, 1, 1, tag));
     }
