@@ -86,6 +86,7 @@ public static class World
             else if (t == typeof(GameObject)) { GameObject g = Obj(f.Name, at.x, at.y); g.AddComponent<AudioSource>(); f.SetValue(b, g); }
             else if (t == typeof(GameObject[])) f.SetValue(b, new GameObject[20]);
             else if (t == typeof(Camera)) f.SetValue(b, Camera.main);
+            else if (t == typeof(AudioSource)) f.SetValue(b, Obj(f.Name, at.x, at.y).AddComponent<AudioSource>());
         }
     }
 
