@@ -166,8 +166,10 @@ public static class World
     }
 
     // Delivers a trigger message from an object of the given tag, as the engine would.
-    public static void Trigger(Component target, string message, string tag, float x = 0, float y = 0)
+    public static GameObject Trigger(Component target, string message, string tag, float x = 0, float y = 0)
     {
-        target.gameObject.SendMessage(message, Box(tag, x, y, 1, 1, tag));
+        GameObject other = Obj(tag, x, y, tag);
+        target.gameObject.SendMessage(message, other.AddComponent<Collider>());
+        return other;
     }
 }
