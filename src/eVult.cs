@@ -214,7 +214,7 @@ public class eVult : MonoBehaviour {
 			this.enabled = true;
 		if (GameControl.freeze == 0) {
 			if (other.gameObject.tag == "Player")
-				if (GameControl.py > transform.position.y + 2 || GameControl.rv < 0.5f) {
+				if (GameControl.py > transform.position.y + 2 && GameControl.rv < 0.5f) {
 					sc.flame(transform.position.x, transform.position.y + 1);
 					sc.sfx(4, transform.position.x, transform.position.y - 1);
 					GameControl.onenem = 1;

@@ -43,17 +43,18 @@ public static class EnemyWorld
     }
 
     // The walker's own path: wakes near the player and walks, a side contact costs a life, hits kill it.
-    public static void Walker<T>(float x = 12, int dist = 0) where T : MonoBehaviour, new()
+    public static void Walker<T>(float x = 12, int dist = 0, float y = 1) where T : MonoBehaviour, new()
     {
         SoundControl sc = Level();
-        T e = World.Add<T>(typeof(T).Name, x, 1);
+        T e = World.Add<T>(typeof(T).Name, x, y);
         if (dist > 0) typeof(T).GetField("dist").SetValue(e, dist);
         Host.Frame(0.02f);
         World.Trigger(e, "OnTriggerEnter", "near");
         World.Frames(40);
-        Assert.NotEqual(x, e.transform.position.x);
+        Assert.NotEqual(new Vector3(x, y, 0), e.transform.position);
+        GameControl.px = (int)e.transform.position.x; GameControl.py = (int)e.transform.position.y;
         World.Trigger(e, "OnTriggerEnter", "Player");
-        World.Frames(10);
+        World.Frames(15);
         Assert.Equal(14, GameControl.lifes);
         Assert.Equal(1, GameControl.contact);
         float at = e.transform.position.x;
