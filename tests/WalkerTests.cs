@@ -13,4 +13,20 @@ public class WalkerTests
     [Fact] public void Goldbug() { EnemyWorld.Walker<eGoldbug>(); }
     [Fact] public void Spider() { EnemyWorld.Walker<eSpider>(6); }
     [Fact] public void Monkey() { EnemyWorld.Walker<eMonkey>(); }
+
+    [Fact]
+    public void MonkeyThrowsCoconuts()
+    {
+        SoundControl sc = EnemyWorld.Level(0, 1);
+        eMonkey e = EnemyWorld.Enemy<eMonkey>(8);
+        e.dist = 3;
+        e.sprite.animationLength = 1;
+        for (int i = 0; i < 600 && sc.newcocoL[0] == null; i++) Host.Frame(0.02f);
+        GameObject coco = System.Array.Find(sc.newcocoL, c => c != null && c.transform.position.x > -100);
+        Assert.NotNull(coco);
+        World.Trigger(coco.transform, "OnTriggerEnter", "near");
+        float x = coco.transform.position.x;
+        World.Frames(3);
+        Assert.True(coco.transform.position.x < x);
+    }
 }
