@@ -3,19 +3,10 @@ using Xunit;
 
 public class HudTests
 {
-    static GUIsprites Level()
-    {
-        World.Reset();
-        World.Sound();
-        GUIsprites gs = World.Gui();
-        Host.Frame(0.02f);
-        return gs;
-    }
-
     [Fact]
     public void NumbersWeaponAndMagicAreDrawn()
     {
-        GUIsprites gs = Level();
+        GUIsprites gs = World.Level();
         GameControl.crystals = 42; gs.Updatecrystals();
         Assert.Equal("4", gs.crys[0].lastAnim);
         Assert.Equal("2", gs.crys[1].lastAnim);
@@ -45,7 +36,7 @@ public class HudTests
     [Fact]
     public void TutorialMessageShowsOnce()
     {
-        GUIsprites gs = Level();
+        GUIsprites gs = World.Level();
         MessageTrigger first = World.Obj("msg").AddComponent<MessageTrigger>();
         first.gameObject.AddComponent<Renderer>();
         first.message = 4;
@@ -78,7 +69,7 @@ public class HudTests
     [Fact]
     public void LevelExitCountsCrystalsAndOpensTheNextChapter()
     {
-        GUIsprites gs = Level();
+        GUIsprites gs = World.Level();
         SoundControl sc = GameObject.Find("SoundC").GetComponent<SoundControl>();
         NextLevel exit = Exit();
         GameControl.chapter = 2; GameControl.crystals = 3; GameControl.score = 100; GameControl.isground = 1;
@@ -102,7 +93,7 @@ public class HudTests
     [Fact]
     public void ExitInTheAirStartsNothing()
     {
-        Level();
+        World.Level();
         NextLevel exit = Exit();
         GameControl.isground = 0;
         World.Trigger(exit, "OnTriggerStay", "Player");
@@ -113,10 +104,10 @@ public class HudTests
     [Fact]
     public void FadeLeadsToGameOverOrTheMenu()
     {
-        Level();
+        World.Level();
         GameControl.nextstep = "gameover"; GameControl.fade = 1; GameControl.fader = 0;
         Assert.Equal("gameover", World.UntilLevel());
-        Level();
+        World.Level();
         GameControl.language = 3;
         GameControl.nextstep = "gameoverfrompause"; GameControl.fade = 1; GameControl.fader = 0;
         Assert.Equal("mainFR", World.UntilLevel());

@@ -3,15 +3,6 @@ using Xunit;
 
 public class PickupTests
 {
-    static GUIsprites Level()
-    {
-        World.Reset();
-        World.Sound();
-        GUIsprites gs = World.Gui();
-        Host.Frame(0.02f);
-        return gs;
-    }
-
     static Bonuspickup Pickup(int typ)
     {
         Bonuspickup b = World.Add<Bonuspickup>("bonus" + typ, 5, 3);
@@ -23,7 +14,7 @@ public class PickupTests
     [Fact]
     public void EachBonusTypeGivesWhatItSays()
     {
-        GUIsprites gs = Level();
+        GUIsprites gs = World.Level();
         Bonuspickup first = Pickup(1);
         World.Trigger(first, "OnTriggerEnter", "Player");
         Assert.Equal(50, GameControl.fireball);
@@ -55,7 +46,7 @@ public class PickupTests
     [Fact]
     public void PickupTouchedByAnotherGivesNothing()
     {
-        Level();
+        World.Level();
         Bonuspickup b = Pickup(8);
         World.Trigger(b, "OnTriggerEnter", "enemy");
         World.Frames(60);
@@ -66,7 +57,7 @@ public class PickupTests
     [Fact]
     public void CrystalCountsOnceAndGoldWithinReachScores()
     {
-        GUIsprites gs = Level();
+        GUIsprites gs = World.Level();
         Crystaldestroy c = World.Add<Crystaldestroy>("crystal", 5, 3);
         Host.Frame(0.02f);
         World.Trigger(c, "OnTriggerEnter", "near");

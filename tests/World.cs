@@ -121,6 +121,16 @@ public static class World
         return gs;
     }
 
+    // A level's HUD and sound, started.
+    public static GUIsprites Level()
+    {
+        Reset();
+        Sound();
+        GUIsprites gs = Gui();
+        Host.Frame(0.02f);
+        return gs;
+    }
+
     public static void Frames(int n, float seconds = 0.02f)
     {
         for (int i = 0; i < n; i++) Host.Frame(seconds);

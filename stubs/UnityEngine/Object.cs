@@ -100,8 +100,6 @@ namespace UnityEngine
             all.Add(this);
         }
 
-        public GameObject() : this("New Game Object") { }
-
         public Transform transform { get { return GetComponent<Transform>(); } }
         public GameObject gameObject { get { return this; } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
