@@ -58,11 +58,7 @@ public class BossTests
     {
         EnemyWorld.Level(0, 1);
         GameObject door = World.Obj("finaldoor", 10, 0);
-        eGargoyle boss = World.Add<eGargoyle>("gargoyle", 10, 5);
-        boss.gfire = World.Prefab<FXgblastL>();
-        boss.dummy.transform.position = new Vector3(8, 4, 0);
-        Host.Frame(0.02f);
-        World.Trigger(boss, "OnTriggerEnter", "near");
+        eGargoyle boss = EnemyWorld.Enemy<eGargoyle>(10, 5, t => { t.gfire = World.Prefab<FXgblastL>(); t.dummy.transform.position = new Vector3(8, 4, 0); });
         World.Frames(5);
         GameObject shot = boss.garfire[0];
         Assert.Equal(8, shot.transform.position.x);

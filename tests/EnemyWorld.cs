@@ -15,9 +15,11 @@ public static class EnemyWorld
         return sc;
     }
 
-    public static T Enemy<T>(float x, float y = 1) where T : MonoBehaviour, new()
+    // The script placed and wired, setup doing what the scene sets on it, started and woken by "near".
+    public static T Enemy<T>(float x, float y = 1, System.Action<T> setup = null) where T : MonoBehaviour, new()
     {
         T e = World.Add<T>(typeof(T).Name, x, y);
+        if (setup != null) setup(e);
         Host.Frame(0.02f);
         World.Trigger(e, "OnTriggerEnter", "near");
         return e;
@@ -46,10 +48,7 @@ public static class EnemyWorld
     public static void Walker<T>(float x = 12, int dist = 0, float y = 1) where T : MonoBehaviour, new()
     {
         SoundControl sc = Level();
-        T e = World.Add<T>(typeof(T).Name, x, y);
-        if (dist > 0) typeof(T).GetField("dist").SetValue(e, dist);
-        Host.Frame(0.02f);
-        World.Trigger(e, "OnTriggerEnter", "near");
+        T e = Enemy<T>(x, y, t => { if (dist > 0) typeof(T).GetField("dist").SetValue(t, dist); });
         World.Frames(40);
         Assert.NotEqual(new Vector3(x, y, 0), e.transform.position);
         GameControl.px = (int)e.transform.position.x; GameControl.py = (int)e.transform.position.y;

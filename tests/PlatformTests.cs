@@ -145,10 +145,7 @@ public class PlatformTests
     {
         Level();
         World.Box("log", 0, 1, 4, 1, boxTag);
-        T log = World.Add<T>(typeof(T).Name, 0, 1);
-        if (setup != null) setup(log);
-        Host.Frame(0.02f);
-        World.Trigger(log, "OnTriggerEnter", "near");
+        T log = EnemyWorld.Enemy<T>(0, 1, setup);
         World.Frames(20);
         Transform fall = ((PackedSprite)typeof(T).GetField("fall").GetValue(log)).transform;
         Assert.NotEqual(1, fall.position.y);

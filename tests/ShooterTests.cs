@@ -30,10 +30,7 @@ public class ShooterTests
     public void SlugBlastFliesAtThePlayer()
     {
         EnemyWorld.Level(0, 3);
-        eSlug e = World.Add<eSlug>("slug", 8, 1);
-        e.fxslugblastL = World.Prefab<FXslugBlastL>(); e.fxslugblastR = World.Prefab<FXslugBlastR>();
-        Host.Frame(0.02f);
-        World.Trigger(e, "OnTriggerEnter", "near");
+        eSlug e = EnemyWorld.Enemy<eSlug>(8, 1, t => { t.fxslugblastL = World.Prefab<FXslugBlastL>(); t.fxslugblastR = World.Prefab<FXslugBlastR>(); });
         ShotHits(() => e.newshotL);
     }
 
@@ -41,10 +38,7 @@ public class ShooterTests
     public void FrogSpitFliesAtThePlayer()
     {
         EnemyWorld.Level(1, 4);
-        eFrog e = World.Add<eFrog>("frog", 8, 1);
-        e.fxfrogspitL = World.Prefab<FXfrogspitL>(); e.fxfrogspitR = World.Prefab<FXfrogspitR>();
-        Host.Frame(0.02f);
-        World.Trigger(e, "OnTriggerEnter", "near");
+        eFrog e = EnemyWorld.Enemy<eFrog>(8, 1, t => { t.fxfrogspitL = World.Prefab<FXfrogspitL>(); t.fxfrogspitR = World.Prefab<FXfrogspitR>(); });
         ShotHits(() => Private(e, "newshotL"));
     }
 
@@ -52,35 +46,25 @@ public class ShooterTests
     public void StoneyBlastsFlyBothWays()
     {
         EnemyWorld.Level(0, 2);
-        eStoneyLeft l = World.Add<eStoneyLeft>("stoneyL", -8, 2);
-        l.fxblast = World.Prefab<FXblastL>();
-        Host.Frame(0.02f);
-        World.Trigger(l, "OnTriggerEnter", "near");
+        eStoneyLeft l = EnemyWorld.Enemy<eStoneyLeft>(-8, 2, t => t.fxblast = World.Prefab<FXblastL>());
         ShotHits(() => l.newshot);
 
         EnemyWorld.Level(0, 2);
-        eStoneyRight r = World.Add<eStoneyRight>("stoneyR", 8, 2);
-        r.fxblast = World.Prefab<FXblastR>();
-        Host.Frame(0.02f);
-        World.Trigger(r, "OnTriggerEnter", "near");
+        eStoneyRight r = EnemyWorld.Enemy<eStoneyRight>(8, 2, t => t.fxblast = World.Prefab<FXblastR>());
         ShotHits(() => r.newshot);
     }
 
-    [Theory]
-    [InlineData(typeof(eStoney2L), 8)]
-    [InlineData(typeof(eStoney2R), -8)]
-    public void Stoney2ZapsThePlayerInFront(Type type, float x)
+    // The zap costs a life while the player stands in front of it.
+    static void Zaps<T>(float x) where T : MonoBehaviour, new()
     {
         EnemyWorld.Level(0, 2);
-        GameObject g = World.Obj(type.Name, x, 2);
-        g.AddComponent<PackedSprite>();
-        MonoBehaviour e = (MonoBehaviour)g.GetType().GetMethod("AddComponent").MakeGenericMethod(type).Invoke(g, null);
-        World.Wire(e);
-        Host.Frame(0.02f);
-        World.Trigger(e, "OnTriggerEnter", "near");
+        EnemyWorld.Enemy<T>(x, 2);
         World.Frames(20);
         Assert.Equal(14, GameControl.lifes);
     }
+
+    [Fact] public void Stoney2LZapsThePlayerInFront() { Zaps<eStoney2L>(8); }
+    [Fact] public void Stoney2RZapsThePlayerInFront() { Zaps<eStoney2R>(-8); }
 
     [Fact]
     public void BatDropsFireFromAbove()
@@ -102,10 +86,7 @@ public class ShooterTests
     public void DropsFallOnThePlayer()
     {
         EnemyWorld.Level(0, 1);
-        eDrops e = World.Add<eDrops>("drops", 0, 10);
-        e.drop = World.Prefab<eDrop>();
-        Host.Frame(0.02f);
-        World.Trigger(e, "OnTriggerEnter", "near");
+        eDrops e = EnemyWorld.Enemy<eDrops>(0, 10, t => t.drop = World.Prefab<eDrop>());
         ShotHits(() => e.newdrop);
     }
 

@@ -33,7 +33,7 @@ namespace UnityEngine
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         object v = f.GetValue(cc);
-                        if (v is System.Array a && !(v is string) && a.Rank == 1)
+                        if (v is System.Array a && a.Rank == 1)
                         {
                             a = (System.Array)a.Clone();
                             for (int i = 0; i < a.Length; i++)
