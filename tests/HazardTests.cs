@@ -54,11 +54,14 @@ public class HazardTests
     [Fact]
     public void RollingStoneRollsAndHurts()
     {
-        eRollingStone e = Hazard<eRollingStone>(10, 1);
-        // On a slope it gathers speed; the ground here is flat, so it gets the speed a slope would give.
-        typeof(eRollingStone).GetField("bspeed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(e, -6f);
-        World.Frames(20);
-        Assert.NotEqual(10, e.transform.position.x);
+        EnemyWorld.Level(0, 1);
+        World.Box("slope", 10, -1, 40, 2).transform.rotation = Quaternion.Euler(0, 0, 20);
+        eRollingStone e = EnemyWorld.Enemy<eRollingStone>(10, 1);
+        // On its own speed of 1 it would roll less than a unit; the slope speeds it up.
+        World.Frames(40);
+        float moved = e.transform.position.x - 10;
+        Assert.True(Mathf.Abs(moved) > 1);
+        GameControl.px = (int)(e.transform.position.x + 2 * System.Math.Sign(moved));
         CostsALife(e, "trigger");
     }
 

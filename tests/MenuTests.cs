@@ -26,6 +26,12 @@ public class MenuTests
         g.AddComponent<AudioSource>();
         MainMenu m = g.AddComponent<MainMenu>();
         World.Wire(m);
+        // The chapters are children of allscreens, 20 apart, as in the scene.
+        for (int i = 0; i < m.chapter.Length; i++)
+        {
+            m.chapter[i].transform.parent = m.allscreens.transform;
+            m.chapter[i].transform.localPosition = new Vector3(20 * i, 0, 0);
+        }
         foreach (PackedSprite p in new[] { m.banner1, m.banner2, m.close, m.sendafriend, m.moregames })
         {
             p.gameObject.AddComponent<BoxCollider>().size = new Vector3(3, 3, 1);
@@ -126,6 +132,7 @@ public class MenuTests
         World.Click("ButtonNextArea");
         World.Frames(25);
         Assert.Equal(1, m.stages.lastAnim);
+        Assert.InRange(m.chapter[1].transform.position.x, -0.5f, 0.5f);
         Assert.True(!m.locked.hidden && m.playstage.hidden);
         World.Click("ButtonStartgame");
         Assert.Equal(m.audios[1], m.source.audio.lastPlayed);

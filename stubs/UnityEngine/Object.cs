@@ -143,10 +143,12 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public Vector3 position;
+        // Set by the host, as a scene load does; a child follows its parent's position.
+        public Transform parent;
+        public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Quaternion rotation = new Quaternion(0, 0, 0, 1);
-        public Vector3 localPosition { get { return position; } set { position = value; } }
+        public Vector3 position { get { return parent ? parent.position + localPosition : localPosition; } set { localPosition = parent ? value - parent.position : value; } }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
         public void LookAt(Vector3 target) { rotation = Quaternion.FromToRotation(Vector3.forward, target - position); }
     }

@@ -37,7 +37,10 @@ namespace UnityEngine
                     if (!(c is BoxCollider box)) continue;
                     Vector3 s = g.transform.localScale, p = g.transform.position + box.center;
                     Vector3 half = new Vector3(Math.Abs(box.size.x * s.x), Math.Abs(box.size.y * s.y), Math.Abs(box.size.z * s.z)) / 2;
-                    float[] o = { origin.x - p.x, origin.y - p.y, origin.z - p.z }, dir = { d.x, d.y, d.z }, h = { half.x, half.y, half.z };
+                    // The ray turned into the box's frame by its rotation about z; the normal is turned back.
+                    float a = g.transform.rotation.eulerAngles.z * Mathf.Deg2Rad, cos = Mathf.Cos(a), sin = Mathf.Sin(a);
+                    Vector3 q = origin - p;
+                    float[] o = { q.x * cos + q.y * sin, q.y * cos - q.x * sin, q.z }, dir = { d.x * cos + d.y * sin, d.y * cos - d.x * sin, d.z }, h = { half.x, half.y, half.z };
                     float tmin = 0, tmax = float.PositiveInfinity;
                     int axis = -1;
                     bool inside = true, miss = false;
@@ -56,7 +59,7 @@ namespace UnityEngine
                     found = true;
                     float[] n = { 0, 0, 0 };
                     n[axis] = dir[axis] > 0 ? -1 : 1;
-                    hit = new RaycastHit { point = origin + d * tmin, distance = tmin, normal = new Vector3(n[0], n[1], n[2]), collider = box };
+                    hit = new RaycastHit { point = origin + d * tmin, distance = tmin, normal = new Vector3(n[0] * cos - n[1] * sin, n[0] * sin + n[1] * cos, n[2]), collider = box };
                 }
             }
             return found;
