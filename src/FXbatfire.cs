@@ -56,7 +56,7 @@ public class FXbatfire : MonoBehaviour {
 			if (other.gameObject.tag == "Player")
 				if (mode == 0) {
 					if (other.gameObject.transform.position.x >= transform.position.x)
-						GameControl.cdir = -1; else GameControl.cdir = 1;
+						GameControl.cdir = 1; else GameControl.cdir = -1;
 					mode = 1;
 					sprite.PlayAnim(0);
 					sc.sfx(7, transform.position.x, transform.position.y);

@@ -62,7 +62,7 @@ public class FXblastL : MonoBehaviour {
 				// Hitting the hero uses a slightly taller scale than a wall impact.
 				sprite.transform.localScale = new Vector3(-1.5f, 1.5f, 2);
 				if (GameControl.px >= transform.position.x)
-					GameControl.cdir = -1; else GameControl.cdir = 1;
+					GameControl.cdir = 1; else GameControl.cdir = -1;
 				sc.sfx(7, transform.position.x, transform.position.y);
 				GameControl.contact = 1;
 				GameControl.lifes--;

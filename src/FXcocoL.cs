@@ -114,7 +114,7 @@ public class FXcocoL : MonoBehaviour {
 			sprite.Hide(false);
 			enabled = true;
 		}
-		// loaded is cleared here so the coconut takes at most one life. It is never set back to 1.
+		// loaded is cleared here so the coconut takes at most one life per wake.
 		if (GameControl.freeze == 0 && other.gameObject.tag == "Player" && loaded == 1) {
 			loaded = 0;
 			if (!(other.gameObject.transform.position.x >= transform.position.x)) GameControl.cdir = -1; else GameControl.cdir = 1;
@@ -130,9 +130,10 @@ public class FXcocoL : MonoBehaviour {
 		if (other.gameObject.tag == "near") {
 			sprite.RevertToStatic();
 			mode = 0;
-			// Restores the starting velocity and bounce count for the next wake.
+			// Restores the starting velocity, bounce count and load for the next wake.
 			g = -6f;
 			bumps = 3;
+			loaded = 1;
 			sprite.Hide(true);
 			int off = GameControl.off;
 			Vector3 pos = transform.position;

@@ -26,6 +26,7 @@ using UnityEngine;
 				public virtual void Update()
 				{
 								Vector3 pos;
+								if(GameControl.freeze == 0)
 								if(mode == 0)
 								{
 												flip *= -1;

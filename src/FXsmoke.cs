@@ -39,7 +39,7 @@ pos.x += xr * Time.deltaTime;
 pos.y += g * Time.deltaTime;
 transform.position = pos;
 transform.localScale = new Vector3(big, big, big);
-sprite.SetColor(new Color(1,1,1,alpha));
+sprite.SetColor(new Color(GameControl.levelcol.r,GameControl.levelcol.g,GameControl.levelcol.b,alpha));
 // Parking off screen raises OnTriggerExit, which hides the sprite and disables this script.
 if(alpha < 0.02f)
 {

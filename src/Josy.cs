@@ -58,8 +58,8 @@ public class Josy : MonoBehaviour
 		// Next chatter comes 3 to 4 seconds later, since the int Range(1, 3) adds only 1 or 2.
 		// Real time keeps running while timeScale is 0.
 		timer = Time.realtimeSinceStartup + 2f + UnityEngine.Random.Range(1, 3);
-		// Int Range excludes the top, so ran is 1 to 5 and the ran == 6 branch is never reached.
-		ran = UnityEngine.Random.Range(1, 6);
+		// Int Range excludes the top, so ran is 1 to 6.
+		ran = UnityEngine.Random.Range(1, 7);
 		// lastone starts at 0, so the first pick always takes this branch. When pholonisdead is 1
 		// it then plays nothing.
 		if (ran < 3 || lastone == 0)

@@ -235,11 +235,12 @@ public class eGargoyle : MonoBehaviour
     }
     
     /// <summary>
-    /// Leaving "near" resets to dormant, so the wake sound plays again on return.
+    /// Leaving "near" resets to dormant, so the wake sound plays again on return; a death
+    /// sequence runs to its end.
     /// </summary>
     public void OnTriggerExit(Collider other)
     {
-        if (other.gameObject.tag == "near")
+        if (other.gameObject.tag == "near" && mode != 3)
         {
             mode = 0;
             enabled = false;

@@ -111,7 +111,7 @@ public class eMummy : MonoBehaviour
 					sprite.transform.rotation = spriteRot;
 				} else {
 					transform.eulerAngles = new Vector3(0, 0, -bspeed*2 - pushx);
-					isground = 1;
+					isground = 0;
 					// Gravity builds up only while airborne and resets to 0 on landing; a landing
 					// after g passes 2 plays sound 86.
 					g += GameControl.grav * Time.deltaTime;

@@ -100,7 +100,7 @@ public class ePholon : MonoBehaviour
 				
 				// After a hit sets goaway, once the knock-back decays below 0.5 the boss teleports
 				// up to about 14 units away in mode 3.
-				if(pushx < 0.5f && goaway == 1) {
+				if(Mathf.Abs(pushx) < 0.5f && goaway == 1) {
 					goaway = 0;
 					tx = transform.position.x + Random.Range(1,30)-15;
 					ty = transform.position.y + Random.Range(1,30)-15;

@@ -113,9 +113,9 @@ public class eRollingStone : MonoBehaviour {
 					g+=GameControl.grav*1.5f*Time.deltaTime;
 				}
 				zrot -= bspeed*30*Time.deltaTime;
-				// The slope of the last ground hit nudges speed, and a 1% drag per frame slows the
-				// boulder down.
-				bspeed += Quaternion.FromToRotation(Vector3.down , hit.normal).w*1.25f;
+				// The slope of the last ground hit nudges speed downhill, and a 1% drag per frame
+				// slows the boulder down.
+				bspeed += Quaternion.FromToRotation(Vector3.down , hit.normal).w*Mathf.Sign(hit.normal.x)*1.25f;
 				bspeed*=0.99f;
 				if(flip==-1) {
 					// Below 0.3 speed it stops after 15 checked frames and switches off after 25;

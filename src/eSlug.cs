@@ -74,12 +74,13 @@ public class eSlug : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// flip starts at 1 and nothing in this class changes it. That makes the flip == -1
-		// ground-follow block at the end of Update unreachable.
-		if (GameControl.freeze != 0 || flip != 1)
+		// flip alternates between 1 and -1, so the ground-follow block at the end of Update runs
+		// every other frame.
+		if (GameControl.freeze != 0)
 		{
 			return;
 		}
+		flip *= -1;
 		// Mode 0 is idle until the player comes within rad (20 units by default). OnTriggerExit
 		// resets it to 0.
 		if (mode == 0)

@@ -50,7 +50,7 @@ public class eStoneyRight : MonoBehaviour
             if (Time.realtimeSinceStartup > timer && !(newshot.transform.position.x > GameControl.off))
             {
                 timer = Time.realtimeSinceStartup + delay;
-                newshot.transform.position = transform.position + new Vector3(1f, -0.25f, 0.5f);
+                newshot.transform.position = transform.position + new Vector3(-1f, -0.25f, 0.5f);
                 sc.sfx(6, transform.position.x, transform.position.y);
             }
             // Holds fire mode while the player is within 15 units, to the left and within 10 units
@@ -108,11 +108,14 @@ public class eStoneyRight : MonoBehaviour
             {
                 sc.flame(transform.position.x, transform.position.y);
                 sc.sfx(4, transform.position.x, transform.position.y);
-                // Every projectile that hits is moved to GameControl.off, not only fireballs.
-                int num = GameControl.off;
-                Vector3 position = other.gameObject.transform.position;
-                position.x = num;
-                other.gameObject.transform.position = position;
+                // Fireballs are parked at GameControl.off for reuse rather than destroyed.
+                if (other.gameObject.tag == "fireball")
+                {
+                    int num = GameControl.off;
+                    Vector3 position = other.gameObject.transform.position;
+                    position.x = num;
+                    other.gameObject.transform.position = position;
+                }
                 sc.goldrain(3, transform.position.x, transform.position.y);
                 gameObject.active = false;
             }

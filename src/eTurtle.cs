@@ -75,7 +75,7 @@ public class eTurtle : MonoBehaviour {
      if(isground == 1){ 
       transform.position += new Vector3(-bspeed*Time.deltaTime, 0, 0);
       transform.position += new Vector3(pushx*Time.deltaTime, 0, 0);
-     } else if(dir == 1 && isground != 1) {
+     } else if(dir == -1 && isground != 1) {
       transform.position += new Vector3((pushx)*Time.deltaTime, 0, 0);
      }
    }

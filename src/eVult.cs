@@ -222,9 +222,9 @@ public class eVult : MonoBehaviour {
 				}
 				else {
 					sc.sfx(29, transform.position.x, transform.position.y);
-					// After hurting the hero the vulture switches to flying home and is pushed
-					// away from the hero.
-					mode = 3;
+					// After hurting the hero in a swoop the vulture switches to flying home and is
+					// pushed away from the hero.
+					if (adir != 0) mode = 3;
 					if (GameControl.px >= transform.position.x)
 						pushx = 8;
 					else
@@ -232,7 +232,7 @@ public class eVult : MonoBehaviour {
 					GameControl.lifes--;
 					sc.sfx(21, transform.position.x, transform.position.y);
 					if (GameControl.px >= transform.position.x)
-						GameControl.cdir = -1; else GameControl.cdir = 1;
+						GameControl.cdir = 1; else GameControl.cdir = -1;
 					GameControl.contact = 1;
 				}
 			if (other.gameObject.tag == "fire" || other.gameObject.tag == "fireball" || other.gameObject.tag == "ball") {

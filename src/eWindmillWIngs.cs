@@ -19,7 +19,7 @@ public class eWindmillWIngs : MonoBehaviour {
 				sc.sfx(74, transform.position.x, transform.position.y);
 				GameControl.lifes--;
 				if (GameControl.px >= transform.position.x)
-					GameControl.cdir = -2; else GameControl.cdir = 2;
+					GameControl.cdir = 2; else GameControl.cdir = -2;
 				GameControl.contact = 1;
 			}
 	}

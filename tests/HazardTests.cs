@@ -56,11 +56,11 @@ public class HazardTests
     {
         EnemyWorld.Level(0, 1);
         World.Box("slope", 10, -1, 40, 2).transform.rotation = Quaternion.Euler(0, 0, 20);
-        eRollingStone e = EnemyWorld.Enemy<eRollingStone>(10, 1);
-        // On its own speed of 1 it would roll less than a unit; the slope speeds it up.
+        eRollingStone e = EnemyWorld.Enemy<eRollingStone>(20, 5);
+        // On its own speed of 1 it would roll less than a unit; the slope speeds it up, downhill.
         World.Frames(40);
-        float moved = e.transform.position.x - 10;
-        Assert.True(Mathf.Abs(moved) > 1);
+        float moved = e.transform.position.x - 20;
+        Assert.True(moved < -1);
         GameControl.px = (int)(e.transform.position.x + 2 * System.Math.Sign(moved));
         CostsALife(e, "trigger");
     }

@@ -32,6 +32,12 @@ public class ShooterTests
         EnemyWorld.Level(0, 3);
         eSlug e = EnemyWorld.Enemy<eSlug>(8, 1, t => { t.fxslugblastL = World.Prefab<FXslugBlastL>(); t.fxslugblastR = World.Prefab<FXslugBlastR>(); });
         ShotHits(() => e.newshotL);
+        // The right-moving shot stands still while the game is frozen.
+        World.Trigger(e.newshotR.transform, "OnTriggerEnter", "near");
+        e.newshotR.transform.position = new Vector3(20, 3, 0);
+        GameControl.freeze = 1;
+        World.Frames(5);
+        Assert.Equal(20, e.newshotR.transform.position.x);
     }
 
     [Fact]
@@ -48,10 +54,13 @@ public class ShooterTests
         EnemyWorld.Level(0, 2);
         eStoneyLeft l = EnemyWorld.Enemy<eStoneyLeft>(-8, 2, t => t.fxblast = World.Prefab<FXblastL>());
         ShotHits(() => l.newshot);
+        // The player is knocked on in the blast's direction, away from it.
+        Assert.Equal(1, GameControl.cdir);
 
         EnemyWorld.Level(0, 2);
         eStoneyRight r = EnemyWorld.Enemy<eStoneyRight>(8, 2, t => t.fxblast = World.Prefab<FXblastR>());
         ShotHits(() => r.newshot);
+        Assert.Equal(-1, GameControl.cdir);
     }
 
     // The zap costs a life while the player stands in front of it.

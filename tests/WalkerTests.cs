@@ -28,5 +28,13 @@ public class WalkerTests
         float x = coco.transform.position.x;
         World.Frames(3);
         Assert.True(coco.transform.position.x < x);
+        // It hurts once a wake, and again when woken again.
+        World.Trigger(coco.transform, "OnTriggerEnter", "Player");
+        World.Trigger(coco.transform, "OnTriggerEnter", "Player");
+        Assert.Equal(14, GameControl.lifes);
+        World.Trigger(coco.transform, "OnTriggerExit", "near");
+        World.Trigger(coco.transform, "OnTriggerEnter", "near");
+        World.Trigger(coco.transform, "OnTriggerEnter", "Player");
+        Assert.Equal(13, GameControl.lifes);
     }
 }
