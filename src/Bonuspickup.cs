@@ -69,7 +69,7 @@ gameObject.active=false;
 float cd=2f;
 if(other.gameObject.tag=="near")
 sprite.Hide(false);
-if(other.gameObject.tag=="Player")
+if(other.gameObject.tag=="Player" && mode==0)
 {
 enabled=true;
 if(typ==1)

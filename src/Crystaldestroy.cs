@@ -32,7 +32,7 @@ enabled=false;
 {
 if(other.gameObject.tag=="near")
 sprite.Hide(false);
-if(other.gameObject.tag=="Player")
+if(other.gameObject.tag=="Player" && mode==0)
 {
 if(GameControl.messagedone[4]==0 && GameControl.showmessage==0)
  {

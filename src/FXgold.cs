@@ -122,7 +122,7 @@ using UnityEngine;
 																mode = 1;
 															}	
 
-															if(Vector3.Distance(transform.position,new Vector3(GameControl.px,GameControl.py,0)) < 2)
+															else if(Vector3.Distance(transform.position,new Vector3(GameControl.px,GameControl.py,0)) < 2)
 															{	
 																sc.sfx(16,transform.position.x,transform.position.y);
 																// Score uses big before doubling. big is 0.5 to

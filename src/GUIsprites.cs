@@ -326,9 +326,8 @@ public class GUIsprites: MonoBehaviour
 					// tightens until the banner snaps into place.
 					this.ain = 20;
 				}
-				// This uses currentachievement, not saveachievement. When the achievement was
-				// already unlocked, it marks the id from the last pop-up shown, which starts at 0.
-				GameControl.reportachievement[this.currentachievement] = 1;
+				// Reported even when it was already unlocked, so the report is not lost.
+				GameControl.reportachievement[GameControl.saveachievement] = 1;
 			}
 			GameControl.saveachievement = -1;
 		}

@@ -459,6 +459,7 @@ public class PlayerScript : MonoBehaviour
 			if (!(times <= 0.01f))
 			{
 				times *= 0.8f;
+				Time.timeScale = times;
 			}
 			else if (GameControl.freeze == 0)
 			{
@@ -605,7 +606,7 @@ public class PlayerScript : MonoBehaviour
 							{
 								rightbut = -1;
 							}
-							if (hit.collider.gameObject.name == "runleft" && rightbut == -1)
+							if (hit.collider.gameObject.name == "runleft" && leftbut == -1)
 							{
 								leftbut = touches[touchIndex].fingerId;
 								dir = -1;
@@ -2069,7 +2070,7 @@ public class PlayerScript : MonoBehaviour
 					gs.Updateweapon();
 				}
 			}
-			if (GameControl.weapon == 2)
+			else if (GameControl.weapon == 2)
 			{
 				if (GameControl.rainbow > 0)
 				{

@@ -56,8 +56,7 @@ SystemManager.loaddata();
 		}
  }
  /// <summary>
- /// Fade timing: starttime is taken at a rate of 1000 per second but currenttime at 2000, so alpha
- /// starts near 1 minus the time of the first frame and reaches 0 after about one second, not two.
+ /// Fade timing: both times are in milliseconds, so alpha falls from 1 to 0 over two seconds.
  /// </summary>
  public void Update ()
 {
@@ -66,7 +65,7 @@ if(once==true)
 			once=false;
 			starttime=Time.time*1000;
 		}
-	currenttime=Time.time*2000;	
+	currenttime=Time.time*1000;	
 	alpha=(2000-(currenttime-starttime))/2000;
 	// Alpha can go negative before the level loads, so the colour is only set while it is still in
 	// range.

@@ -15,5 +15,6 @@ public class init : MonoBehaviour
 		GameControl.nextlevel=0;
 		respawnx=0;
 		respawny=0;
+		enabled=false;
 	}
 }

@@ -52,6 +52,7 @@ public class pElevator : MonoBehaviour
 					if (!(transform.position.y <= tar2y - 1)) if (!(bspeed <= .5f)) bspeed *= .9f;
 					if (!(transform.position.y <= tar2y)) {
 						timer = Time.realtimeSinceStartup + 2;
+						bspeed = 0;
 						mode = 2;
 					}
 				}
@@ -62,13 +63,13 @@ public class pElevator : MonoBehaviour
 					if (!(transform.position.y >= tar2y + 1)) if (!(bspeed <= .5f)) bspeed *= .9f;
 					if (!(transform.position.y >= tar2y)) {
 						timer = Time.realtimeSinceStartup + 2;
+						bspeed = 0;
 						mode = 2;
 					}
 				}
 			}
 			if (mode == 2) if (!(Time.realtimeSinceStartup <= timer)) {
-				// bspeed is still left over from the outward ride, so this sound only plays when
-				// that speed is exactly zero.
+				// bspeed is reset on arrival, so this sound plays as the return starts.
 				if (bspeed == 0) sc.sfx(49, transform.position.x, transform.position.y);
 				if (!(bspeed >= 4)) bspeed += .1f;
 				if (!(tar2y <= tar1y)) {

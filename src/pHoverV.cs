@@ -65,7 +65,7 @@ public class pHoverV : MonoBehaviour
 				enabled = false;
 			}
 			// While alive, riding and not rising, the player is pinned 0.75 above the pivot.
-			if (GameControl.dead == 0) if (onit == 1) if (GameControl.isjumping <= 0) if (!(Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0)) >= 5)) if (Physics.Raycast(new Vector3(GameControl.px, GameControl.py + .5f, 0), Vector3.down, out hit)) if (!(hit.distance >= 2.5f)) {
+			if (GameControl.dead == 0) if (onit == 1) if (GameControl.isjumping <= 0) if (!(Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0)) >= 5)) if (Physics.Raycast(new Vector3(GameControl.px, GameControl.py + .5f, 0), Vector3.down, out hit)) if (!(hit.distance >= 2.5f)) if (hit.collider.gameObject.tag == "phoverV") {
 				GameControl.fixy = transform.position.y + .75f;
 				GameControl.hover = 2;
 			}
@@ -96,10 +96,9 @@ public class pHoverV : MonoBehaviour
 	{
 		if (other.gameObject.tag == "near") {
 			sprite.Hide(true);
-			// Losing the near trigger is the only place onit is cleared. Leaving as the player
-			// does not clear it.
 			onit = 0;
 		}
+		if (other.gameObject.tag == "Player") onit = 0;
 	}
 
 	public virtual void  Main ()

@@ -34,6 +34,16 @@ public class HudTests
     }
 
     [Fact]
+    public void AchievementAlreadyUnlockedIsReportedUnderItsOwnId()
+    {
+        World.Level();
+        GameControl.gamecenter = 1; GameControl.achievements[5] = 1; GameControl.saveachievement = 5;
+        Host.Frame(0.02f);
+        Assert.Equal(1, GameControl.reportachievement[5]);
+        Assert.Equal(0, GameControl.reportachievement[0]);
+    }
+
+    [Fact]
     public void TutorialMessageShowsOnce()
     {
         GUIsprites gs = World.Level();

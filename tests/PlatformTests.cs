@@ -92,6 +92,17 @@ public class PlatformTests
     }
 
     [Fact]
+    public void HoverVLeavesAPlayerBesideItAlone()
+    {
+        Level(4, 1);
+        World.Box("ground", 0, -1, 40, 2);
+        pHoverV v = Platform<pHoverV>("phoverV");
+        World.Trigger(v, "OnTriggerEnter", "Player");
+        Stand(v, 3);
+        Assert.Equal(0, GameControl.fixy);
+    }
+
+    [Fact]
     public void HoverHAndSwingPushTheRiderSideways()
     {
         Level();

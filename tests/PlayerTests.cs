@@ -114,6 +114,13 @@ public class PlayerTests
         Assert.Equal(0, GameControl.rainbow);
         Assert.Equal(1, GameControl.weapon);
         Assert.True(ps.rainbow.transform.position.x > -100);
+        // The last fireball switches to the rainbow without casting it.
+        GameControl.fireball = 1; GameControl.rainbow = 2;
+        World.Frames(40);
+        World.Finger("HUD_weapon");
+        Assert.Equal(0, GameControl.fireball);
+        Assert.Equal(2, GameControl.weapon);
+        Assert.Equal(2, GameControl.rainbow);
     }
 
     [Fact]
@@ -214,11 +221,15 @@ public class PlayerTests
     public void PauseMenu()
     {
         Player();
+        GameObject control = World.Obj("GameControl");
+        control.AddComponent<GameControl>();
+        control.AddComponent<init>();
         SoundControl sc = GameObject.Find("SoundC").GetComponent<SoundControl>();
         World.Finger("PausePress");
         Assert.Equal(1, GameControl.paused);
         World.Frames(30);
         Assert.Equal(1, GameControl.freeze);
+        Assert.True(Time.timeScale < 0.1f);
         World.Finger("MusicVol2");
         Assert.Equal(2, GameControl.loudness);
         Assert.Equal(0.5f, sc.audio.volume);
@@ -231,6 +242,7 @@ public class PlayerTests
         World.Frames(10);
         Assert.Equal(-1, GameControl.paused);
         Assert.Equal(0, GameControl.freeze);
+        Assert.Equal(2.5f, Time.timeScale);
         World.Finger("PausePress");
         World.Finger("PauseQuitBut");
         Assert.Equal("mainEN", World.UntilLevel());
