@@ -218,9 +218,9 @@ public class MainMenu : MonoBehaviour {
 			// The bundle is cached by URL and version; bannercount acts as the version, so raising
 			// it forces a fresh download instead of the cached copy.
 			GameControl.ooo = WWW.LoadFromCacheOrDownload(GameControl.bannerassetbundle_url, GameControl.bannercount);
-			// Waits at most timeout seconds (2) for the bundle, yielding one frame at a time. A
-			// request that timed out or failed is disposed and left. The
-			// bundle is cached in GameControl so a later visit to the menu skips the download;
+			// Waits at most timeout seconds (2) for the bundle, yielding one frame at a time; a
+			// request that timed out or failed is disposed and left. The bundle is cached in
+			// GameControl so a later visit to the menu skips the download;
 			// assetbundleisloaded is set only after a finished load without error.
 			if(!GameControl.assetbundleisloaded) { waitUntil = Time.time + timeout;	while (Time.time < waitUntil && !GameControl.ooo.isDone) yield return null;	if(GameControl.ooo==null) yield break; if(!GameControl.ooo.isDone || GameControl.ooo.error!=null) { Debug.Log("DOWNLOADING ERROR CHECKNEWBANNER"); GameControl.ooo.Dispose(); yield break;} GameControl.myLoadedAssetBundle = GameControl.ooo.assetBundle; GameControl.assetbundleisloaded = true; }
 						

@@ -222,8 +222,8 @@ public class eVult : MonoBehaviour {
 				}
 				else {
 					sc.sfx(29, transform.position.x, transform.position.y);
-					// After hurting the hero in a swoop the vulture switches to flying home and is
-					// pushed away from the hero.
+					// After hurting the hero in a swoop the vulture switches to flying home; it is
+					// pushed toward the hero's side.
 					if (adir != 0) mode = 3;
 					if (GameControl.px >= transform.position.x)
 						pushx = 8;
