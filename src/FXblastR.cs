@@ -22,11 +22,10 @@ public class FXblastR : MonoBehaviour {
 	public virtual void Start() {
 		// Marks sound slot 7 as used by this scene, since sfx(7) plays on a player hit.
 		GameControl.sn[7] = 1;
-		sc = ((SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl)) as SoundControl);
+		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
 		sprite.Hide(true);
-		int off = GameControl.off;
 		Vector3 pos = transform.position;
-		pos.x = off;
+		pos.x = GameControl.off;
 		transform.position = pos;
 		// Update does not run until OnTriggerEnter sees a "near" collider.
 		enabled = false;
@@ -39,18 +38,16 @@ public class FXblastR : MonoBehaviour {
 			flip *= -1;
 			if (mode == 0) {
 				// Moves 15 units per second to the left, independent of frame rate.
-				float newX = transform.position.x - 15 * Time.deltaTime;
 				Vector3 movedPos = transform.position;
-				movedPos.x = newX;
+				movedPos.x = transform.position.x - 15 * Time.deltaTime;
 				transform.position = movedPos;
 				if (flip == 1) {
 					// More than 25 units from the player means it has flown off; parking it at
 					// GameControl.off stops it from travelling forever.
 					if (!(Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0)) <= 25)) {
 						sprite.transform.localScale = new Vector3(1f, 1f, 1f);
-						int off = GameControl.off;
 						Vector3 parkedPos = transform.position;
-						parkedPos.x = off;
+						parkedPos.x = GameControl.off;
 						transform.position = parkedPos;
 					}
 					bool raycast = Physics.Raycast(transform.position + new Vector3(0, 0, 0), -Vector3.right, out hit);
@@ -64,9 +61,8 @@ public class FXblastR : MonoBehaviour {
 				}
 			} else if (!sprite.IsAnimating()) {
 				sprite.transform.localScale = new Vector3(1f, 1f, 1f);
-				int off = GameControl.off;
 				Vector3 parkedPos = transform.position;
-				parkedPos.x = off;
+				parkedPos.x = GameControl.off;
 				transform.position = parkedPos;
 			}
 		}
@@ -103,8 +99,5 @@ public class FXblastR : MonoBehaviour {
 			mode = 0;
 			enabled = false;
 		}
-	}
-
-	public virtual void Main() {
 	}
 }

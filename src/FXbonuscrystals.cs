@@ -42,9 +42,8 @@ alpha *= 0.95f;
     // count.
     if(Vector3.Distance(transform.position, new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y,  transform.position.z)) > 15)
 {
-int off = GameControl.off; //far off screen
 Vector3 offPos = transform.position;
-offPos.x = off;
+offPos.x = GameControl.off; //far off screen
 transform.position = offPos;
 }
    
@@ -67,10 +66,8 @@ sprite.Hide(false);
 alpha = 2f; //won't draw immediately!
 
 // The z is taken from the camera each time the crystal is triggered.
-float pos = Camera.main.transform.position.z + 0.5f; //ensures z-sorting over molecules
-
 Vector3 spritePos = sprite.transform.position;
-spritePos.z = pos;
+spritePos.z = Camera.main.transform.position.z + 0.5f; //ensures z-sorting over molecules
 sprite.transform.position = spritePos;
     enabled = true;
    }
@@ -84,9 +81,8 @@ sprite.transform.position = spritePos;
 mode = 0;
   sprite.Hide(true);
    enabled = false;
-   int off = GameControl.off; //far off screen
 Vector3 pos = transform.position;
-pos.x = off;
+pos.x = GameControl.off; //far off screen
 transform.position = pos;
   }
   }

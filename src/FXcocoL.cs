@@ -33,10 +33,9 @@ public class FXcocoL : MonoBehaviour {
 		GameControl.sn[14] = 1;
 		GameControl.sn[12] = 1;
 		GameControl.sn[7] = 1;
-		sc = ((SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl)) as SoundControl);
-		int off = GameControl.off;
+		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
 		Vector3 pos = transform.position;
-		pos.x = off;
+		pos.x = GameControl.off;
 		transform.position = pos;
 		sprite.Hide(true);
 		enabled = false;
@@ -48,15 +47,13 @@ public class FXcocoL : MonoBehaviour {
 				// flip toggles only while flying, so wall checks and ground checks take alternate
 				// frames.
 				flip *= -1;
-				float newX = transform.position.x - 10 * Time.deltaTime;
 				Vector3 movedPos = transform.position;
-				movedPos.x = newX;
+				movedPos.x = transform.position.x - 10 * Time.deltaTime;
 				transform.position = movedPos;
 				// g starts at -6, so y rises at first. Adding 0.5 per frame turns the motion into
 				// a fall after 12 frames.
-				float newY = transform.position.y - g * Time.deltaTime;
 				Vector3 fallPos = transform.position;
-				fallPos.y = newY;
+				fallPos.y = transform.position.y - g * Time.deltaTime;
 				transform.position = fallPos;
 				// The step is per frame, not scaled by deltaTime, so the arc depends on frame
 				// rate.
@@ -66,9 +63,8 @@ public class FXcocoL : MonoBehaviour {
 				if (flip == 1) {
 					sprite.Hide(false);
 					if (!(Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0)) <= 25)) {
-						int off = GameControl.off;
 						Vector3 parkedPos = transform.position;
-						parkedPos.x = off;
+						parkedPos.x = GameControl.off;
 						transform.position = parkedPos;
 					}
 					bool raycast = Physics.Raycast(transform.position + new Vector3(0, 0, 0), -Vector3.right, out hit);
@@ -82,9 +78,8 @@ public class FXcocoL : MonoBehaviour {
 					// Ground closer than 0.5 units counts as a landing. The coconut is lifted 0.5
 					// so it does not sink into the floor.
 					if (grounded && !(hit.distance >= 0.5f)) {
-						float liftedY = transform.position.y + 0.5f;
 						Vector3 liftedPos = transform.position;
-						liftedPos.y = liftedY;
+						liftedPos.y = transform.position.y + 0.5f;
 						transform.position = liftedPos;
 						// Only a downward-moving landing (g >= 0) uses up a bounce. bumps starts
 						// at 3, so the fourth landing bursts it.
@@ -101,9 +96,8 @@ public class FXcocoL : MonoBehaviour {
 					}
 				}
 			} else if (!sprite.IsAnimating()) {
-				int off = GameControl.off;
 				Vector3 parkedPos = transform.position;
-				parkedPos.x = off;
+				parkedPos.x = GameControl.off;
 				transform.position = parkedPos;
 			}
 		}
@@ -135,14 +129,10 @@ public class FXcocoL : MonoBehaviour {
 			bumps = 3;
 			loaded = 1;
 			sprite.Hide(true);
-			int off = GameControl.off;
 			Vector3 pos = transform.position;
-			pos.x = off;
+			pos.x = GameControl.off;
 			transform.position = pos;
 			enabled = false;
 		}
-	}
-
-	public virtual void Main() {
 	}
 }

@@ -32,10 +32,9 @@ public class FXcocoR : MonoBehaviour {
 		GameControl.sn[14] = 1;
 		GameControl.sn[12] = 1;
 		GameControl.sn[7] = 1;
-		sc = ((SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl)) as SoundControl);
-		int off = GameControl.off;
+		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
 		Vector3 pos = transform.position;
-		pos.x = off;
+		pos.x = GameControl.off;
 		transform.position = pos;
 		sprite.Hide(true);
 		enabled = false;
@@ -47,15 +46,13 @@ public class FXcocoR : MonoBehaviour {
 			// there.
 			flip *= -1;
 			if (mode == 0) {
-				float newX = transform.position.x + 10 * Time.deltaTime;
 				Vector3 movedPos = transform.position;
-				movedPos.x = newX;
+				movedPos.x = transform.position.x + 10 * Time.deltaTime;
 				transform.position = movedPos;
 				// y starts rising because g is -6. Gravity adds 0.5 per frame, so after 12 frames
 				// it falls.
-				float newY = transform.position.y - g * Time.deltaTime;
 				Vector3 fallPos = transform.position;
-				fallPos.y = newY;
+				fallPos.y = transform.position.y - g * Time.deltaTime;
 				transform.position = fallPos;
 				g += 0.5f;
 				spin -= 10;
@@ -63,9 +60,8 @@ public class FXcocoR : MonoBehaviour {
 				if (flip == 1) {
 					sprite.Hide(false);
 					if (!(Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0)) <= 25)) {
-						int off = GameControl.off;
 						Vector3 parkedPos = transform.position;
-						parkedPos.x = off;
+						parkedPos.x = GameControl.off;
 						transform.position = parkedPos;
 					}
 					// Casts to the right, matching the direction of travel.
@@ -78,9 +74,8 @@ public class FXcocoR : MonoBehaviour {
 				} else {
 					bool grounded = Physics.Raycast(transform.position, Vector3.down, out hit);
 					if (grounded && !(hit.distance >= 0.5f)) {
-						float liftedY = transform.position.y + 0.5f;
 						Vector3 liftedPos = transform.position;
-						liftedPos.y = liftedY;
+						liftedPos.y = transform.position.y + 0.5f;
 						transform.position = liftedPos;
 						// Only a landing while falling costs one of the 3 bounces. The fourth such
 						// landing bursts the coconut.
@@ -97,9 +92,8 @@ public class FXcocoR : MonoBehaviour {
 					}
 				}
 			} else if (!sprite.IsAnimating()) {
-				int off = GameControl.off;
 				Vector3 parkedPos = transform.position;
-				parkedPos.x = off;
+				parkedPos.x = GameControl.off;
 				transform.position = parkedPos;
 			}
 		}
@@ -130,14 +124,10 @@ public class FXcocoR : MonoBehaviour {
 			g = -6f;
 			bumps = 3;
 			sprite.Hide(true);
-			int off = GameControl.off;
 			Vector3 pos = transform.position;
-			pos.x = off;
+			pos.x = GameControl.off;
 			transform.position = pos;
 			enabled = false;
 		}
-	}
-
-	public virtual void Main() {
 	}
 }

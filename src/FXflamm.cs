@@ -10,14 +10,10 @@ public class FXflamm : MonoBehaviour {
 	private GameControl gc;
 	private int mode;
 	public PackedSprite sprite;
-	
-	public FXflamm() {
-	}
 
 	public virtual void Start() {
-		int off = GameControl.off;
 		Vector3 pos = transform.position;
-		pos.x = off;
+		pos.x = GameControl.off;
 		transform.position = pos;
 		sprite.RevertToStatic();
 		sprite.Hide(true);
@@ -30,9 +26,8 @@ public class FXflamm : MonoBehaviour {
 			sprite.PlayAnim(0);
 			mode = 1;
 		} else if (!sprite.IsAnimating()) {
-			int off = GameControl.off;
 			Vector3 pos = transform.position;
-			pos.x = off;
+			pos.x = GameControl.off;
 			transform.position = pos;
 		}
 	}
@@ -52,8 +47,5 @@ public class FXflamm : MonoBehaviour {
 			sprite.Hide(true);
 			sprite.StopAnim();
 		}
-	}
-
-	public virtual void Main() {
 	}
 }

@@ -26,10 +26,9 @@ public class FXfrogspitL : MonoBehaviour {
 	public virtual void Start() {
 		// Registers sound slot 40, which is used for every burst.
 		GameControl.sn[40] = 1;
-		sc = ((SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl)) as SoundControl);
-		int off = GameControl.off;
+		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
 		Vector3 pos = transform.position;
-		pos.x = off;
+		pos.x = GameControl.off;
 		transform.position = pos;
 		sprite.Hide(true);
 		enabled = false;
@@ -39,24 +38,21 @@ public class FXfrogspitL : MonoBehaviour {
 		if (GameControl.freeze == 0) {
 			flip *= -1;
 			if (mode == 0) {
-				float newX = transform.position.x - 10 * Time.deltaTime;
 				Vector3 movedPos = transform.position;
-				movedPos.x = newX;
+				movedPos.x = transform.position.x - 10 * Time.deltaTime;
 				transform.position = movedPos;
 				// g is a per-frame y step, not a speed. It starts at 0.1 up and drops by 0.2 per
 				// second, so after 0.5 s the spit falls.
-				float newY = transform.position.y + g;
 				Vector3 fallPos = transform.position;
-				fallPos.y = newY;
+				fallPos.y = transform.position.y + g;
 				transform.position = fallPos;
 				spin += 10;
 				transform.rotation = Quaternion.Euler(new Vector3(0, 0, spin));
 				g -= 0.2f * Time.deltaTime;
 				if (flip == 1) {
 					if (!(Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0)) <= 25)) {
-						int off = GameControl.off;
 						Vector3 parkedPos = transform.position;
-						parkedPos.x = off;
+						parkedPos.x = GameControl.off;
 						transform.position = parkedPos;
 					}
 					// Starts 0.5 units ahead of the centre so the spit's own collider is not hit.
@@ -77,9 +73,8 @@ public class FXfrogspitL : MonoBehaviour {
 					}
 				}
 			} else if (!sprite.IsAnimating()) {
-				int off = GameControl.off;
 				Vector3 parkedPos = transform.position;
-				parkedPos.x = off;
+				parkedPos.x = GameControl.off;
 				transform.position = parkedPos;
 			}
 		}
@@ -108,14 +103,10 @@ public class FXfrogspitL : MonoBehaviour {
 			// Restores the upward start step for the next wake.
 			g = 0.1f;
 			sprite.Hide(true);
-			int off = GameControl.off;
 			Vector3 pos = transform.position;
-			pos.x = off;
+			pos.x = GameControl.off;
 			transform.position = pos;
 			enabled = false;
 		}
-	}
-
-	public virtual void Main() {
 	}
 }

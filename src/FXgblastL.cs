@@ -205,5 +205,4 @@ using UnityEngine;
 										}
 
 				}		
-				public virtual void Main(){}	
 }

@@ -195,5 +195,4 @@ using UnityEngine;
 										}
 								
 				}		
-				public virtual void Main(){}		
 	}

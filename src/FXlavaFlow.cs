@@ -29,11 +29,10 @@ using UnityEngine;
 												// active lava flow advances it. It sways faster when
 												// several are running.
 												GameControl.magmasin += Time.deltaTime;
-												float e = Mathf.Sin(GameControl.magmasin) * .5f;		
 												Vector3 pos = lava.transform.position;
 												// Sets absolute x to ±0.5, not an offset from the
 												// lava's placed position.
-												pos.x = e;
+												pos.x = Mathf.Sin(GameControl.magmasin) * .5f;
 												lava.transform.position = pos;
 
 
@@ -64,5 +63,4 @@ using UnityEngine;
 
 										if(other.gameObject.tag == "near")			enabled = true;						
 				}		
-				public virtual void Main(){}		
 }

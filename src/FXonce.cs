@@ -68,5 +68,4 @@ using UnityEngine;
 										}
 								
 				}		
-				public virtual void Main(){}		
 	}

@@ -117,5 +117,4 @@ using UnityEngine;
 										}
 								
 				}		
-				public virtual void Main(){}			
 	}

@@ -75,6 +75,4 @@ using UnityEngine;
 										}
 								
 				}		
-
-				public virtual void Main(){}			
 	}

@@ -91,6 +91,4 @@ using UnityEngine;
 										}
 				}		
 
-				public virtual void Main(){}		
-
 	}

@@ -91,5 +91,4 @@ using UnityEngine;
 													enabled = false;
 										}
 				}		
-				public virtual void Main(){}		
 	}

@@ -14,9 +14,8 @@ private float alpha = 1f;
 public PackedSprite sprite;
 
 public virtual void  Start (){
-int off = GameControl.off; //far off screen
 Vector3 pos = transform.position;
-pos.x = off;
+pos.x = GameControl.off; //far off screen
 transform.position = pos;
 enabled = false;
 }
@@ -43,9 +42,8 @@ sprite.SetColor(new Color(GameControl.levelcol.r,GameControl.levelcol.g,GameCont
 // Parking off screen raises OnTriggerExit, which hides the sprite and disables this script.
 if(alpha < 0.02f)
 {
-int off = GameControl.off; //far off screen
 Vector3 offPos = transform.position;
-offPos.x = off;
+offPos.x = GameControl.off; //far off screen
 transform.position = offPos;
 }
 }
@@ -73,9 +71,8 @@ big = (Random.Range(20,40) * 0.025f);
  if(other.gameObject.tag == "near")
   { 
   sprite.Hide(true);
-   int off = GameControl.off; //far off screen
 Vector3 pos = transform.position;
-pos.x = off;
+pos.x = GameControl.off; //far off screen
 transform.position = pos;
    enabled = false;
   }

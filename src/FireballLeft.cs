@@ -13,9 +13,8 @@ private SoundControl sc;
 
 public virtual void  Start (){
  sc = GameObject.Find("SoundC").GetComponent<SoundControl>();
-int off = GameControl.off; //far off screen
 Vector3 pos = transform.position;
-pos.x = off;
+pos.x = GameControl.off; //far off screen
 transform.position = pos;
 sprite.Hide(true);
 enabled = false;
@@ -43,16 +42,15 @@ if (flip == (1))
   {
 // The ray starts 2 units ahead of the fireball and points left, so a hit nearer than 2 units is at
 // or just behind its front.
-bool hit1 = Physics.Raycast (transform.position + new Vector3(2,0.5f,0), - Vector3.right, out hit);
+bool hitWall = Physics.Raycast (transform.position + new Vector3(2,0.5f,0), - Vector3.right, out hit);
    // Bursts when it hits something or once it is more than 30 units left of GameControl.px.
-   if (((hit1) && (hit.distance < 2)) || (transform.position.x < GameControl.px - 30)) {
+   if (((hitWall) && (hit.distance < 2)) || (transform.position.x < GameControl.px - 30)) {
     
   // The sound position is jittered by -0.8 to +0.8 in steps of 0.2.
   sc.polar(transform.position.x + ((Random.Range(1,10) - 5) * 0.2f), transform.position.y + ((Random.Range(1,10) - 5) * 0.2f));
 // A random extra offset of 5 to 495 spreads parked fireballs apart.
-int off = GameControl.off - (Random.Range(1,100) * 5);
 Vector3 offPos = transform.position;
-offPos.x = off;
+offPos.x = GameControl.off - (Random.Range(1,100) * 5);
 transform.position = offPos;        
 g = 0;
 }
@@ -61,13 +59,12 @@ g = 0;
 else {
        
 // Starts 1 unit up, so a hit under 1 unit is above the fireball's own position.
-bool hit2 = Physics.Raycast (transform.position + new Vector3(0,1f,0), Vector3.down , out hit);
-    if ((hit2) && (hit.distance < 1)) {
+bool hitGround = Physics.Raycast (transform.position + new Vector3(0,1f,0), Vector3.down , out hit);
+    if ((hitGround) && (hit.distance < 1)) {
  
     sc.polar(hit.point.x + ((Random.Range(1,10) - 5) * 0.2f), hit.point.y + ((Random.Range(1,10) - 5) * 0.2f));
-int off = GameControl.off - (Random.Range(1,100) * 5);
 Vector3 offPos = transform.position;
-offPos.x = off;
+offPos.x = GameControl.off - (Random.Range(1,100) * 5);
 transform.position = offPos;
 g = 0;
   }
@@ -94,9 +91,8 @@ sprite.Hide(false);
   {
     g = 0; 
     sprite.Hide(true);
-	int off = GameControl.off - (Random.Range(1,100) * 5); //far off screen
     Vector3 pos = transform.position;
-    pos.x = off;
+    pos.x = GameControl.off - (Random.Range(1,100) * 5); //far off screen
     transform.position = pos;
     enabled = false;
   }

@@ -30,7 +30,7 @@ public class Josy : MonoBehaviour
 	public virtual void Start()
 	{
 		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
-		((Behaviour)this).enabled = false;
+		enabled = false;
 	}
 
 	public virtual void Update()
@@ -43,11 +43,11 @@ public class Josy : MonoBehaviour
 			if (wincrystal == 30)
 			{
 				wincrystal = 0;
-				((Component)this).audio.PlayOneShot(audios[4]);
+				audio.PlayOneShot(audios[4]);
 			}
 		}
 		// Once the player comes within 25 units, mode stays 1 for good. Nothing here sets it back.
-		if (Vector3.Distance(((Component)this).transform.position, new Vector3(GameControl.px, GameControl.py, 0f)) < 25f)
+		if (Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0f)) < 25f)
 		{
 			mode = 1;
 		}
@@ -68,23 +68,23 @@ public class Josy : MonoBehaviour
 			{
 				lastone = 1;
 				sprite.PlayAnim(0);
-				((Component)this).audio.PlayOneShot(audios[3]);
+				audio.PlayOneShot(audios[3]);
 			}
 		}
 		else if (ran == 4)
 		{
 			sprite.PlayAnim(1);
-			((Component)this).audio.PlayOneShot(audios[0]);
+			audio.PlayOneShot(audios[0]);
 		}
 		else if (ran == 5)
 		{
 			sprite.PlayAnim(1);
-			((Component)this).audio.PlayOneShot(audios[1]);
+			audio.PlayOneShot(audios[1]);
 		}
 		else if (ran == 6)
 		{
 			sprite.PlayAnim(1);
-			((Component)this).audio.PlayOneShot(audios[2]);
+			audio.PlayOneShot(audios[2]);
 		}
 	}
 
@@ -92,7 +92,7 @@ public class Josy : MonoBehaviour
 	{
 		if (other.gameObject.tag == "near")
 		{
-			((Behaviour)this).enabled = true;
+			enabled = true;
 		}
 	}
 }
