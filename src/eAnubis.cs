@@ -168,9 +168,8 @@ public class eAnubis : MonoBehaviour
 				pos.y = pos.y - g*Time.deltaTime;
 				transform.position = pos;
 				
-				var rot = 0;
 				pos = transform.position;
-				pos.z = rot;
+				pos.z = 0;
 				transform.position = pos;
 			}
 		}

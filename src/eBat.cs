@@ -127,9 +127,8 @@ public class eBat : MonoBehaviour
 				// Knockback decays by 5% per frame.
 				pushx*=0.95f;
 				
-				var rot = 0;
 				pos = transform.position;
-				pos.z = rot;
+				pos.z = 0;
 				transform.position = pos;
 				
 				// Beyond 50 units the bat goes idle and disables itself; it wakes again within 30

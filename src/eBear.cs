@@ -104,10 +104,10 @@ public class eBear : MonoBehaviour
                     // Ray starts 2.5 units above the pivot so low ground bumps do not count as a
                     // wall; hit is shared with the ground ray further down and gets overwritten
                     // there.
-                    bool right = Physics.Raycast(transform.position  + new Vector3(0, 2.5f, 0), -Vector3.right, out hit);
+                    bool hitLeft = Physics.Raycast(transform.position  + new Vector3(0, 2.5f, 0), -Vector3.right, out hit);
                     // Turns on a wall closer than 2 units or on passing dist units left of the
                     // spawn x, so the patrol stays within startx plus or minus dist.
-                    if ((right && hit.distance < 2) || transform.position.x < (startx - dist))
+                    if ((hitLeft && hit.distance < 2) || transform.position.x < (startx - dist))
                     {
                         sprite.transform.localScale = new Vector3(-sprite.transform.localScale.x, sprite.transform.localScale.y, sprite.transform.localScale.z);
                         sprite.PlayAnim(0);
@@ -128,8 +128,8 @@ public class eBear : MonoBehaviour
                 // frame and can reverse straight back if both sides are blocked.
                 if (dir == 1)
                 {
-                    bool left = Physics.Raycast(transform.position + new Vector3(0, 2.5f, 0), Vector3.right, out hit);
-                    if ((left && hit.distance < 2) || transform.position.x > (startx + dist))
+                    bool hitRight = Physics.Raycast(transform.position + new Vector3(0, 2.5f, 0), Vector3.right, out hit);
+                    if ((hitRight && hit.distance < 2) || transform.position.x > (startx + dist))
                     {
                         // shot is set here but never read in this class.
                         shot = -1;
@@ -149,10 +149,10 @@ public class eBear : MonoBehaviour
 
                 // move down
  
-                bool yes = Physics.Raycast(transform.position + new Vector3(0, 3, 0), Vector3.down, out hit);
+                bool hitGround = Physics.Raycast(transform.position + new Vector3(0, 3, 0), Vector3.down, out hit);
                 // Ground counts within 3.5 units of a ray cast from 3 up, so up to 0.5 below the
                 // pivot; landing after g passes 2 plays the thud.
-                if (yes && hit.distance < 3.5f)
+                if (hitGround && hit.distance < 3.5f)
                 {
                     if (g > 2) sc.sfx(77, transform.position.x, transform.position.y);
                     isground = 1;
@@ -178,7 +178,7 @@ public class eBear : MonoBehaviour
                             transform.position = new Vector3(transform.position.x, lastcoly, transform.position.z); // stop falling thru floors
                         }
                     }
-                    if (yes) lastcoly = hit.point.y;
+                    if (hitGround) lastcoly = hit.point.y;
 
                     isground = 0;
                     g += GameControl.grav * Time.deltaTime;
@@ -259,8 +259,7 @@ public class eBear : MonoBehaviour
             if (ani == 2 && other.gameObject.tag == "fireball")
             {                              
                 sc.polar(transform.position.x,transform.position.y);
-                int of = GameControl.off;
-                other.gameObject.transform.position = new Vector3(of, other.gameObject.transform.position.y, other.gameObject.transform.position.z);          
+                other.gameObject.transform.position = new Vector3(GameControl.off, other.gameObject.transform.position.y, other.gameObject.transform.position.z);          
             }
    
             // Fire and balls only hurt when ani is not 2, which gives the bear a short window
@@ -272,8 +271,7 @@ public class eBear : MonoBehaviour
                     {
                         if (GameControl.px < transform.position.x) sc.polar(transform.position.x + 1, transform.position.y);
                         else sc.polar(transform.position.x - 1, transform.position.y);
-                        int of = GameControl.off;
-                        other.gameObject.transform.position = new Vector3(of, other.gameObject.transform.position.y, other.gameObject.transform.position.z);
+                        other.gameObject.transform.position = new Vector3(GameControl.off, other.gameObject.transform.position.y, other.gameObject.transform.position.z);
                         if (ani == 1)
                         {
                             sprite.PlayAnim(2);
@@ -347,6 +345,4 @@ public class eBear : MonoBehaviour
             enabled = false;
         }
     }
-
-    public void Main (){}
 }

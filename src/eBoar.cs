@@ -96,8 +96,8 @@ public class eBoar : MonoBehaviour
 
                 if (dir == -1)
                 {
-                    bool right = Physics.Raycast(transform.position + new Vector3(0, 2, 0), -Vector3.right, out hit);
-                    if ((right && hit.distance < 2.5f) || transform.position.x < (startx - dist))
+                    bool hitLeft = Physics.Raycast(transform.position + new Vector3(0, 2, 0), -Vector3.right, out hit);
+                    if ((hitLeft && hit.distance < 2.5f) || transform.position.x < (startx - dist))
                     {
                         
                         // Always true inside this branch, since dir was tested just above.
@@ -142,8 +142,8 @@ public class eBoar : MonoBehaviour
                 // Not an else: a turn made above falls through into this block in the same frame.
                 if (dir == 1)
                 {
-                    bool left = Physics.Raycast(transform.position + new Vector3(0, 2, 0), Vector3.right, out hit);
-                    if ((left && hit.distance < 2.5f) || transform.position.x > (startx + dist))
+                    bool hitRight = Physics.Raycast(transform.position + new Vector3(0, 2, 0), Vector3.right, out hit);
+                    if ((hitRight && hit.distance < 2.5f) || transform.position.x > (startx + dist))
                     {
                         if (dir == 1)
                         {
@@ -175,10 +175,10 @@ public class eBoar : MonoBehaviour
                 }
 
                 // move down
-                bool yes = Physics.Raycast(transform.position + new Vector3(0, 1.5f, 0), Vector3.down, out hit);
+                bool hitGround = Physics.Raycast(transform.position + new Vector3(0, 1.5f, 0), Vector3.down, out hit);
                 // The ray starts only 1.5 up, so ground is sensed as far as 2 below the pivot; the
                 // body is pulled toward 1.5 above the hit at one fifth of the gap per frame.
-                if (yes && hit.distance < 3.5f)
+                if (hitGround && hit.distance < 3.5f)
                 {
                     if (g > 7) sc.sfx(77,transform.position.x,transform.position.y-1);
                     isground = 5;
@@ -267,8 +267,7 @@ public class eBoar : MonoBehaviour
                         {
                             if (GameControl.px < transform.position.x) sc.polar(transform.position.x + 1, transform.position.y);
                             else sc.polar(transform.position.x -  1, transform.position.y);
-                            int of = GameControl.off;
-                            other.gameObject.transform.position = new Vector3(of, other.gameObject.transform.position.y, other.gameObject.transform.position.z);
+                            other.gameObject.transform.position = new Vector3(GameControl.off, other.gameObject.transform.position.y, other.gameObject.transform.position.z);
                             sprite.PlayAnim(0);
                             power -= 2;
                             bspeed = 0;
@@ -333,6 +332,4 @@ public class eBoar : MonoBehaviour
             enabled = false;
         }
     }
-
-    public void Main (){}
 }

@@ -25,15 +25,13 @@ public class eDrop : MonoBehaviour
         big = UnityEngine.Random.Range(20, 40) * .025f;
         g = 0;
         wait = Time.realtimeSinceStartup + 5;
-        float posX;
         var pos = transform.position;
         // Parks the droplet at the off-screen x. The spawner reuses it only while its x is below
         // -40, so this parking spot is what marks it as free again.
-        posX = GameControl.off;
-        pos.x = posX;
+        pos.x = GameControl.off;
         transform.position = pos;
-        ((SpriteBase) sprite).RevertToStatic();
-        ((SpriteBase) sprite).Hide(true);
+        sprite.RevertToStatic();
+        sprite.Hide(true);
         // The droplet stays disabled until a "near" trigger enables it.
         enabled = false;
     }
@@ -47,10 +45,8 @@ public class eDrop : MonoBehaviour
                 // Velocity is negative and keeps growing downward: after 1 second g is -10 and the
                 // droplet moves about 10 units per second.
                 g -= (10 * Time.deltaTime);
-                var fallY = transform.position.y + (g * Time.deltaTime);
                 var fallPos = transform.position;
-                float newY;
-                fallPos.y = newY = fallY;
+                fallPos.y = transform.position.y + (g * Time.deltaTime);
                 transform.position = fallPos;
                 if (flip == 1)
                 {
@@ -61,12 +57,10 @@ public class eDrop : MonoBehaviour
                         if (!(hit.distance >= 2))
                         {
                             mode = 1;
-                            float groundY;
                             var groundPos = transform.position;
                             // Snaps the droplet 0.25 below the hit point so the splash sits on the
                             // surface.
-                            groundY = hit.point.y - .25f;
-                            groundPos.y = groundY;
+                            groundPos.y = hit.point.y - .25f;
                             transform.position = groundPos;
                             mode = 1;
                             // Animation 0 is the ground splash. Once mode is 1 the droplet stops
@@ -103,10 +97,8 @@ public class eDrop : MonoBehaviour
                         {
                             if (!(transform.position.y >= lastcoly))
                             {
-                                float landY;
                                 var landPos = transform.position;
-                                landY = lastcoly;
-                                landPos.y = landY;
+                                landPos.y = lastcoly;
                                 transform.position = landPos;
                                 mode = 1;
                                 mode = 1;
@@ -128,12 +120,10 @@ public class eDrop : MonoBehaviour
                 // When the splash or hit animation ends, the droplet is parked off-screen. The
                 // spawner then sees x below -40 and can drop it again; mode stays 1 until a
                 // trigger exit resets it.
-                if (!((SpriteBase) sprite).IsAnimating())
+                if (!sprite.IsAnimating())
                 {
-                    int offX;
                     var offPos = transform.position;
-                    offX = GameControl.off;
-                    offPos.x = offX;
+                    offPos.x = GameControl.off;
                     transform.position = offPos;
                 }
             }
@@ -144,7 +134,7 @@ public class eDrop : MonoBehaviour
     {
         if (other.gameObject.tag == "near")
         {
-            ((SpriteBase) sprite).Hide(false);
+            sprite.Hide(false);
             enabled = true;
         }
     }
@@ -153,13 +143,13 @@ public class eDrop : MonoBehaviour
     {
         if (other.gameObject.tag == "near")
         {
-            ((SpriteBase) sprite).RevertToStatic();
+            sprite.RevertToStatic();
             // Resets to the falling state so the droplet starts fresh the next time it comes into
             // range.
             mode = 0;
             g = 0;
             wait = Time.realtimeSinceStartup + 5;
-            ((SpriteBase) sprite).Hide(true);
+            sprite.Hide(true);
             enabled = false;
         }
     }

@@ -15,7 +15,7 @@ public class eDrops : MonoBehaviour
 
     public virtual void Start()
     {
-        ((SpriteBase) sprite).SetColor(GameControl.levelcol);
+        sprite.SetColor(GameControl.levelcol);
         newdrop =
             (GameObject) Object.Instantiate(drop, new Vector3(GameControl.off, 0, 0), Quaternion.Euler(0, 0, 0));
         enabled = false;
@@ -63,7 +63,7 @@ public class eDrops : MonoBehaviour
     {
         if (other.gameObject.tag == "near")
         {
-            ((SpriteBase) sprite).Hide(false);
+            sprite.Hide(false);
             enabled = true;
         }
     }
@@ -73,7 +73,7 @@ public class eDrops : MonoBehaviour
         if (other.gameObject.tag == "near")
         {
             enabled = false;
-            ((SpriteBase) sprite).Hide(true);
+            sprite.Hide(true);
             sprite.StopAnim();
         }
     }

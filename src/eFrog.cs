@@ -33,7 +33,7 @@ public class eFrog : MonoBehaviour
         GameControl.sn[18] = 1;
         GameControl.sn[4] = 1;
         sc = (SoundControl) GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
-        ((SpriteBase) sprite).SetColor(GameControl.levelcol);
+        sprite.SetColor(GameControl.levelcol);
         // One pooled shot per side, parked at the off-screen x until fired.
         newshotL =
             (GameObject)
@@ -41,10 +41,8 @@ public class eFrog : MonoBehaviour
         newshotR =
             (GameObject)
             Object.Instantiate(fxfrogspitR, new Vector3(GameControl.off, 0, 0), Quaternion.Euler(0, 0, 0));
-        int posZ;
         var pos = transform.position;
-        posZ = 0;
-        pos.z = posZ;
+        pos.z = 0;
         transform.position = pos;
         enabled = false;
     }
@@ -89,12 +87,10 @@ public class eFrog : MonoBehaviour
                     // timer delays the first spit after turning.
                     if (!(GameControl.px <= transform.position.x + .2f))
                     {
-                        float flippedX;
-                        var scale = ((Component) sprite).transform.localScale;
+                        var scale = sprite.transform.localScale;
                         // Mirrors the sprite by negating its scale x.
-                        flippedX = -((Component) sprite).transform.localScale.x;
-                        scale.x = flippedX;
-                        ((Component) sprite).transform.localScale = scale;
+                        scale.x = -sprite.transform.localScale.x;
+                        sprite.transform.localScale = scale;
                         timer = Time.realtimeSinceStartup + 1;
                         dir = 1;
                     }
@@ -122,11 +118,9 @@ public class eFrog : MonoBehaviour
 
                     if (!(GameControl.px >= transform.position.x - .2f))
                     {
-                        float flippedX;
-                        var scale = ((Component) sprite).transform.localScale;
-                        flippedX = -((Component) sprite).transform.localScale.x;
-                        scale.x = flippedX;
-                        ((Component) sprite).transform.localScale = scale;
+                        var scale = sprite.transform.localScale;
+                        scale.x = -sprite.transform.localScale.x;
+                        sprite.transform.localScale = scale;
                         timer = Time.realtimeSinceStartup + 1;
                         dir = -1;
                     }
@@ -142,19 +136,14 @@ public class eFrog : MonoBehaviour
                         // Eases zrot by a tenth of the gap each step, using the w component of the
                         // slope rotation, and writes half of that into the raw quaternion z.
                         zrot -= (zrot + Quaternion.FromToRotation(Vector3.down, hit.normal).w) / 10;
-                        float tiltZ;
-                        var rot = ((Component) sprite).transform.rotation;
-                        tiltZ = zrot * .5f;
-                        rot.z = tiltZ;
-                        ((Component) sprite).transform.rotation = rot;
+                        var rot = sprite.transform.rotation;
+                        rot.z = zrot * .5f;
+                        sprite.transform.rotation = rot;
                         g = 0;
-                        float settleY;
                         var settlePos = transform.position;
                         // Moves a tenth of the way toward 0.25 below the ground each step, so the
                         // frog settles smoothly instead of snapping.
-                        settleY =
-                            transform.position.y - ((transform.position.y - (hit.point.y - .25f)) / 10);
-                        settlePos.y = settleY;
+                        settlePos.y = transform.position.y - ((transform.position.y - (hit.point.y - .25f)) / 10);
                         transform.position = settlePos;
                     }
                     else
@@ -169,10 +158,8 @@ public class eFrog : MonoBehaviour
                 // Knockback decays by 10% each frame; pushx only shows as tilt while the frog is
                 // airborne.
                 pushx *= .9f;
-                float fallY;
                 var fallPos = transform.position;
-                fallY = transform.position.y - (g * Time.deltaTime);
-                fallPos.y = fallY;
+                fallPos.y = transform.position.y - (g * Time.deltaTime);
                 transform.position = fallPos;
             }
         }
@@ -191,7 +178,7 @@ public class eFrog : MonoBehaviour
                     sc.sfx(4, transform.position.x, transform.position.y - 1);
                     // onenem is set only on a successful stomp.
                     GameControl.onenem = 1;
-                    ((Component) this).gameObject.active = false;
+                    gameObject.active = false;
                 }
                 else
                 {
@@ -212,30 +199,26 @@ public class eFrog : MonoBehaviour
                     GameControl.contact = 1;
                 }
 
-            if (((Component) other).gameObject.tag == "fire" || ((Component) other).gameObject.tag == "fireball" ||
-                ((Component) other).gameObject.tag == "ball")
+            if (other.gameObject.tag == "fire" || other.gameObject.tag == "fireball" ||
+                other.gameObject.tag == "ball")
             {
-                if (((Component) other).gameObject.tag == "fireball")
+                if (other.gameObject.tag == "fireball")
                 {
                     if (!(GameControl.px >= transform.position.x))
                         sc.polar(transform.position.x - 1, transform.position.y + 1);
                     else
                         sc.polar(transform.position.x + 1, transform.position.y + 1);
-                    int offX;
-                    var shotPos = ((Component) other).gameObject.transform.position;
-                    offX = GameControl.off;
+                    var shotPos = other.gameObject.transform.position;
                     // Parks the fireball off-screen so it hits only once.
-                    shotPos.x = offX;
-                    ((Component) other).gameObject.transform.position = shotPos;
+                    shotPos.x = GameControl.off;
+                    other.gameObject.transform.position = shotPos;
                     sprite.PlayAnim(1);
                     // Fireball costs 2 power; power starts at 3, so two fireballs kill.
                     power -= 2;
                     bspeed = 0;
                     g += -2;
-                    float liftY;
                     var liftPos = transform.position;
-                    liftY = transform.position.y + 1;
-                    liftPos.y = liftY;
+                    liftPos.y = transform.position.y + 1;
                     transform.position = liftPos;
                     if (!(GameControl.px >= transform.position.x))
                         pushx = 10; else
@@ -247,26 +230,22 @@ public class eFrog : MonoBehaviour
                     sprite.PlayAnim(1);
                     power--;
                     g += -2;
-                    float liftY;
                     var liftPos = transform.position;
-                    liftY = transform.position.y + 1;
-                    liftPos.y = liftY;
+                    liftPos.y = transform.position.y + 1;
                     transform.position = liftPos;
                     if (!(GameControl.px >= transform.position.x))
                         pushx = 10; else
                         pushx = -10;
                 }
 
-                if (((Component) other).gameObject.tag == "ball")
+                if (other.gameObject.tag == "ball")
                 {
                     sprite.PlayAnim(1);
                     power -= 4;
                     bspeed = 0;
                     g += -8;
-                    float liftY;
                     var liftPos = transform.position;
-                    liftY = transform.position.y + 1;
-                    liftPos.y = liftY;
+                    liftPos.y = transform.position.y + 1;
                     transform.position = liftPos;
                     if (!(GameControl.px >= transform.position.x))
                         pushx = 15; else
@@ -280,7 +259,7 @@ public class eFrog : MonoBehaviour
                     sc.flame(transform.position.x, transform.position.y);
                     sc.sfx(4, transform.position.x, transform.position.y);
                     sc.goldrain(5, transform.position.x, transform.position.y);
-                    ((Component) this).gameObject.active = false;
+                    gameObject.active = false;
                 }
 
                 sc.goldrain(1, transform.position.x, transform.position.y);

@@ -8,10 +8,6 @@ using UnityEngine;
 [Serializable]
 public class eGoldbug : MonoBehaviour
 {
-    public virtual void Main()
-    {
-    }
-
     private RaycastHit hit;
 
     private GameControl gc;
@@ -120,7 +116,7 @@ public class eGoldbug : MonoBehaviour
                 bspeed += 0.1f;
             if (dir == -1)
             {
-                bool flag = Physics.Raycast(
+                bool hitLeft = Physics.Raycast(
                     transform.position + new Vector3(0, 2, 0),
                     -Vector3.right,
                     out hit
@@ -128,7 +124,7 @@ public class eGoldbug : MonoBehaviour
                 // Turns when a wall is less than 3 units ahead at 2 units above the pivot, or when
                 // it has passed the left limit. The limit moves with pushx.
                 if (
-                    flag && hit.distance < 3
+                    hitLeft && hit.distance < 3
                     || !(transform.position.x >= startx - dist + pushx)
                 )
                 {
@@ -149,38 +145,26 @@ public class eGoldbug : MonoBehaviour
                     // positive the beetle moves at half speed in the air.
                     if (isground > 0)
                     {
-                        float num2 = transform.position.x + -bspeed * Time.deltaTime;
-                        Vector3 vector2 = transform.position;
-                        vector2.x = num2;
-                        transform.position = vector2;
-                        float num6 = transform.position.x + pushx * Time.deltaTime;
-                        Vector3 vector3 = transform.position;
-                        vector3.x = num6;
-                        transform.position = vector3;
+                        transform.position += new Vector3(-bspeed * Time.deltaTime, 0, 0);
+                        transform.position += new Vector3(pushx * Time.deltaTime, 0, 0);
                     }
                     else if (dir == -1 && isground <= 0)
                     {
-                        float num10 = transform.position.x + -(bspeed * 0.5f) * Time.deltaTime;
-                        Vector3 vector4 = transform.position;
-                        vector4.x = num10;
-                        transform.position = vector4;
-                        float num14 = transform.position.x + pushx * Time.deltaTime;
-                        Vector3 vector5 = transform.position;
-                        vector5.x = num14;
-                        transform.position = vector5;
+                        transform.position += new Vector3(-(bspeed * 0.5f) * Time.deltaTime, 0, 0);
+                        transform.position += new Vector3(pushx * Time.deltaTime, 0, 0);
                     }
                 }
             }
             if (dir == 1)
             {
-                bool flag2 = Physics.Raycast(
+                bool hitRight = Physics.Raycast(
                     transform.position + new Vector3(0, 2, 0),
                     Vector3.right,
                     out hit
                 );
                 // Mirror of the left-hand turn check, using the right limit startx + dist + pushx.
                 if (
-                    flag2 && hit.distance < 3
+                    hitRight && hit.distance < 3
                     || !(transform.position.x <= startx + dist + pushx)
                 )
                 {
@@ -199,36 +183,24 @@ public class eGoldbug : MonoBehaviour
                 {
                     if (isground > 0)
                     {
-                        float num16 = transform.position.x + bspeed * Time.deltaTime;
-                        Vector3 vector11 = transform.position;
-                        vector11.x = num16;
-                        transform.position = vector11;
-                        float num20 = transform.position.x + pushx * Time.deltaTime;
-                        Vector3 vector12 = transform.position;
-                        vector12.x = num20;
-                        transform.position = vector12;
+                        transform.position += new Vector3(bspeed * Time.deltaTime, 0, 0);
+                        transform.position += new Vector3(pushx * Time.deltaTime, 0, 0);
                     }
                     else if (dir == 1 && isground <= 0)
                     {
-                        float num24 = transform.position.x + bspeed * 0.5f * Time.deltaTime;
-                        Vector3 vector13 = transform.position;
-                        vector13.x = num24;
-                        transform.position = vector13;
-                        float num28 = transform.position.x + pushx * Time.deltaTime;
-                        Vector3 vector14 = transform.position;
-                        vector14.x = num28;
-                        transform.position = vector14;
+                        transform.position += new Vector3(bspeed * 0.5f * Time.deltaTime, 0, 0);
+                        transform.position += new Vector3(pushx * Time.deltaTime, 0, 0);
                     }
                 }
             }
-            bool flag3 = Physics.Raycast(
+            bool hitGround = Physics.Raycast(
                 transform.position + new Vector3(0, 0.5f, 0),
                 Vector3.down,
                 out hit
             );
             // Ground counts as found when the downward ray from 0.5 above the pivot hits within
             // 2.5 units.
-            if (flag3 && !(hit.distance >= 2.5f))
+            if (hitGround && !(hit.distance >= 2.5f))
             {
                 // A landing after falling faster than g = 5 plays the landing sound. Gentle steps
                 // stay silent.
@@ -242,14 +214,9 @@ public class eGoldbug : MonoBehaviour
                 g = 0;
                 // Eases y toward one unit above the hit point by a tenth of the gap per frame. A
                 // gap of 1 closes by 0.1 on this frame.
-                float num30 = transform.position.y
-                    - (transform.position.y - (hit.point.y + 1)) / 10;
-                Vector3 vector17 = transform.position;
-                vector17.y = num30;
-                transform.position = vector17;
-                float num33 = zrot;
+                transform.position -= new Vector3(0, (transform.position.y - (hit.point.y + 1)) / 10, 0);
                 Quaternion rotation = sprite.transform.rotation;
-                rotation.z = num33;
+                rotation.z = zrot;
                 sprite.transform.rotation = rotation;
             }
             else
@@ -273,10 +240,7 @@ public class eGoldbug : MonoBehaviour
                         && !(lastcoly >= transform.position.y + 2)
                     )
                     {
-                        float num37 = lastcoly;
-                        Vector3 vector18 = transform.position;
-                        vector18.y = num37;
-                        transform.position = vector18;
+                        transform.position = new Vector3(transform.position.x, lastcoly, transform.position.z);
                     }
                     lastcoly = hit.point.y;
                     // Gravity builds up in g, and g is applied downward at the end of every
@@ -310,10 +274,7 @@ public class eGoldbug : MonoBehaviour
 
             // Knockback decays by 10% per frame: 20, 18, 16.2 and so on.
             pushx *= 0.9f;
-            float num41 = transform.position.y - g * Time.deltaTime;
-            Vector3 vector19 = transform.position;
-            vector19.y = num41;
-            transform.position = vector19;
+            transform.position -= new Vector3(0, g * Time.deltaTime, 0);
         }
     }
 
@@ -348,10 +309,7 @@ public class eGoldbug : MonoBehaviour
                 sc.sfx(11, transform.position.x, transform.position.y);
                 GameControl.lifes--;
                 g = -5;
-                float num9 = transform.position.y + 1;
-                Vector3 vector6 = transform.position;
-                vector6.y = num9;
-                transform.position = vector6;
+                transform.position += new Vector3(0, 1, 0);
                 if (!(GameControl.px >= transform.position.x))
                 {
                     GameControl.cdir = -1;
@@ -375,9 +333,7 @@ public class eGoldbug : MonoBehaviour
                     sc.polar(transform.position.x - 1, transform.position.y);
                 // Moving the fireball to GameControl.off on x takes it out of play, so it cannot
                 // hit twice.
-                Vector3 vector2 = other.gameObject.transform.position;
-                vector2.x = GameControl.off;
-                other.gameObject.transform.position = vector2;
+                other.gameObject.transform.position = new Vector3(GameControl.off, other.gameObject.transform.position.y, other.gameObject.transform.position.z);
                 sprite.PlayAnim(1);
                 // Damage per hit: fireball 2, fire 1, ball 5 (ball runs the else branch for 1 and
                 // then the ball branch for 4). With the default power of 3, one ball kills and two
@@ -385,10 +341,7 @@ public class eGoldbug : MonoBehaviour
                 power -= 2;
                 bspeed = 0;
                 g += -6;
-                float num19 = transform.position.y + 1;
-                Vector3 vector13 = transform.position;
-                vector13.y = num19;
-                transform.position = vector13;
+                transform.position += new Vector3(0, 1, 0);
                 if (!(GameControl.px >= transform.position.x))
                     pushx = 20;
                 else
@@ -400,10 +353,7 @@ public class eGoldbug : MonoBehaviour
                 power--;
                 bspeed = 0;
                 g += -3;
-                float num21 = transform.position.y + 2;
-                Vector3 vector15 = transform.position;
-                vector15.y = num21;
-                transform.position = vector15;
+                transform.position += new Vector3(0, 2, 0);
                 if (!(GameControl.px >= transform.position.x))
                     pushx = 10;
                 else
@@ -415,10 +365,7 @@ public class eGoldbug : MonoBehaviour
                 power -= 4;
                 bspeed = 0;
                 g += -8;
-                float num23 = transform.position.y + 1;
-                Vector3 vector17 = transform.position;
-                vector17.y = num23;
-                transform.position = vector17;
+                transform.position += new Vector3(0, 1, 0);
                 if (!(GameControl.px >= transform.position.x))
                     pushx = 15;
                 else

@@ -9,10 +9,6 @@ using UnityEngine;
 [Serializable]
 public class eHummel : MonoBehaviour
 {
-    public virtual void Main()
-    {
-    }
-
     private GameControl gc;
 
     private float startx;
@@ -95,34 +91,20 @@ public class eHummel : MonoBehaviour
             // the scale is negated once and not every frame.
             if (!(GameControl.px <= transform.position.x) && dir == -1)
             {
-                float num = -sprite.transform.localScale.x;
-                Vector3 vector = sprite.transform.localScale;
-                vector.x = num;
-                sprite.transform.localScale = vector;
+                sprite.transform.localScale = new Vector3(-sprite.transform.localScale.x, sprite.transform.localScale.y, sprite.transform.localScale.z);
                 dir = 1;
             }
             if (!(GameControl.px >= transform.position.x) && dir == 1)
             {
-                float num3 = -sprite.transform.localScale.x;
-                Vector3 vector = sprite.transform.localScale;
-                vector.x = num3;
-                sprite.transform.localScale = vector;
+                sprite.transform.localScale = new Vector3(-sprite.transform.localScale.x, sprite.transform.localScale.y, sprite.transform.localScale.z);
                 dir = -1;
             }
             if (mode == 1)
             {
                 // Bobs around starty: y moves a tenth of the way toward starty + sin(sinus) each
                 // frame. x drifts by the same vertical offset divided by 30.
-                float num6 = transform.position.y
-                    - (transform.position.y - (starty + Mathf.Sin(sinus))) / 10;
-                Vector3 vector2 = transform.position;
-                vector2.y = num6;
-                transform.position = vector2;
-                float num10 = transform.position.x
-                    - (transform.position.y - (starty + Mathf.Cos(sinus + 0.25f))) / 30;
-                Vector3 vector3 = transform.position;
-                vector3.x = num10;
-                transform.position = vector3;
+                transform.position -= new Vector3(0, (transform.position.y - (starty + Mathf.Sin(sinus))) / 10, 0);
+                transform.position -= new Vector3((transform.position.y - (starty + Mathf.Cos(sinus + 0.25f))) / 30, 0, 0);
                 bspeed *= 0.5f;
                 // sinus advances 1 per second, so one full bob takes about 6.3 seconds.
                 sinus += 1 * Time.deltaTime;
@@ -152,16 +134,8 @@ public class eHummel : MonoBehaviour
                     bspeed += 0.25f;
                 // Closes a thirtieth of the x gap and a tenth of the y gap per frame, so the dive
                 // drops fast and slides sideways slowly.
-                float num14 = transform.position.x
-                    - (transform.position.x - tx) / 30;
-                Vector3 vector4 = transform.position;
-                vector4.x = num14;
-                transform.position = vector4;
-                float num18 = transform.position.y
-                    - (transform.position.y - ty) / 10;
-                Vector3 vector5 = transform.position;
-                vector5.y = num18;
-                transform.position = vector5;
+                transform.position -= new Vector3((transform.position.x - tx) / 30, 0, 0);
+                transform.position -= new Vector3(0, (transform.position.y - ty) / 10, 0);
                 // Inside 2 units of the target, it counts 21 frames before heading home.
                 if (!(Vector3.Distance(transform.position, new Vector3(tx, ty, 0)) >= 2))
                 {
@@ -180,16 +154,8 @@ public class eHummel : MonoBehaviour
                     bspeed += 0.25f;
                 // Returns more slowly than it dives: a twentieth of the x gap and a fortieth of
                 // the y gap per frame. Within 1 unit of the start it hovers again.
-                float num26 = transform.position.x
-                    - (transform.position.x - startx) / 20;
-                Vector3 vector6 = transform.position;
-                vector6.x = num26;
-                transform.position = vector6;
-                float num30 = transform.position.y
-                    - (transform.position.y - starty) / 40;
-                Vector3 vector7 = transform.position;
-                vector7.y = num30;
-                transform.position = vector7;
+                transform.position -= new Vector3((transform.position.x - startx) / 20, 0, 0);
+                transform.position -= new Vector3(0, (transform.position.y - starty) / 40, 0);
                 if (
                     !(
                         Vector3.Distance(
@@ -229,10 +195,7 @@ public class eHummel : MonoBehaviour
                     0,
                     bspeed * 3 - pushx
                 );
-            float num34 = transform.position.x + pushx * Time.deltaTime;
-            Vector3 vector8 = transform.position;
-            vector8.x = num34;
-            transform.position = vector8;
+            transform.position += new Vector3(pushx * Time.deltaTime, 0, 0);
             // Knockback decays by 5% per frame, slower than the beetle's 10%.
             pushx *= 0.95f;
         }
@@ -283,9 +246,7 @@ public class eHummel : MonoBehaviour
                     sc.polar(transform.position.x + 1, transform.position.y);
                 else
                     sc.polar(transform.position.x - 1, transform.position.y);
-                Vector3 vector = other.gameObject.transform.position;
-                vector.x = GameControl.off;
-                other.gameObject.transform.position = vector;
+                other.gameObject.transform.position = new Vector3(GameControl.off, other.gameObject.transform.position.y, other.gameObject.transform.position.z);
                 sprite.PlayAnim(1);
                 // Damage per hit: fireball 2, fire 1, ball 5. With the default power of 1, any hit
                 // kills.
@@ -313,10 +274,7 @@ public class eHummel : MonoBehaviour
                 sprite.PlayAnim(1);
                 power -= 4;
                 bspeed = 0;
-                float num5 = transform.position.y + 1;
-                Vector3 vector2 = transform.position;
-                vector2.y = num5;
-                transform.position = vector2;
+                transform.position += new Vector3(0, 1, 0);
                 if (!(GameControl.px >= transform.position.x))
                     pushx = 15;
                 else

@@ -58,8 +58,8 @@ public class eMagma : MonoBehaviour {
 				if (raywait<0 && g<0.1f)
 				{
 					raywait=3;
-					bool yes=Physics.Raycast(transform.position+new Vector3(0,1,0),Vector3.down,out hit);
-					if (yes && hit.distance<big+0.75f)
+					bool hitGround=Physics.Raycast(transform.position+new Vector3(0,1,0),Vector3.down,out hit);
+					if (hitGround && hit.distance<big+0.75f)
 					{
 						mode=1;
 						big*=2;

@@ -68,10 +68,10 @@ public class eMonkey : MonoBehaviour {
 					if (bspeed<7 )bspeed+=0.1f;					
 					if (dir==-1)
 					{
-						bool yes=Physics.Raycast(transform.position+new Vector3(0,2,0),-Vector3.right,out hit);
+						bool hitLeft=Physics.Raycast(transform.position+new Vector3(0,2,0),-Vector3.right,out hit);
 						// Turns at a wall closer than 2.5 or at the patrol limit; shot is reset so
 						// one throw is allowed per leg.
-						if (yes && hit.distance<2.5f || transform.position.x<startx-dist)
+						if (hitLeft && hit.distance<2.5f || transform.position.x<startx-dist)
 						{
 							shot=-1;
 							pos=sprite.transform.localScale; pos.x=-1; sprite.transform.localScale=pos;
@@ -99,8 +99,8 @@ public class eMonkey : MonoBehaviour {
 					}
 					if (dir==1)
 						{		
-						bool no=Physics.Raycast(transform.position+new Vector3(0,2,0),Vector3.right,out hit);
-						if (no && hit.distance<2.5f || transform.position.x>startx+dist)
+						bool hitRight=Physics.Raycast(transform.position+new Vector3(0,2,0),Vector3.right,out hit);
+						if (hitRight && hit.distance<2.5f || transform.position.x>startx+dist)
 						{
 							shot=-1;
 							pos=sprite.transform.localScale; pos.x=1; sprite.transform.localScale=pos;	
@@ -126,8 +126,8 @@ public class eMonkey : MonoBehaviour {
 	
 				pos=transform.position; pos.x+=pushx*Time.deltaTime; transform.position=pos;
 				//ground check
-				bool lost=Physics.Raycast(transform.position+new Vector3(0,2,0),Vector3.down,out hit);
-				if (lost && hit.distance<2)
+				bool hitGround=Physics.Raycast(transform.position+new Vector3(0,2,0),Vector3.down,out hit);
+				if (hitGround && hit.distance<2)
 				{
 					if (g>2)sc.sfx(86,transform.position.x,transform.position.y); 
 					isground=1;
@@ -241,8 +241,8 @@ public class eMonkey : MonoBehaviour {
 				{
 					// Knockback is applied only if the raycast finds a surface more than 2.5 away
 					// on the far side; with no hit, no push.
-					bool yeso=Physics.Raycast(transform.position+new Vector3(1,2,0),Vector3.right ,out hit);
-					if (yeso && hit.distance>2.5f)
+					bool hitRight=Physics.Raycast(transform.position+new Vector3(1,2,0),Vector3.right ,out hit);
+					if (hitRight && hit.distance>2.5f)
 					{
 						sprite.PlayAnim(2);
 						pushx=10;
@@ -250,8 +250,8 @@ public class eMonkey : MonoBehaviour {
 				}
 				else
 				{
-					bool noo=Physics.Raycast(transform.position+new Vector3(1,2,0),-Vector3.right,out hit);
-					if (noo && hit.distance>2.5f)
+					bool hitLeft=Physics.Raycast(transform.position+new Vector3(1,2,0),-Vector3.right,out hit);
+					if (hitLeft && hit.distance>2.5f)
 					{	
 						pushx=-10;
 						sprite.PlayAnim(2);

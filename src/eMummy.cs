@@ -38,8 +38,7 @@ public class eMummy : MonoBehaviour
 		
 		startx = transform.position.x;
 		sprite.SetColor(GameControl.levelcol);
-		var depth = 0;
-		transform.position = new Vector3(transform.position.x, transform.position.y, depth);
+		transform.position = new Vector3(transform.position.x, transform.position.y, 0);
 		// Starts disabled; OnTriggerEnter with a "near" collider turns Update on, and
 		// OnTriggerExit turns it off again.
 		this.enabled = false;

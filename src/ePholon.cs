@@ -173,11 +173,11 @@ public class ePholon : MonoBehaviour
 						// Uses the first parked bomb only; if all five are out, no bomb drops this
 						// time.
 						if(pholonbomb[i].transform.position.x <= GameControl.off) {
-							var isring = Physics.Raycast(transform.position, Vector3.down, out hit);
+							var hitGround = Physics.Raycast(transform.position, Vector3.down, out hit);
 							Vector3 bombpos = pholonbomb[i].transform.position;
 							// A bomb lands 1 below the ground hit within 20 units, otherwise 11
 							// below ty.
-							if( (isring && hit.distance < 20)) {
+							if( (hitGround && hit.distance < 20)) {
 								ty = hit.point.y;
 								pholonbomb[i].transform.position = new Vector3(bombpos.x, ty-1, bombpos.z);
 							} else {

@@ -28,11 +28,6 @@ public class ePickel : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerEnter (Collider other) {
-		// Casting to int truncates these to -2 and 2, so the push direction is always plus or
-		// minus 2.
-		float dirl = -2.5f;
-		float dirr = 2.5f;
-		
 		//Make the sprite visible.
 		if(other.gameObject.tag == "near") {
 			sprite.Hide(false);	
@@ -42,10 +37,10 @@ public class ePickel : MonoBehaviour {
 		if(GameControl.freeze == 0 && other.gameObject.tag == "Player") {
 			sc.sfx(71 , transform.position.x , transform.position.y);
 			if(GameControl.px < transform.position.x) {
-				GameControl.cdir = (int) dirl;
+				GameControl.cdir = -2;
 			}
 			else {
-				GameControl.cdir = (int) dirr;
+				GameControl.cdir = 2;
 			}
 			// Real time, not game time, gates the hit, so repeated trigger entries within 0.5
 			// seconds cost only one life.

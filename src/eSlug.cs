@@ -61,13 +61,10 @@ public class eSlug : MonoBehaviour
 		// Each slug owns one left and one right blast object, created once and parked at x =
 		// GameControl.off. Firing only moves that object into place, so a slug never has two
 		// blasts of the same side in flight.
-		newshotL = (GameObject)UnityEngine.Object.Instantiate(fxslugblastL, new Vector3((float)GameControl.off, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
-		newshotR = (GameObject)UnityEngine.Object.Instantiate(fxslugblastR, new Vector3((float)GameControl.off, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+		newshotL = (GameObject)UnityEngine.Object.Instantiate(fxslugblastL, new Vector3(GameControl.off, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+		newshotR = (GameObject)UnityEngine.Object.Instantiate(fxslugblastR, new Vector3(GameControl.off, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
 		sprite.SetColor(GameControl.levelcol);
-		int num = 0;
-		Vector3 vector = base.transform.position;
-		vector.z = num;
-		base.transform.position = vector;
+		base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, 0);
 		// Stays disabled until a "near" trigger enables it in OnTriggerEnter.
 		enabled = false;
 	}
@@ -85,7 +82,7 @@ public class eSlug : MonoBehaviour
 		// resets it to 0.
 		if (mode == 0)
 		{
-			if (Vector3.Distance(base.transform.position, new Vector3((float)GameControl.px, (float)GameControl.py, 0f)) < rad)
+			if (Vector3.Distance(base.transform.position, new Vector3(GameControl.px, GameControl.py, 0f)) < rad)
 			{
 				mode = 1;
 			}
@@ -119,10 +116,7 @@ public class eSlug : MonoBehaviour
 			// directly above it. Turning adds a 1-second delay before the next shot.
 			if (GameControl.px > base.transform.position.x + 0.2f)
 			{
-				float num = (float)(-sprite.transform.localScale.x);
-				Vector3 vector = sprite.transform.localScale;
-				vector.x = num;
-				sprite.transform.localScale = vector;
+				sprite.transform.localScale = new Vector3(-sprite.transform.localScale.x, sprite.transform.localScale.y, sprite.transform.localScale.z);
 				timer = Time.realtimeSinceStartup + 1f;
 				dir = 1;
 			}
@@ -144,18 +138,15 @@ public class eSlug : MonoBehaviour
 			}
 			if (GameControl.px < base.transform.position.x - 0.2f)
 			{
-				float num2 = (float)(-sprite.transform.localScale.x);
-				Vector3 vector2 = sprite.transform.localScale;
-				vector2.x = num2;
-				sprite.transform.localScale = vector2;
+				sprite.transform.localScale = new Vector3(-sprite.transform.localScale.x, sprite.transform.localScale.y, sprite.transform.localScale.z);
 				timer = Time.realtimeSinceStartup + 1f;
 				dir = -1;
 			}
 		}
 		if (flip == -1)
 		{
-			bool flag = Physics.Raycast(base.transform.position + new Vector3(0f, 3f, 0f), Vector3.down, out hit);
-			if (flag && hit.distance < 3.5f)
+			bool hitGround = Physics.Raycast(base.transform.position + new Vector3(0f, 3f, 0f), Vector3.down, out hit);
+			if (hitGround && hit.distance < 3.5f)
 			{
 				isground = 1;
 				// Eases zrot a tenth of the way toward the negated w of the ground-normal rotation
@@ -164,25 +155,16 @@ public class eSlug : MonoBehaviour
 				g = 0f;
 				// Moves a tenth of the way toward 0.25 below the hit point. Example: at y = 5 with
 				// the hit at 4, y becomes 5 - (5 - 3.75)/10 = 4.875.
-				float num3 = (float)base.transform.position.y - ((float)base.transform.position.y - ((float)hit.point.y - 0.25f)) / 10f;
-				Vector3 vector3 = base.transform.position;
-				vector3.y = num3;
-				base.transform.position = vector3;
-				float num4 = zrot * 0.5f;
-				Quaternion quaternion = sprite.transform.rotation;
-				quaternion.z = num4;
-				sprite.transform.rotation = quaternion;
+				base.transform.position -= new Vector3(0f, (base.transform.position.y - (hit.point.y - 0.25f)) / 10f, 0f);
+				sprite.transform.rotation = new Quaternion(sprite.transform.rotation.x, sprite.transform.rotation.y, zrot * 0.5f, sprite.transform.rotation.w);
 			}
 			else
 			{
-				base.transform.eulerAngles = new Vector3(0f, 0f, (float)((double)(-pushx) * 2.0));
+				base.transform.eulerAngles = new Vector3(0f, 0f, -pushx * 2f);
 				isground = 0;
 				g += GameControl.grav * Time.deltaTime;
 			}
-			float num5 = (float)base.transform.position.y - g * Time.deltaTime;
-			Vector3 vector4 = base.transform.position;
-			vector4.y = num5;
-			base.transform.position = vector4;
+			base.transform.position -= new Vector3(0f, g * Time.deltaTime, 0f);
 		}
 	}
 
@@ -198,12 +180,12 @@ public class eSlug : MonoBehaviour
 		}
 		// A stomp needs the player more than 0.5 above the slug and rv below 0.5. Otherwise, side
 		// contact only counts within ±0.5 in x.
-		if (other.gameObject.tag == "Player" && GameControl.py > base.transform.position.y + 0.5f && (double)GameControl.rv < 0.5)
+		if (other.gameObject.tag == "Player" && GameControl.py > base.transform.position.y + 0.5f && GameControl.rv < 0.5)
 		{
 			sc.flame(base.transform.position.x, base.transform.position.y);
-			sc.sfx(4, base.transform.position.x, (float)(((double)base.transform.position.y - 1.0)));
+			sc.sfx(4, base.transform.position.x, base.transform.position.y - 1f);
 			GameControl.onenem = 1;
-			((Component)this).gameObject.active = false;
+			gameObject.active = false;
 		}
 		else if (other.gameObject.tag == "Player" && GameControl.px > base.transform.position.x - 0.5f && GameControl.px < base.transform.position.x + 0.5f)
 		{
@@ -236,16 +218,10 @@ public class eSlug : MonoBehaviour
 			{
 				sc.polar(other.gameObject.transform.position.x - 2f, other.gameObject.transform.position.y);
 			}
-			int num = GameControl.off;
-			Vector3 vector = other.gameObject.transform.position;
-			vector.x = num;
-			other.gameObject.transform.position = vector;
+			other.gameObject.transform.position = new Vector3(GameControl.off, other.gameObject.transform.position.y, other.gameObject.transform.position.z);
 			if (isground != 0)
 			{
-				float num2 = base.transform.position.y + 0.5f;
-				Vector3 vector2 = base.transform.position;
-				vector2.y = num2;
-				base.transform.position = vector2;
+				base.transform.position += new Vector3(0f, 0.5f, 0f);
 			}
 			g = -2f;
 			power -= 2;
@@ -263,10 +239,7 @@ public class eSlug : MonoBehaviour
 			timer = Time.realtimeSinceStartup + 2f;
 			if (isground != 0)
 			{
-				float num3 = base.transform.position.y + 0.5f;
-				Vector3 vector3 = base.transform.position;
-				vector3.y = num3;
-				base.transform.position = vector3;
+				base.transform.position += new Vector3(0f, 0.5f, 0f);
 			}
 			g = -2f;
 			power--;
@@ -285,10 +258,7 @@ public class eSlug : MonoBehaviour
 			power -= 4;
 			bspeed = 0f;
 			g += -8f;
-			float num4 = base.transform.position.y + 1f;
-			Vector3 vector4 = base.transform.position;
-			vector4.y = num4;
-			base.transform.position = vector4;
+			base.transform.position += new Vector3(0f, 1f, 0f);
 			if (GameControl.px < base.transform.position.x)
 			{
 				pushx = 15f;
@@ -305,7 +275,7 @@ public class eSlug : MonoBehaviour
 			sc.flame(base.transform.position.x, base.transform.position.y);
 			sc.sfx(4, base.transform.position.x, base.transform.position.y);
 			sc.goldrain(3, base.transform.position.x, base.transform.position.y);
-			((Component)this).gameObject.active = false;
+			gameObject.active = false;
 		}
 		else
 		{
@@ -322,9 +292,5 @@ public class eSlug : MonoBehaviour
 			mode = 0;
 			enabled = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

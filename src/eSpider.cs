@@ -66,12 +66,9 @@ public class eSpider : MonoBehaviour
 		{
 			dist = 100;
 		}
-		int num = 0;
-		Vector3 vector = base.transform.position;
-		vector.z = num;
-		base.transform.position = vector;
+		base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, 0);
 		// Random speed step of 0 to 0.9 per frame, so spiders accelerate at different rates.
-		speedvari = (float)UnityEngine.Random.Range(0, 10) * 0.1f;
+		speedvari = UnityEngine.Random.Range(0, 10) * 0.1f;
 		enabled = false;
 	}
 
@@ -105,17 +102,14 @@ public class eSpider : MonoBehaviour
 		}
 		if (mode == 2)
 		{
-			bool flag = Physics.Raycast(base.transform.position + new Vector3(0f, 2f, 0f), Vector3.down, out hit);
+			bool landed = Physics.Raycast(base.transform.position + new Vector3(0f, 2f, 0f), Vector3.down, out hit);
 			// Mode 2 is falling. Within 2.5 of the ground it bounces (g = -3) and starts
 			// patrolling in mode 3. A startdir of 1 makes the first patrol leg go right, only
 			// once.
-			if (flag && hit.distance < 2.5f)
+			if (landed && hit.distance < 2.5f)
 			{
 				g = -3f;
-				float num = base.transform.position.y + 0.25f;
-				Vector3 vector = base.transform.position;
-				vector.y = num;
-				base.transform.position = vector;
+				base.transform.position += new Vector3(0f, 0.25f, 0f);
 				mode = 3;
 				if (startdir == 1)
 				{
@@ -129,10 +123,7 @@ public class eSpider : MonoBehaviour
 			{
 				g += GameControl.grav * Time.deltaTime;
 			}
-			float num2 = (float)base.transform.position.y - g * Time.deltaTime;
-			Vector3 vector2 = base.transform.position;
-			vector2.y = num2;
-			base.transform.position = vector2;
+			base.transform.position -= new Vector3(0f, g * Time.deltaTime, 0f);
 		}
 		if (mode != 3)
 		{
@@ -150,8 +141,8 @@ public class eSpider : MonoBehaviour
 		}
 		if (dir == -1)
 		{
-			bool flag2 = Physics.Raycast(base.transform.position + new Vector3(0f, 2f, 0f), -Vector3.right, out hit);
-			if ((flag2 && (double)hit.distance < 1.5) || ((float)base.transform.position.x < startx - (float)dist))
+			bool hitLeft = Physics.Raycast(base.transform.position + new Vector3(0f, 2f, 0f), -Vector3.right, out hit);
+			if ((hitLeft && hit.distance < 1.5) || (base.transform.position.x < startx - dist))
 			{
 				// It only turns left-to-right when it isn't tilted below -0.35, so it won't
 				// reverse on a steep slope.
@@ -163,65 +154,44 @@ public class eSpider : MonoBehaviour
 				}
 				// Hitting a wall reverses knockback at half strength. For example, a pushx of -10
 				// becomes 5.
-				if (flag2 && pushx < -0.1f)
+				if (hitLeft && pushx < -0.1f)
 				{
 					pushx *= -0.5f;
 				}
 			}
 			else if (dir == -1)
 			{
-				int num3 = 1;
-				Vector3 vector3 = sprite.transform.localScale;
-				vector3.x = num3;
-				sprite.transform.localScale = vector3;
-				float num4 = (float)base.transform.position.x + -bspeed * Time.deltaTime;
-				Vector3 vector4 = base.transform.position;
-				vector4.x = num4;
-				base.transform.position = vector4;
-				float num5 = (float)base.transform.position.x + pushx * Time.deltaTime;
-				Vector3 vector5 = base.transform.position;
-				vector5.x = num5;
-				base.transform.position = vector5;
+				sprite.transform.localScale = new Vector3(1, sprite.transform.localScale.y, sprite.transform.localScale.z);
+				base.transform.position += new Vector3(-bspeed * Time.deltaTime, 0f, 0f);
+				base.transform.position += new Vector3(pushx * Time.deltaTime, 0f, 0f);
 			}
 		}
 		if (dir == 1)
 		{
-			bool flag3 = Physics.Raycast(base.transform.position + new Vector3(0f, 2f, 0f), Vector3.right, out hit);
-			if ((flag3 && (double)hit.distance < 1.5) || ((float)base.transform.position.x > startx + (float)dist))
+			bool hitRight = Physics.Raycast(base.transform.position + new Vector3(0f, 2f, 0f), Vector3.right, out hit);
+			if ((hitRight && hit.distance < 1.5) || (base.transform.position.x > startx + dist))
 			{
 				shot = -1;
 				sprite.PlayAnim(0);
 				dir = -1;
 				bspeed = 0f;
-				if (flag3 && pushx > 0.1f)
+				if (hitRight && pushx > 0.1f)
 				{
 					pushx *= -0.5f;
 				}
 			}
 			else if (dir == 1)
 			{
-				int num6 = -1;
-				Vector3 vector6 = sprite.transform.localScale;
-				vector6.x = num6;
-				sprite.transform.localScale = vector6;
-				float num7 = (float)base.transform.position.x + bspeed * Time.deltaTime;
-				Vector3 vector7 = base.transform.position;
-				vector7.x = num7;
-				base.transform.position = vector7;
-				float num8 = (float)base.transform.position.x + pushx * Time.deltaTime;
-				Vector3 vector8 = base.transform.position;
-				vector8.x = num8;
-				base.transform.position = vector8;
+				sprite.transform.localScale = new Vector3(-1, sprite.transform.localScale.y, sprite.transform.localScale.z);
+				base.transform.position += new Vector3(bspeed * Time.deltaTime, 0f, 0f);
+				base.transform.position += new Vector3(pushx * Time.deltaTime, 0f, 0f);
 			}
 		}
 		// pushx is applied here as well as inside the move branches, so knockback moves the spider
 		// twice per frame while it walks.
-		float num9 = (float)base.transform.position.x + pushx * Time.deltaTime;
-		Vector3 vector9 = base.transform.position;
-		vector9.x = num9;
-		base.transform.position = vector9;
-		bool flag4 = Physics.Raycast(base.transform.position + new Vector3(0f, 2f, 0f), Vector3.down, out hit);
-		if (flag4 && hit.distance < 2.5f)
+		base.transform.position += new Vector3(pushx * Time.deltaTime, 0f, 0f);
+		bool hitGround = Physics.Raycast(base.transform.position + new Vector3(0f, 2f, 0f), Vector3.down, out hit);
+		if (hitGround && hit.distance < 2.5f)
 		{
 			zrot -= (zrot + Quaternion.FromToRotation(Vector3.down, hit.normal).w) / 10f;
 			// A landing with g above 2 plays the thump sound 86.
@@ -230,14 +200,8 @@ public class eSpider : MonoBehaviour
 				sc.sfx(86, base.transform.position.x, base.transform.position.y);
 			}
 			g = 0f;
-			float num10 = (float)base.transform.position.y - ((float)base.transform.position.y - ((float)hit.point.y - 0.25f)) / 10f;
-			Vector3 vector10 = base.transform.position;
-			vector10.y = num10;
-			base.transform.position = vector10;
-			float w = zrot;
-			Quaternion quaternion = sprite.transform.rotation;
-			quaternion.z = w;
-			sprite.transform.rotation = quaternion;
+			base.transform.position -= new Vector3(0f, (base.transform.position.y - (hit.point.y - 0.25f)) / 10f, 0f);
+			sprite.transform.rotation = new Quaternion(sprite.transform.rotation.x, sprite.transform.rotation.y, zrot, sprite.transform.rotation.w);
 		}
 		else
 		{
@@ -256,16 +220,13 @@ public class eSpider : MonoBehaviour
 				kill++;
 				if (kill >= 20)
 				{
-					((Component)this).gameObject.active = false;
+					gameObject.active = false;
 				}
 			}
 		}
 		// Knockback decays by 10% per frame.
 		pushx *= 0.9f;
-		float num11 = (float)base.transform.position.y - g * Time.deltaTime;
-		Vector3 vector11 = base.transform.position;
-		vector11.y = num11;
-		base.transform.position = vector11;
+		base.transform.position -= new Vector3(0f, g * Time.deltaTime, 0f);
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
@@ -280,12 +241,12 @@ public class eSpider : MonoBehaviour
 		}
 		// A stomp needs the player more than 2 above the spider. Any other player contact hurts
 		// the player and knocks the spider away from them.
-		if (other.gameObject.tag == "Player" && GameControl.py > base.transform.position.y + 2f && (double)GameControl.rv < 0.5)
+		if (other.gameObject.tag == "Player" && GameControl.py > base.transform.position.y + 2f && GameControl.rv < 0.5)
 		{
 			sc.flame(base.transform.position.x, base.transform.position.y);
-			sc.sfx(4, base.transform.position.x, (float)(((double)base.transform.position.y - 1.0)));
+			sc.sfx(4, base.transform.position.x, base.transform.position.y - 1f);
 			GameControl.onenem = 1;
-			((Component)this).gameObject.active = false;
+			gameObject.active = false;
 		}
 		else if (other.gameObject.tag == "Player")
 		{
@@ -294,10 +255,7 @@ public class eSpider : MonoBehaviour
 			sc.sfx(27, base.transform.position.x, base.transform.position.y);
 			GameControl.lifes--;
 			g = -5f;
-			float num = base.transform.position.y + 1f;
-			Vector3 vector = base.transform.position;
-			vector.y = num;
-			base.transform.position = vector;
+			base.transform.position += new Vector3(0f, 1f, 0f);
 			if (GameControl.px < base.transform.position.x)
 			{
 				GameControl.cdir = -1;
@@ -329,18 +287,12 @@ public class eSpider : MonoBehaviour
 			{
 				sc.polar(base.transform.position.x - 1f, base.transform.position.y);
 			}
-			int num2 = GameControl.off;
-			Vector3 vector2 = other.gameObject.transform.position;
-			vector2.x = num2;
-			other.gameObject.transform.position = vector2;
+			other.gameObject.transform.position = new Vector3(GameControl.off, other.gameObject.transform.position.y, other.gameObject.transform.position.z);
 			sprite.PlayAnim(1);
 			power -= 2;
 			bspeed = 0f;
 			g += -6f;
-			float num3 = base.transform.position.y + 1f;
-			Vector3 vector3 = base.transform.position;
-			vector3.y = num3;
-			base.transform.position = vector3;
+			base.transform.position += new Vector3(0f, 1f, 0f);
 			if (GameControl.px < base.transform.position.x)
 			{
 				pushx = 10f;
@@ -373,10 +325,7 @@ public class eSpider : MonoBehaviour
 			power -= 4;
 			bspeed = 0f;
 			g += -8f;
-			float num4 = base.transform.position.y + 1f;
-			Vector3 vector4 = base.transform.position;
-			vector4.y = num4;
-			base.transform.position = vector4;
+			base.transform.position += new Vector3(0f, 1f, 0f);
 			if (GameControl.px < base.transform.position.x)
 			{
 				pushx = 15f;
@@ -391,7 +340,7 @@ public class eSpider : MonoBehaviour
 			sc.flame(base.transform.position.x, base.transform.position.y + 1f);
 			sc.sfx(4, base.transform.position.x, base.transform.position.y);
 			sc.goldrain(3, base.transform.position.x, base.transform.position.y);
-			((Component)this).gameObject.active = false;
+			gameObject.active = false;
 		}
 		else
 		{
@@ -407,9 +356,5 @@ public class eSpider : MonoBehaviour
 			sprite.StopAnim();
 			enabled = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -39,10 +39,7 @@ public class eSpikes : MonoBehaviour
 			sinus += Time.deltaTime;
 			// sinus advances in seconds, so one bob cycle takes 2π (about 6.3) seconds. Example:
 			// rad 3 gives a range from starty - 3 to starty + 3.
-			float num = starty + Mathf.Sin(sinus) * rad;
-			Vector3 vector = base.transform.position;
-			vector.y = num;
-			base.transform.position = vector;
+			base.transform.position = new Vector3(base.transform.position.x, starty + Mathf.Sin(sinus) * rad, base.transform.position.z);
 		}
 	}
 
@@ -87,9 +84,5 @@ public class eSpikes : MonoBehaviour
 			sprite.StopAnim();
 			enabled = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -51,8 +51,4 @@ public class eSpiky : MonoBehaviour
 			GameControl.showmessage = 1;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -55,7 +55,7 @@ public class eSpitfire : MonoBehaviour
                 burn = 0;
                 // timer holds whole seconds, so the next hit can come up to one second later; for
                 // example, a hit at 12.4 s stores 13.
-                if (Time.realtimeSinceStartup > (float)timer)
+                if (Time.realtimeSinceStartup > timer)
                 {
                     timer = (int)(Time.realtimeSinceStartup + 1f);
                     sc.sfx(37, transform.position.x, transform.position.y);
@@ -72,7 +72,7 @@ public class eSpitfire : MonoBehaviour
         }
         else
         {
-            if (Vector3.Distance(transform.position, new Vector3((float)GameControl.px, (float)GameControl.py, 0f)) < 25f)
+            if (Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0f)) < 25f)
             {
                 mode = 1;
                 sprite.PlayAnim(0);
@@ -108,9 +108,5 @@ public class eSpitfire : MonoBehaviour
             burn = 1;
         }
         return;
-    }
-
-    public virtual void Main()
-    {
     }
 }

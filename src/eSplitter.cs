@@ -28,8 +28,4 @@ public class eSplitter : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -40,20 +40,20 @@ public class eStoney2L : MonoBehaviour
         }
         if (mode == 0)
         {
-            if (Vector3.Distance(transform.position, new Vector3((float)GameControl.px, (float)GameControl.py, 0f)) >= 25f)
+            if (Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0f)) >= 25f)
             {
                 return;
             }
             // Only a player to the left and within 10 units vertically starts the attack.
-            if ((double)GameControl.px >= transform.position.x)
+            if (GameControl.px >= transform.position.x)
             {
                 return;
             }
-            if ((double)GameControl.py <= transform.position.y - 10.0)
+            if (GameControl.py <= transform.position.y - 10.0)
             {
                 return;
             }
-            if ((double)GameControl.py >= transform.position.y + 10.0)
+            if (GameControl.py >= transform.position.y + 10.0)
             {
                 return;
             }
@@ -69,7 +69,7 @@ public class eStoney2L : MonoBehaviour
                 loaded = 1;
                 sc.sfx(42, transform.position.x, transform.position.y);
             }
-            if (Vector3.Distance(transform.position, new Vector3((float)GameControl.px, (float)GameControl.py, 0f)) > 15f)
+            if (Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0f)) > 15f)
             {
                 mode = 0;
             }
@@ -110,9 +110,8 @@ public class eStoney2L : MonoBehaviour
                 // reused.
                 if (other.gameObject.tag == "fireball")
                 {
-                    int num = GameControl.off;
                     Vector3 position = other.gameObject.transform.position;
-                    position.x = num;
+                    position.x = GameControl.off;
                     other.gameObject.transform.position = position;
                 }
                 sc.goldrain(3, transform.position.x, transform.position.y);
@@ -132,9 +131,5 @@ public class eStoney2L : MonoBehaviour
             enabled = false;
         }
         return;
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -30,7 +30,7 @@ public class eStoneyLeft : MonoBehaviour
         sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
         // The single shot starts parked at GameControl.off; an x not greater than off means it is
         // free to fire.
-        newshot = (GameObject)UnityEngine.Object.Instantiate(fxblast, new Vector3((float)GameControl.off, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+        newshot = (GameObject)UnityEngine.Object.Instantiate(fxblast, new Vector3(GameControl.off, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
         sprite.SetColor(GameControl.levelcol);
         enabled = false;
     }
@@ -58,13 +58,13 @@ public class eStoneyLeft : MonoBehaviour
             }
             // The turret stays active while the player is within 15 units, to the right and within
             // 10 units vertically; otherwise it returns to idle.
-            if (Vector3.Distance(transform.position, new Vector3((float)GameControl.px, (float)GameControl.py, 0f)) <= 15f)
+            if (Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0f)) <= 15f)
             {
-                if ((double)GameControl.px >= transform.position.x)
+                if (GameControl.px >= transform.position.x)
                 {
-                    if ((double)GameControl.py >= transform.position.y - 10.0)
+                    if (GameControl.py >= transform.position.y - 10.0)
                     {
-                        if ((double)GameControl.py <= transform.position.y + 10.0)
+                        if (GameControl.py <= transform.position.y + 10.0)
                         {
                             return;
                         }
@@ -77,19 +77,19 @@ public class eStoneyLeft : MonoBehaviour
         {
             // It wakes at 25 units but holds only to 15, so a player between the two ranges never
             // keeps it active.
-            if (Vector3.Distance(transform.position, new Vector3((float)GameControl.px, (float)GameControl.py, 0f)) >= 25f)
+            if (Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0f)) >= 25f)
             {
                 return;
             }
-            if ((double)GameControl.px <= transform.position.x)
+            if (GameControl.px <= transform.position.x)
             {
                 return;
             }
-            if ((double)GameControl.py <= transform.position.y - 10.0)
+            if (GameControl.py <= transform.position.y - 10.0)
             {
                 return;
             }
-            if ((double)GameControl.py >= transform.position.y + 10.0)
+            if (GameControl.py >= transform.position.y + 10.0)
             {
                 return;
             }
@@ -115,9 +115,8 @@ public class eStoneyLeft : MonoBehaviour
                 // Fireballs are parked at GameControl.off for reuse rather than destroyed.
                 if (other.gameObject.tag == "fireball")
                 {
-                    int num = GameControl.off;
                     Vector3 position = other.gameObject.transform.position;
-                    position.x = num;
+                    position.x = GameControl.off;
                     other.gameObject.transform.position = position;
                 }
                 sc.goldrain(3, transform.position.x, transform.position.y);
@@ -136,9 +135,5 @@ public class eStoneyLeft : MonoBehaviour
             enabled = false;
         }
         return;
-    }
-
-    public virtual void Main()
-    {
     }
 }

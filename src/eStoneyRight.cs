@@ -29,7 +29,7 @@ public class eStoneyRight : MonoBehaviour
         GameControl.sn[4] = 1;
         sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
         // The single shot starts at GameControl.off, which marks it as ready.
-        newshot = (GameObject)UnityEngine.Object.Instantiate(fxblast, new Vector3((float)GameControl.off, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+        newshot = (GameObject)UnityEngine.Object.Instantiate(fxblast, new Vector3(GameControl.off, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
         sprite.SetColor(GameControl.levelcol);
         enabled = false;
     }
@@ -55,13 +55,13 @@ public class eStoneyRight : MonoBehaviour
             }
             // Holds fire mode while the player is within 15 units, to the left and within 10 units
             // vertically.
-            if (Vector3.Distance(transform.position, new Vector3((float)GameControl.px, (float)GameControl.py, 0f)) <= 15f)
+            if (Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0f)) <= 15f)
             {
-                if ((double)GameControl.px <= transform.position.x)
+                if (GameControl.px <= transform.position.x)
                 {
-                    if ((double)GameControl.py >= transform.position.y - 10.0)
+                    if (GameControl.py >= transform.position.y - 10.0)
                     {
-                        if ((double)GameControl.py <= transform.position.y + 10.0)
+                        if (GameControl.py <= transform.position.y + 10.0)
                         {
                             return;
                         }
@@ -72,20 +72,20 @@ public class eStoneyRight : MonoBehaviour
         }
         else
         {
-            if (Vector3.Distance(transform.position, new Vector3((float)GameControl.px, (float)GameControl.py, 0f)) >= 25f)
+            if (Vector3.Distance(transform.position, new Vector3(GameControl.px, GameControl.py, 0f)) >= 25f)
             {
                 return;
             }
             // Only a player to the left and within 25 units wakes the turret.
-            if ((double)GameControl.px >= transform.position.x)
+            if (GameControl.px >= transform.position.x)
             {
                 return;
             }
-            if ((double)GameControl.py <= transform.position.y - 10.0)
+            if (GameControl.py <= transform.position.y - 10.0)
             {
                 return;
             }
-            if ((double)GameControl.py >= transform.position.y + 10.0)
+            if (GameControl.py >= transform.position.y + 10.0)
             {
                 return;
             }
@@ -111,9 +111,8 @@ public class eStoneyRight : MonoBehaviour
                 // Fireballs are parked at GameControl.off for reuse rather than destroyed.
                 if (other.gameObject.tag == "fireball")
                 {
-                    int num = GameControl.off;
                     Vector3 position = other.gameObject.transform.position;
-                    position.x = num;
+                    position.x = GameControl.off;
                     other.gameObject.transform.position = position;
                 }
                 sc.goldrain(3, transform.position.x, transform.position.y);
@@ -131,9 +130,5 @@ public class eStoneyRight : MonoBehaviour
             enabled = false;
         }
         return;
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -46,13 +46,13 @@ public class eStripe : MonoBehaviour
         {
             // The sound plays once per pass through the centre, after zrot has gone beyond ±0.9 to
             // arm it.
-            if ((double)zrot > -0.8 && (double)zrot < 0.8)
+            if (zrot > -0.8 && zrot < 0.8)
             {
                 swishsound = 0;
                 sc.sfx(48, transform.position.x, transform.position.y);
             }
         }
-        if ((double)zrot < -0.9 || (double)zrot > 0.9)
+        if (zrot < -0.9 || zrot > 0.9)
         {
             swishsound = 1;
         }
@@ -75,9 +75,5 @@ public class eStripe : MonoBehaviour
             enabled = false;
         }
         return;
-    }
-
-    public virtual void Main()
-    {
     }
 }
