@@ -50,10 +50,10 @@ public class FXblastR : MonoBehaviour {
 						parkedPos.x = GameControl.off;
 						transform.position = parkedPos;
 					}
-					bool raycast = Physics.Raycast(transform.position + new Vector3(0, 0, 0), -Vector3.right, out hit);
+					bool hitWall = Physics.Raycast(transform.position + new Vector3(0, 0, 0), -Vector3.right, out hit);
 					// Bursts when a collider lies less than 1 unit ahead. Other enemies are
 					// ignored so the blast passes through them.
-					if (raycast && !(hit.distance >= 1) && hit.collider.tag != "enemy") {
+					if (hitWall && !(hit.distance >= 1) && hit.collider.tag != "enemy") {
 						sprite.transform.localScale = new Vector3(1.5f, 1f, 2f);
 						sprite.PlayAnim(0);
 						mode = 1;

@@ -67,8 +67,8 @@ public class FXcocoL : MonoBehaviour {
 						parkedPos.x = GameControl.off;
 						transform.position = parkedPos;
 					}
-					bool raycast = Physics.Raycast(transform.position + new Vector3(0, 0, 0), -Vector3.right, out hit);
-					if (raycast && !(hit.distance >= 1)) {
+					bool hitWall = Physics.Raycast(transform.position + new Vector3(0, 0, 0), -Vector3.right, out hit);
+					if (hitWall && !(hit.distance >= 1)) {
 						sprite.PlayAnim(0);
 						sc.sfx(14, transform.position.x, transform.position.y);
 						mode = 1;

@@ -57,8 +57,8 @@ public class FXfrogspitR : MonoBehaviour {
 						transform.position = parkedPos;
 					}
 					// Starts 0.5 units ahead of the centre so the spit's own collider is not hit.
-					bool raycast = Physics.Raycast(transform.position + new Vector3(0.5f, 0, 0), Vector3.right, out hit);
-					if (raycast && !(hit.distance >= 1) && hit.collider.tag != "enemy") {
+					bool hitWall = Physics.Raycast(transform.position + new Vector3(0.5f, 0, 0), Vector3.right, out hit);
+					if (hitWall && !(hit.distance >= 1) && hit.collider.tag != "enemy") {
 						sc.sfx(40, transform.position.x, transform.position.y);
 						sprite.PlayAnim(0);
 						mode = 1;

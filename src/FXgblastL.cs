@@ -108,8 +108,8 @@ using UnityEngine;
 																				// The ray starts 1 unit above the blast, so a floor
 																				// counts as hit when it is less than 0.5 below the
 																				// centre.
-																				bool isWall = Physics.Raycast (transform.position + new Vector3(0, 1, 0),Vector3.down, out hit);
-																				if(isWall && hit.distance < 1.5f)
+																				bool isFloor = Physics.Raycast (transform.position + new Vector3(0, 1, 0),Vector3.down, out hit);
+																				if(isFloor && hit.distance < 1.5f)
 																				{
 																								if(hit.collider.tag == "ice")
 																								{

@@ -62,7 +62,6 @@ public class eDrop : MonoBehaviour
                             // surface.
                             groundPos.y = hit.point.y - .25f;
                             transform.position = groundPos;
-                            mode = 1;
                             // Animation 0 is the ground splash. Once mode is 1 the droplet stops
                             // falling until that animation ends.
                             sprite.PlayAnim(0);
@@ -100,7 +99,6 @@ public class eDrop : MonoBehaviour
                                 var landPos = transform.position;
                                 landPos.y = lastcoly;
                                 transform.position = landPos;
-                                mode = 1;
                                 mode = 1;
                                 sprite.PlayAnim(0);
                                 sc.sfx(33, transform.position.x, transform.position.y);
