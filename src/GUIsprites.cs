@@ -95,10 +95,9 @@ public class GUIsprites: MonoBehaviour
 		// Looks up the sound controller by the scene object name "SoundC"; the cast assumes that
 		// object exists and carries a SoundControl component.
 		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
-		float h = Screen.height;
 		// UI scale is taken from screen height against a 320-pixel baseline, so a 640-pixel-tall
 		// screen gives an upscale of 2 and a 480-pixel one gives 1.5.
-		GameControl.upscale = h  /  320f;
+		GameControl.upscale = Screen.height  /  320f;
 		Debug.Log("Screen.height: " + Screen.height + ", gc.upscale: " + GameControl.upscale);
 		// Screens shorter than 320 pixels would give a factor below 1, so the scale is clamped to
 		// at least 1 and sprites never shrink below their authored size.
@@ -107,17 +106,14 @@ public class GUIsprites: MonoBehaviour
 		}
 		// The achievement banner starts 5.5 units above the camera, the same resting height Update
 		// eases it back to when no achievement is showing.
-		float newy = Camera.main.transform.position.y + 5.5f;
-		Vector3 vector = this.achievements.transform.position;
-		vector.y = newy;
-		this.achievements.transform.position = vector;
+		this.achievements.transform.position = new Vector3(this.achievements.transform.position.x, Camera.main.transform.position.y + 5.5f, this.achievements.transform.position.z);
 		// Sets the delay before the level-advance check in Update may fire; each counted crystal
 		// pushes it 3.6 s further out.
 		this.waitfordiamonds = Time.realtimeSinceStartup + 3.6f;
 		// Creates a pool of 20 crystal sprites parked at x = off - 5. Update reuses any whose x is
 		// not greater than off, so parking them left of that threshold marks them as free.
 		for (i = 0; i < 20; i += 1) {
-			this.bonuscrystals[i] = (PackedSprite)UnityEngine.Object.Instantiate(this.bonuscrysxxl, new Vector3((float)GameControl.off - 5, 7, 0), Quaternion.Euler(0, 0, 0));
+			this.bonuscrystals[i] = (PackedSprite)UnityEngine.Object.Instantiate(this.bonuscrysxxl, new Vector3(GameControl.off - 5, 7, 0), Quaternion.Euler(0, 0, 0));
 		}
 		// Tip sprites are told to play the current language's animation first, then hidden until
 		// the tutorial overlay turns them on.
@@ -129,52 +125,22 @@ public class GUIsprites: MonoBehaviour
 			// On iPad the tips are first scaled to 2, but the lines that follow overwrite x and y
 			// with upscale every time, so the final scale is always upscale.
 			if (GameControl.ipad == 1) {
-				int num = 2;
-				Vector3 vector2 = this.arcadetips[i].transform.localScale;
-				vector2.x = num;
-				this.arcadetips[i].transform.localScale = vector2;
-				int num2 = 2;
-				Vector3 vector3 = this.arcadetips[i].transform.localScale;
-				vector3.y = num2;
-				this.arcadetips[i].transform.localScale = vector3;
-				int num3 = 2;
-				Vector3 vector4 = this.balancetips[i].transform.localScale;
-				vector4.x = num3;
-				this.balancetips[i].transform.localScale = vector4;
-				int num4 = 2;
-				Vector3 vector5 = this.balancetips[i].transform.localScale;
-				vector5.y = num4;
-				this.balancetips[i].transform.localScale = vector5;
+				this.arcadetips[i].transform.localScale = new Vector3(2, this.arcadetips[i].transform.localScale.y, this.arcadetips[i].transform.localScale.z);
+				this.arcadetips[i].transform.localScale = new Vector3(this.arcadetips[i].transform.localScale.x, 2, this.arcadetips[i].transform.localScale.z);
+				this.balancetips[i].transform.localScale = new Vector3(2, this.balancetips[i].transform.localScale.y, this.balancetips[i].transform.localScale.z);
+				this.balancetips[i].transform.localScale = new Vector3(this.balancetips[i].transform.localScale.x, 2, this.balancetips[i].transform.localScale.z);
 			}
-			float b = GameControl.upscale;
-			Vector3 vector6 = this.arcadetips[i].transform.localScale;
-			vector6.x = b;
-			this.arcadetips[i].transform.localScale = vector6;
-			float b2 = GameControl.upscale;
-			Vector3 vector7 = this.arcadetips[i].transform.localScale;
-			vector7.y = b2;
-			this.arcadetips[i].transform.localScale = vector7;
-			float b3 = GameControl.upscale;
-			Vector3 vector8 = this.balancetips[i].transform.localScale;
-			vector8.x = b3;
-			this.balancetips[i].transform.localScale = vector8;
-			float b4 = GameControl.upscale;
-			Vector3 vector9 = this.balancetips[i].transform.localScale;
-			vector9.y = b4;
-			this.balancetips[i].transform.localScale = vector9;
+			this.arcadetips[i].transform.localScale = new Vector3(GameControl.upscale, this.arcadetips[i].transform.localScale.y, this.arcadetips[i].transform.localScale.z);
+			this.arcadetips[i].transform.localScale = new Vector3(this.arcadetips[i].transform.localScale.x, GameControl.upscale, this.arcadetips[i].transform.localScale.z);
+			this.balancetips[i].transform.localScale = new Vector3(GameControl.upscale, this.balancetips[i].transform.localScale.y, this.balancetips[i].transform.localScale.z);
+			this.balancetips[i].transform.localScale = new Vector3(this.balancetips[i].transform.localScale.x, GameControl.upscale, this.balancetips[i].transform.localScale.z);
 		}
 		// Index 5 exists only in balancetips, so it gets handled outside the five-element loop.
 		// Unlike the others, it is never rescaled by upscale here.
 		this.balancetips[5].Hide(true);
 		if (GameControl.ipad == 1) {
-			int num5 = 2;
-			Vector3 vector10 = this.balancetips[5].transform.localScale;
-			vector10.x = num5;
-			this.balancetips[5].transform.localScale = vector10;
-			int num6 = 2;
-			Vector3 vector11 = this.balancetips[5].transform.localScale;
-			vector11.y = num6;
-			this.balancetips[5].transform.localScale = vector11;
+			this.balancetips[5].transform.localScale = new Vector3(2, this.balancetips[5].transform.localScale.y, this.balancetips[5].transform.localScale.z);
+			this.balancetips[5].transform.localScale = new Vector3(this.balancetips[5].transform.localScale.x, 2, this.balancetips[5].transform.localScale.z);
 		}
 		// Overlay state 1 is moved to 2, which is the state in which Update shows and fades the
 		// tutorial tips. Everything is hidden again here so Update decides what becomes visible.
@@ -189,16 +155,16 @@ public class GUIsprites: MonoBehaviour
 		// Languages 0 to 3 each pick their own message sheet. With any other value, messages keeps
 		// its inspector value and no new copy is instantiated.
 		if (GameControl.language == 0) {
-			this.messages = (PackedSprite)UnityEngine.Object.Instantiate(this.messagesource[0], this.transform.position + new Vector3((float)GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0, 0, 0));
+			this.messages = (PackedSprite)UnityEngine.Object.Instantiate(this.messagesource[0], this.transform.position + new Vector3(GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0, 0, 0));
 		}
 		if (GameControl.language == 1) {
-			this.messages = (PackedSprite)UnityEngine.Object.Instantiate(this.messagesource[1], this.transform.position + new Vector3((float)GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0, 0, 0));
+			this.messages = (PackedSprite)UnityEngine.Object.Instantiate(this.messagesource[1], this.transform.position + new Vector3(GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0, 0, 0));
 		}
 		if (GameControl.language == 2) {
-			this.messages = (PackedSprite)UnityEngine.Object.Instantiate(this.messagesource[2], this.transform.position + new Vector3((float)GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0, 0, 0));
+			this.messages = (PackedSprite)UnityEngine.Object.Instantiate(this.messagesource[2], this.transform.position + new Vector3(GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0, 0, 0));
 		}
 		if (GameControl.language == 3) {
-			this.messages = (PackedSprite)UnityEngine.Object.Instantiate(this.messagesource[3], this.transform.position + new Vector3((float)GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0, 0, 0));
+			this.messages = (PackedSprite)UnityEngine.Object.Instantiate(this.messagesource[3], this.transform.position + new Vector3(GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0, 0, 0));
 		}
 		// The message sprite starts fully transparent; the fade-in in Update raises its alpha from
 		// 0.
@@ -214,30 +180,12 @@ public class GUIsprites: MonoBehaviour
 		this.pausestone.Hide(true);
 		this.pauseQuit.PlayAnim(GameControl.language);
 		this.pauseCont.PlayAnim(GameControl.language);
-		float b5 = GameControl.upscale;
-		Vector3 vector12 = this.pauseQuit.transform.localScale;
-		vector12.x = b5;
-		this.pauseQuit.transform.localScale = vector12;
-		float b6 = GameControl.upscale;
-		Vector3 vector13 = this.pauseQuit.transform.localScale;
-		vector13.y = b6;
-		this.pauseQuit.transform.localScale = vector13;
-		float b7 = GameControl.upscale;
-		Vector3 vector14 = this.pauseCont.transform.localScale;
-		vector14.x = b7;
-		this.pauseCont.transform.localScale = vector14;
-		float b8 = GameControl.upscale;
-		Vector3 vector15 = this.pauseCont.transform.localScale;
-		vector15.y = b8;
-		this.pauseCont.transform.localScale = vector15;
-		float b9 = GameControl.upscale;
-		Vector3 vector16 = this.magictip.transform.localScale;
-		vector16.x = b9;
-		this.magictip.transform.localScale = vector16;
-		float b10 = GameControl.upscale;
-		Vector3 vector17 = this.magictip.transform.localScale;
-		vector17.y = b10;
-		this.magictip.transform.localScale = vector17;
+		this.pauseQuit.transform.localScale = new Vector3(GameControl.upscale, this.pauseQuit.transform.localScale.y, this.pauseQuit.transform.localScale.z);
+		this.pauseQuit.transform.localScale = new Vector3(this.pauseQuit.transform.localScale.x, GameControl.upscale, this.pauseQuit.transform.localScale.z);
+		this.pauseCont.transform.localScale = new Vector3(GameControl.upscale, this.pauseCont.transform.localScale.y, this.pauseCont.transform.localScale.z);
+		this.pauseCont.transform.localScale = new Vector3(this.pauseCont.transform.localScale.x, GameControl.upscale, this.pauseCont.transform.localScale.z);
+		this.magictip.transform.localScale = new Vector3(GameControl.upscale, this.magictip.transform.localScale.y, this.magictip.transform.localScale.z);
+		this.magictip.transform.localScale = new Vector3(this.magictip.transform.localScale.x, GameControl.upscale, this.magictip.transform.localScale.z);
 		// If pause was already used, the pause button starts dimmed at half alpha. palpha follows
 		// it so the death fade starts from the same value.
 		if (GameControl.pauseused == 1) {
@@ -250,44 +198,20 @@ public class GUIsprites: MonoBehaviour
 		// The vertical offsets for zauber and zuruck depend on the language. Language 0 uses 6.27
 		// / -8; languages 1 to 3 use 6 / -8.5.
 		if (GameControl.language == 0) {
-			float y = 6.27f;
-			Vector3 vector18 = this.zauber.transform.localPosition;
-			vector18.y = y;
-			this.zauber.transform.localPosition = vector18;
-			int num7 = -8;
-			Vector3 vector19 = this.zuruck.transform.localPosition;
-			vector19.y = num7;
-			this.zuruck.transform.localPosition = vector19;
+			this.zauber.transform.localPosition = new Vector3(this.zauber.transform.localPosition.x, 6.27f, this.zauber.transform.localPosition.z);
+			this.zuruck.transform.localPosition = new Vector3(this.zuruck.transform.localPosition.x, -8, this.zuruck.transform.localPosition.z);
 		}
 		if (GameControl.language == 1) {
-			int num8 = 6;
-			Vector3 vector20 = this.zauber.transform.localPosition;
-			vector20.y = num8;
-			this.zauber.transform.localPosition = vector20;
-			float y2 = -8.5f;
-			Vector3 vector21 = this.zuruck.transform.localPosition;
-			vector21.y = y2;
-			this.zuruck.transform.localPosition = vector21;
+			this.zauber.transform.localPosition = new Vector3(this.zauber.transform.localPosition.x, 6, this.zauber.transform.localPosition.z);
+			this.zuruck.transform.localPosition = new Vector3(this.zuruck.transform.localPosition.x, -8.5f, this.zuruck.transform.localPosition.z);
 		}
 		if (GameControl.language == 2) {
-			int num9 = 6;
-			Vector3 vector22 = this.zauber.transform.localPosition;
-			vector22.y = num9;
-			this.zauber.transform.localPosition = vector22;
-			float y3 = -8.5f;
-			Vector3 vector23 = this.zuruck.transform.localPosition;
-			vector23.y = y3;
-			this.zuruck.transform.localPosition = vector23;
+			this.zauber.transform.localPosition = new Vector3(this.zauber.transform.localPosition.x, 6, this.zauber.transform.localPosition.z);
+			this.zuruck.transform.localPosition = new Vector3(this.zuruck.transform.localPosition.x, -8.5f, this.zuruck.transform.localPosition.z);
 		}
 		if (GameControl.language == 3) {
-			int num10 = 6;
-			Vector3 vector24 = this.zauber.transform.localPosition;
-			vector24.y = num10;
-			this.zauber.transform.localPosition = vector24;
-			float y4 = -8.5f;
-			Vector3 vector25 = this.zuruck.transform.localPosition;
-			vector25.y = y4;
-			this.zuruck.transform.localPosition = vector25;
+			this.zauber.transform.localPosition = new Vector3(this.zauber.transform.localPosition.x, 6, this.zauber.transform.localPosition.z);
+			this.zuruck.transform.localPosition = new Vector3(this.zuruck.transform.localPosition.x, -8.5f, this.zuruck.transform.localPosition.z);
 		}
 		this.iced.Hide(true);
 		this.bonusnums[0].Hide(true);
@@ -332,16 +256,10 @@ public class GUIsprites: MonoBehaviour
 			GameControl.saveachievement = -1;
 		}
 		if (showachievement == 1) {
-			float x = Camera.main.transform.position.x;
-			Vector3 vector = achievements.transform.position;
-			vector.x = x;
-			achievements.transform.position = vector;
+			achievements.transform.position = new Vector3(Camera.main.transform.position.x, achievements.transform.position.y, achievements.transform.position.z);
 			// Eases the banner toward 0.5 units above the camera, covering 1/ain of the remaining
 			// gap each frame.
-			float y = achievements.transform.position.y - (achievements.transform.position.y - (Camera.main.transform.position.y + 0.5f)) / ain;
-			Vector3 vector2 = achievements.transform.position;
-			vector2.y = y;
-			achievements.transform.position = vector2;
+			achievements.transform.position -= new Vector3(0, (achievements.transform.position.y - (Camera.main.transform.position.y + 0.5f)) / ain, 0);
 			achieves.PlayAnim(currentachievement);
 			// After 5 s of real time the banner slides back up. ain is reset to 20 so the slide
 			// out starts slowly again.
@@ -350,16 +268,10 @@ public class GUIsprites: MonoBehaviour
 				ain = 20;
 			}
 		} else {
-			float x2 = Camera.main.transform.position.x;
-			Vector3 vector3 = achievements.transform.position;
-			vector3.x = x2;
-			achievements.transform.position = vector3;
+			achievements.transform.position = new Vector3(Camera.main.transform.position.x, achievements.transform.position.y, achievements.transform.position.z);
 			// When idle, the banner is pulled back to 5.5 units above the camera, which is
 			// off-screen.
-			float y2 = achievements.transform.position.y - (achievements.transform.position.y - (Camera.main.transform.position.y + 5.5f)) / ain;
-			Vector3 vector4 = achievements.transform.position;
-			vector4.y = y2;
-			achievements.transform.position = vector4;
+			achievements.transform.position -= new Vector3(0, (achievements.transform.position.y - (Camera.main.transform.position.y + 5.5f)) / ain, 0);
 		}
 		if (ain > 1) {
 			ain--;
@@ -371,7 +283,7 @@ public class GUIsprites: MonoBehaviour
 			frames += 1;
 			float now = Time.realtimeSinceStartup;
 			if (!(now <= lastInterval + this.updateInterval)) {
-				fps = (float)((double)frames  /  (now - lastInterval));
+				fps = (float)(frames  /  (now - lastInterval));
 				frames = 0;
 				lastInterval = now;
 			}
@@ -435,10 +347,7 @@ public class GUIsprites: MonoBehaviour
 						for (i = 0; i < cn.Length; i += 1) {
 							this.bonusnums[i].PlayAnim(cn.Substring(i, 1));
 							this.bonusnums[i].Hide(false);
-							float x3 = (float)(i) * 1.5f + mp + Camera.main.transform.position.x;
-							Vector3 vector5 = bonusnums[i].transform.position;
-							vector5.x = x3;
-							bonusnums[i].transform.position = vector5;
+							bonusnums[i].transform.position = new Vector3(i * 1.5f + mp + Camera.main.transform.position.x, bonusnums[i].transform.position.y, bonusnums[i].transform.position.z);
 						}
 						// Each counted crystal delays both the level change and the win-screen
 						// switch by 3.6 s, so the transition waits until counting has finished.
@@ -477,10 +386,7 @@ public class GUIsprites: MonoBehaviour
 				}
 				// The volume marker steps 2.8 units per loudness level. Loudness 1 sits at -3.9
 				// from this object, and loudness 3 at 1.7.
-				float x4 = (float)((GameControl.loudness - 1) * 2.8f) - 3.9f + transform.position.x;
-				Vector3 vector6 = setting[0].transform.position;
-				vector6.x = x4;
-				setting[0].transform.position = vector6;
+				setting[0].transform.position = new Vector3((GameControl.loudness - 1) * 2.8f - 3.9f + transform.position.x, setting[0].transform.position.y, setting[0].transform.position.z);
 			}
 			if (GameControl.paused == 1) {
 				if (GameControl.pauseused == 1) {
@@ -489,10 +395,7 @@ public class GUIsprites: MonoBehaviour
 				}
 				// Eases the pause panel toward the camera's y, covering 1/5 of the distance each
 				// frame.
-				float y3 = pauseobj.transform.position.y - (pauseobj.transform.position.y - (0 + Camera.main.transform.position.y)) / 5;
-				Vector3 vector7 = pauseobj.transform.position;
-				vector7.y = y3;
-				pauseobj.transform.position = vector7;
+				pauseobj.transform.position -= new Vector3(0, (pauseobj.transform.position.y - (0 + Camera.main.transform.position.y)) / 5, 0);
 				pauseobj.active = true;
 				this.pausehead.Hide(false);
 				this.pausestone.Hide(false);
@@ -512,18 +415,9 @@ public class GUIsprites: MonoBehaviour
 				GameControl.pauseused = 1;
 				this.zoombacks = zoombacks * 0.9f;
 				this.iced.SetColor(new Color(1, 1, 1, icealpha));
-				float x5 = 2.2f + zoombacks;
-				Vector3 vector8 = iced.transform.localScale;
-				vector8.x = x5;
-				iced.transform.localScale = vector8;
-				float y4 = 2.2f + zoombacks;
-				Vector3 vector9 = iced.transform.localScale;
-				vector9.y = y4;
-				iced.transform.localScale = vector9;
-				float y5 = 0 + Camera.main.transform.position.y;
-				Vector3 vector10 = iced.transform.position;
-				vector10.y = y5;
-				iced.transform.position = vector10;
+				iced.transform.localScale = new Vector3(2.2f + zoombacks, iced.transform.localScale.y, iced.transform.localScale.z);
+				iced.transform.localScale = new Vector3(iced.transform.localScale.x, 2.2f + zoombacks, iced.transform.localScale.z);
+				iced.transform.position = new Vector3(iced.transform.position.x, 0 + Camera.main.transform.position.y, iced.transform.position.z);
 				iced.transform.rotation = Quaternion.Euler(0, 0, zoombacks * 25);
 				this.messages.SetColor(new Color(1, 1, 1, icealpha));
 				if (GameControl.selectmagic == 1) {
@@ -536,10 +430,7 @@ public class GUIsprites: MonoBehaviour
 			if (GameControl.paused != 1) {
 				// When not paused, the pause panel eases to 24 units below the camera, which is
 				// off-screen.
-				float y6 = pauseobj.transform.position.y - (pauseobj.transform.position.y - (-24 + Camera.main.transform.position.y)) / 5;
-				Vector3 vector11 = pauseobj.transform.position;
-				vector11.y = y6;
-				pauseobj.transform.position = vector11;
+				pauseobj.transform.position -= new Vector3(0, (pauseobj.transform.position.y - (-24 + Camera.main.transform.position.y)) / 5, 0);
 			}
 			if (this.flip == 1) {
 				Updateweaponcount();
@@ -552,29 +443,17 @@ public class GUIsprites: MonoBehaviour
 				this.zoombacks = zoombacks + 0.1f;
 				this.zoombacks = zoombacks * 1.1f;
 				this.iced.SetColor(new Color(1, 1, 1, icealpha));
-				float x6 = 2.2f + zoombacks;
-				Vector3 vector12 = iced.transform.localScale;
-				vector12.x = x6;
-				iced.transform.localScale = vector12;
-				float y7 = 2.2f + zoombacks;
-				Vector3 vector13 = iced.transform.localScale;
-				vector13.y = y7;
-				iced.transform.localScale = vector13;
+				iced.transform.localScale = new Vector3(2.2f + zoombacks, iced.transform.localScale.y, iced.transform.localScale.z);
+				iced.transform.localScale = new Vector3(iced.transform.localScale.x, 2.2f + zoombacks, iced.transform.localScale.z);
 				iced.transform.rotation = Quaternion.Euler(0, 0, zoombacks * -15);
-				float y8 = 0 + Camera.main.transform.position.y;
-				Vector3 vector14 = iced.transform.position;
-				vector14.y = y8;
-				iced.transform.position = vector14;
+				iced.transform.position = new Vector3(iced.transform.position.x, 0 + Camera.main.transform.position.y, iced.transform.position.z);
 				this.messages.SetColor(new Color(1, 1, 1, icealpha));
 				// Once alpha reaches 0, the overlay is parked at y = -200 and the pause panel and
 				// settings are switched off.
 				if (!(icealpha > 0)) {
 					this.icealpha = 0;
 					this.iced.Hide(true);
-					int num = -200;
-					Vector3 vector15 = iced.transform.position;
-					vector15.y = (float)(num);
-					iced.transform.position = vector15;
+					iced.transform.position = new Vector3(iced.transform.position.x, -200, iced.transform.position.z);
 					this.pauseobj.active = false;
 					this.pausehead.Hide(true);
 					this.pausestone.Hide(true);
@@ -599,35 +478,23 @@ public class GUIsprites: MonoBehaviour
 					for (i = 0; i < 5; i += 1) {
 						this.arcadetips[i].Hide(false);
 					}
-					float x7 = arcadetips[4].transform.position.x - (arcadetips[4].transform.position.x - (-15.5f + Camera.main.transform.position.x)) / 10;
-					Vector3 vector16 = arcadetips[4].transform.position;
-					vector16.x = x7;
-					arcadetips[4].transform.position = vector16;
+					arcadetips[4].transform.position -= new Vector3((arcadetips[4].transform.position.x - (-15.5f + Camera.main.transform.position.x)) / 10, 0, 0);
 					this.arcadetips[4].Hide(false);
 				} else {
 					for (i = 0; i < 6; i += 1) {
 						this.balancetips[i].Hide(false);
 					}
-					float x8 = balancetips[0].transform.position.x - (balancetips[0].transform.position.x - (-15.5f + Camera.main.transform.position.x)) / 10;
-					Vector3 vector17 = balancetips[0].transform.position;
-					vector17.x = x8;
-					balancetips[0].transform.position = vector17;
+					balancetips[0].transform.position -= new Vector3((balancetips[0].transform.position.x - (-15.5f + Camera.main.transform.position.x)) / 10, 0, 0);
 					this.balancetips[0].Hide(false);
 				}
 				if (GameControl.controler != 1) {
 					// The balance tip 4 eases to 7.8 above the camera. Tip 5 sways ±7° on a sine
 					// driven by oversin and is pinned 5 units above the camera.
-					float y9 = balancetips[4].transform.position.y - (balancetips[4].transform.position.y - (7.8f + Camera.main.transform.position.y)) / 10;
-					Vector3 vector18 = balancetips[4].transform.position;
-					vector18.y = y9;
-					balancetips[4].transform.position = vector18;
+					balancetips[4].transform.position -= new Vector3(0, (balancetips[4].transform.position.y - (7.8f + Camera.main.transform.position.y)) / 10, 0);
 					this.balancetips[4].Hide(false);
 					this.oversin = oversin + Time.deltaTime * 2;
 					this.balancetips[5].transform.rotation = Quaternion.Euler(0, 0, Mathf.Sin(oversin) * 7);
-					float y10 = 5 + Camera.main.transform.position.y;
-					Vector3 vector19 = balancetips[5].transform.position;
-					vector19.y = y10;
-					balancetips[5].transform.position = vector19;
+					balancetips[5].transform.position = new Vector3(balancetips[5].transform.position.x, 5 + Camera.main.transform.position.y, balancetips[5].transform.position.z);
 					this.balancetips[5].Hide(false);
 				}
 				// After the 10 s hold, tip alpha drops by 0.025 per frame, so a full fade takes
@@ -639,10 +506,7 @@ public class GUIsprites: MonoBehaviour
 						this.balancetips[i].SetColor(new Color(1, 1, 1, overalpha));
 					}
 					this.balancetips[5].SetColor(new Color(1, 1, 1, overalpha));
-					float y11 = 5 + Camera.main.transform.position.y;
-					Vector3 vector20 = balancetips[5].transform.position;
-					vector20.y = y11;
-					balancetips[5].transform.position = vector20;
+					balancetips[5].transform.position = new Vector3(balancetips[5].transform.position.x, 5 + Camera.main.transform.position.y, balancetips[5].transform.position.z);
 				}
 				// Once faded, the tips are hidden and moved to x = off, and overlay moves to 3 so
 				// this block stops running.
@@ -650,22 +514,13 @@ public class GUIsprites: MonoBehaviour
 					for (i = 0; i < 5; i += 1) {
 						Debug.Log("WEG");
 						this.arcadetips[i].Hide(true);
-						float x9 = (float)GameControl.off;
-						Vector3 vector21 = arcadetips[i].transform.position;
-						vector21.x = x9;
-						arcadetips[i].transform.position = vector21;
+						arcadetips[i].transform.position = new Vector3(GameControl.off, arcadetips[i].transform.position.y, arcadetips[i].transform.position.z);
 						balancetips[i].Hide(true);
-						float x10 = (float)GameControl.off;
-						Vector3 vector22 = balancetips[i].transform.position;
-						vector22.x = x10;
-						balancetips[i].transform.position = vector22;
+						balancetips[i].transform.position = new Vector3(GameControl.off, balancetips[i].transform.position.y, balancetips[i].transform.position.z);
 					}
 					balancetips[5].Hide(true);
-					float x11 = (float)GameControl.off;
 					// This runs after the loop, so i is 5 here and the line moves balancetips[5].
-					Vector3 vector23 = balancetips[i].transform.position;
-					vector23.x = x11;
-					balancetips[i].transform.position = vector23;
+					balancetips[i].transform.position = new Vector3(GameControl.off, balancetips[i].transform.position.y, balancetips[i].transform.position.z);
 					GameControl.overlay = 3;
 				}
 			}
@@ -689,14 +544,8 @@ public class GUIsprites: MonoBehaviour
 					if (!(pup <= -1)) {
 						this.pup -= scalit * 0.02f;
 					}
-					float x12 = scalit + 1;
-					Vector3 vector24 = messages.transform.localScale;
-					vector24.x = x12;
-					messages.transform.localScale = vector24;
-					float y12 = scalit + 1;
-					Vector3 vector25 = messages.transform.localScale;
-					vector25.y = y12;
-					messages.transform.localScale = vector25;
+					messages.transform.localScale = new Vector3(scalit + 1, messages.transform.localScale.y, messages.transform.localScale.z);
+					messages.transform.localScale = new Vector3(messages.transform.localScale.x, scalit + 1, messages.transform.localScale.z);
 					if (!(malpha >= 1)) {
 						this.malpha += 0.1f;
 					}
@@ -716,14 +565,8 @@ public class GUIsprites: MonoBehaviour
 				// through pup. Alpha drops only while scalit is above 0.5. Once scalit reaches
 				// 1.5, the message is cleared.
 				if (fademode == 1) {
-					float x13 = scalit + 1;
-					Vector3 vector26 = messages.transform.localScale;
-					vector26.x = x13;
-					messages.transform.localScale = vector26;
-					float y13 = scalit + 1;
-					Vector3 vector27 = messages.transform.localScale;
-					vector27.y = y13;
-					messages.transform.localScale = vector27;
+					messages.transform.localScale = new Vector3(scalit + 1, messages.transform.localScale.y, messages.transform.localScale.z);
+					messages.transform.localScale = new Vector3(messages.transform.localScale.x, scalit + 1, messages.transform.localScale.z);
 					if (!(scalit <= 0.5f)) {
 						if (!(malpha <= 0)) {
 							this.malpha -= 0.1f;
@@ -743,14 +586,8 @@ public class GUIsprites: MonoBehaviour
 			// The magic tip is shown only in chapter 0 while magictip is 2.
 			if (GameControl.magictip == 2 && GameControl.chapter == 0) {
 				this.smokhand.Hide(false);
-				float y14 = 2.7f + Camera.main.transform.position.y;
-				Vector3 vector28 = smokhand.transform.position;
-				vector28.y = y14;
-				smokhand.transform.position = vector28;
-				float y15 = -3.4f + Camera.main.transform.position.y;
-				Vector3 vector29 = magictip.transform.position;
-				vector29.y = y15;
-				magictip.transform.position = vector29;
+				smokhand.transform.position = new Vector3(smokhand.transform.position.x, 2.7f + Camera.main.transform.position.y, smokhand.transform.position.z);
+				magictip.transform.position = new Vector3(magictip.transform.position.x, -3.4f + Camera.main.transform.position.y, magictip.transform.position.z);
 				this.magictip.Hide(false);
 				this.magicarrow.Hide(false);
 				if (!(tipfade >= 1)) {
@@ -767,14 +604,8 @@ public class GUIsprites: MonoBehaviour
 				smokhand.SetColor(new Color(1, 1, 1, tipfade));
 				magictip.SetColor(new Color(1, 1, 1, tipfade));
 				if (GameControl.ipad == 1) {
-					int num2 = 2;
-					Vector3 vector30 = magictip.transform.localScale;
-					vector30.x = num2;
-					magictip.transform.localScale = vector30;
-					int num3 = 2;
-					Vector3 vector31 = magictip.transform.localScale;
-					vector31.y = num3;
-					magictip.transform.localScale = vector31;
+					magictip.transform.localScale = new Vector3(2, magictip.transform.localScale.y, magictip.transform.localScale.z);
+					magictip.transform.localScale = new Vector3(magictip.transform.localScale.x, 2, magictip.transform.localScale.z);
 				}
 				this.sinus += Time.deltaTime;
 				// The arrow pulses with |sin(3t)|, so it blinks about once a second.
@@ -808,20 +639,14 @@ public class GUIsprites: MonoBehaviour
 			guiplatteactive = 1;
 			// The magic panel eases toward 0.5 units below this object's y, covering 1/6 of the
 			// gap per frame.
-			float y16 = guiplatte.transform.position.y - (guiplatte.transform.position.y - transform.position.y - 0.5f) / 6;
-			Vector3 vector32 = guiplatte.transform.position;
-			vector32.y = y16;
-			guiplatte.transform.position = vector32;
+			guiplatte.transform.position -= new Vector3(0, (guiplatte.transform.position.y - transform.position.y - 0.5f) / 6, 0);
 			guiplatte.Hide(false);
 			Updatemagic();
 		}
 		// After the selection closes, the panel eases toward 24 units above this object. It is
 		// hidden once it passes 23 units, because the easing never quite reaches the target.
 		if (GameControl.selectmagic == -1 && guiplatteactive == 1) {
-			float y17 = guiplatte.transform.position.y - (guiplatte.transform.position.y - transform.position.y - 24) / 6;
-			Vector3 vector33 = guiplatte.transform.position;
-			vector33.y = y17;
-			guiplatte.transform.position = vector33;
+			guiplatte.transform.position -= new Vector3(0, (guiplatte.transform.position.y - transform.position.y - 24) / 6, 0);
 			if (!(guiplatte.transform.position.y <= transform.position.y + 23)) {
 				Updateweaponcount();
 				guiplatte.Hide(true);
@@ -831,10 +656,7 @@ public class GUIsprites: MonoBehaviour
 		// A negative fade fades out from black: fader drops by 0.1 about every 0.01 s. At 0.1 or
 		// below it stops, hides the sprite and resets fade to 0.
 		if (!(GameControl.fade >= 0)) {
-			float y18 = transform.position.y;
-			Vector3 vector34 = fader.transform.position;
-			vector34.y = y18;
-			fader.transform.position = vector34;
+			fader.transform.position = new Vector3(fader.transform.position.x, transform.position.y, fader.transform.position.z);
 			if (!(GameControl.fader <= 0)) {
 				this.fader.Hide(false);
 				if (!(Time.realtimeSinceStartup <= wait)) {
@@ -851,10 +673,7 @@ public class GUIsprites: MonoBehaviour
 		// A positive fade fades in up to that target alpha. When the target is reached, fade
 		// resets to 0 and the scene switch named by nextstep runs.
 		if (!(GameControl.fade <= 0)) {
-			float y19 = transform.position.y;
-			Vector3 vector35 = fader.transform.position;
-			vector35.y = y19;
-			fader.transform.position = vector35;
+			fader.transform.position = new Vector3(fader.transform.position.x, transform.position.y, fader.transform.position.z);
 			if (!(GameControl.fader >= GameControl.fade)) {
 				this.fader.Hide(false);
 				if (!(Time.realtimeSinceStartup <= wait)) {
@@ -902,10 +721,7 @@ public class GUIsprites: MonoBehaviour
 		if (!(GameControl.fade > 0)) {
 			if (GameControl.nextstep == "nextlevel") {
 				GameControl.freeze = 1;
-				float y20 = Camera.main.transform.position.y - 1 * Time.deltaTime;
-				Vector3 vector36 = Camera.main.transform.position;
-				vector36.y = y20;
-				Camera.main.transform.position = vector36;
+				Camera.main.transform.position -= new Vector3(0, 1 * Time.deltaTime, 0);
 			}
 			if (GameControl.nextstep == "nextlevel" && !(Time.realtimeSinceStartup <= waitfordiamonds) && GameControl.comingfromwin != 1) {
 				GameControl.nextlevel = 0;
@@ -946,7 +762,7 @@ public class GUIsprites: MonoBehaviour
 		if (GameControl.showmessage != 0) {
 			// Follows the camera in LateUpdate, after the camera has moved this frame. The message
 			// rises as scalit and pup grow.
-			messages.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y + 8 + (float)scalit * 4 + pup, -15);
+			messages.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y + 8 + scalit * 4 + pup, -15);
 		}
 	}
 
@@ -1020,33 +836,21 @@ public class GUIsprites: MonoBehaviour
 		if (GameControl.weapon == 1) {
 			firepow.PlayAnim(0);
 			if (!(GameControl.bullets <= 50)) {
-				float y = -7.5f + transform.position.y;
-				Vector3 vector = firepow.transform.position;
-				vector.y = y;
-				firepow.transform.position = vector;
+				firepow.transform.position = new Vector3(firepow.transform.position.x, -7.5f + transform.position.y, firepow.transform.position.z);
 			} else {
 				// Below 50 bullets the bar drops one unit per 30 bullets missing, assuming bullets
 				// is an integer type: 20 bullets gives -7.5 - 30/30 = -8.5. The division is
 				// integer division, so the bar moves in whole steps.
-				float y2 = -7.5f - (50 - GameControl.bullets) / 30 + transform.position.y;
-				Vector3 vector2 = firepow.transform.position;
-				vector2.y = y2;
-				firepow.transform.position = vector2;
+				firepow.transform.position = new Vector3(firepow.transform.position.x, -7.5f - (50 - GameControl.bullets) / 30 + transform.position.y, firepow.transform.position.z);
 			}
 			this.firepow.Hide(false);
 		}
 		if (GameControl.weapon == 2) {
 			this.firepow.PlayAnim(1);
 			if (!(GameControl.bullets <= 50)) {
-				float y3 = -7.5f + transform.position.y;
-				Vector3 vector3 = firepow.transform.position;
-				vector3.y = y3;
-				firepow.transform.position = vector3;
+				firepow.transform.position = new Vector3(firepow.transform.position.x, -7.5f + transform.position.y, firepow.transform.position.z);
 			} else {
-				float y4 = -7.5f - (50 - GameControl.bullets) / 30 + transform.position.y;
-				Vector3 vector4 = firepow.transform.position;
-				vector4.y = y4;
-				firepow.transform.position = vector4;
+				firepow.transform.position = new Vector3(firepow.transform.position.x, -7.5f - (50 - GameControl.bullets) / 30 + transform.position.y, firepow.transform.position.z);
 			}
 			this.firepow.Hide(false);
 		}
@@ -1102,10 +906,7 @@ public class GUIsprites: MonoBehaviour
 			for (i = 0; i < cn.Length; i += 1) {
 				this.numsmagic[i].PlayAnim(cn.Substring(i, 1));
 				this.numsmagic[i].Hide(false);
-				float x4 = (float)(i) * 0.8f + mp;
-				Vector3 vector5 = numsmagic[i].transform.position;
-				vector5.x = x4;
-				numsmagic[i].transform.position = vector5;
+				numsmagic[i].transform.position = new Vector3(i * 0.8f + mp, numsmagic[i].transform.position.y, numsmagic[i].transform.position.z);
 			}
 		}
 		this.numsmagic[3].Hide(true);
@@ -1117,10 +918,7 @@ public class GUIsprites: MonoBehaviour
 			for (i = 0; i < cn.Length; i += 1) {
 				this.numsmagic[i + 3].PlayAnim(cn.Substring(i, 1));
 				this.numsmagic[i + 3].Hide(false);
-				float x5 = (float)(i) * 0.8f + mp;
-				Vector3 vector6 = numsmagic[i + 3].transform.position;
-				vector6.x = x5;
-				numsmagic[i + 3].transform.position = vector6;
+				numsmagic[i + 3].transform.position = new Vector3(i * 0.8f + mp, numsmagic[i + 3].transform.position.y, numsmagic[i + 3].transform.position.z);
 			}
 		}
 		this.numsmagic[6].Hide(true);
@@ -1132,10 +930,7 @@ public class GUIsprites: MonoBehaviour
 			for (i = 0; i < cn.Length; i += 1) {
 				this.numsmagic[(i + 6)].PlayAnim(cn.Substring(i, 1));
 				this.numsmagic[(i + 6)].Hide(false);
-				float x6 = (float)(i) * 0.8f + mp;
-				Vector3 vector7 = numsmagic[i + 6].transform.position;
-				vector7.x = x6;
-				numsmagic[i + 6].transform.position = vector7;
+				numsmagic[i + 6].transform.position = new Vector3(i * 0.8f + mp, numsmagic[i + 6].transform.position.y, numsmagic[i + 6].transform.position.z);
 			}
 		}
 		this.numsmagic[9].Hide(true);
@@ -1147,10 +942,7 @@ public class GUIsprites: MonoBehaviour
 			for (i = 0; i < cn.Length; i += 1) {
 				this.numsmagic[(i + 9)].PlayAnim(cn.Substring(i, 1));
 				this.numsmagic[(i + 9)].Hide(false);
-				float x7 = (float)(i) * 0.8f + mp;
-				Vector3 vector8 = numsmagic[i + 9].transform.position;
-				vector8.x = x7;
-				numsmagic[i + 9].transform.position = vector8;
+				numsmagic[i + 9].transform.position = new Vector3(i * 0.8f + mp, numsmagic[i + 9].transform.position.y, numsmagic[i + 9].transform.position.z);
 			}
 		}
 		this.numsmagic[12].Hide(true);
@@ -1163,10 +955,7 @@ public class GUIsprites: MonoBehaviour
 			for (i = 0; i < cn.Length; i += 1) {
 				this.numsmagic[(i + 12)].PlayAnim(cn.Substring(i, 1));
 				this.numsmagic[(i + 12)].Hide(false);
-				float x8 = (float)(i) * 0.8f + mp;
-				Vector3 vector9 = numsmagic[i + 12].transform.position;
-				vector9.x = x8;
-				numsmagic[i + 12].transform.position = vector9;
+				numsmagic[i + 12].transform.position = new Vector3(i * 0.8f + mp, numsmagic[i + 12].transform.position.y, numsmagic[i + 12].transform.position.z);
 			}
 		}
 	}

@@ -98,7 +98,7 @@ public class GameControl : MonoBehaviour
     /// Request handle kept static so it outlives the scene that started it.
     /// </summary>
     [System.NonSerialized]
-    public static WWW ooo;
+    public static WWW bannerdownload;
     [System.NonSerialized]
     public static bool assetbundleisloaded;
     [System.NonSerialized]

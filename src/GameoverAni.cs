@@ -78,9 +78,7 @@ public class GameoverAni : MonoBehaviour
         sourcepos.x = Camera.main.transform.position.x;
         source.transform.position = sourcepos;
 		
-        float upscale = UnityEngine.Screen.height;
-        float scalebase = 640;
-        GameControl.upscale = upscale / scalebase;
+        GameControl.upscale = UnityEngine.Screen.height / 640f;
         Debug.Log("Screen.height: " + UnityEngine.Screen.height + ", gc.upscale: " + GameControl.upscale);
         // Never scales below 1, so screens shorter than 640 pixels keep the base size.
         if(GameControl.upscale < 1)
@@ -220,10 +218,10 @@ public class GameoverAni : MonoBehaviour
             cursor.Hide(true);
 			}
 
-            bool isup = Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0)), out hit);
+            bool hitButton = Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0)), out hit);
             if(Input.GetButtonUp("Fire1"))
 			{
-                if(isup)
+                if(hitButton)
 				{
                     // The name of the tapped collider is the letter itself. DEL and READY are the
                     // only names treated as commands.
@@ -383,8 +381,8 @@ public class GameoverAni : MonoBehaviour
 			{
                 if(Input.GetButtonUp("Fire1"))
 				{
-                    bool isup = Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0)), out hit);
-                    if(isup == true)
+                    bool hitButton = Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0)), out hit);
+                    if(hitButton == true)
 					{
                         if(GameControl.isPirated == false && hit.collider.gameObject.name == "ButtontoMain")
 						{
@@ -427,8 +425,8 @@ public class GameoverAni : MonoBehaviour
 			{
                 if(Input.GetButtonUp("Fire1"))
 				{
-                    bool isup = Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0)), out hit);
-                    if(isup == true)
+                    bool hitButton = Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0)), out hit);
+                    if(hitButton == true)
 					{
                         if(hit.collider.gameObject.name == "ButtonWindone")
 						{

@@ -68,9 +68,7 @@ private bool videoonce = true;
 		// Shifts the strip of chapter screens so the current chapter sits at x = 0, where the
 		// camera ends up for loading; the extra -0.035 is a fixed offset. For a chapter screen at
 		// x = 20, the strip moves to x = -20.035.
-		float val = -chapters[GameControl.chapter].transform.position.x-0.035f;
-		Vector3 lol = new Vector3(val,allscreens.transform.position.y,allscreens.transform.position.z);
-		allscreens.transform.position = lol;
+		allscreens.transform.position = new Vector3(-chapters[GameControl.chapter].transform.position.x-0.035f, allscreens.transform.position.y, allscreens.transform.position.z);
 
 		for(i=0;i<9;i++) keychains[i].Hide(true);
 			
@@ -84,9 +82,7 @@ private bool videoonce = true;
 		loading.PlayAnim(GameControl.language);
 	
 	
-		float val2 = 7.5f;
-		Vector3 lol2 = new Vector3(headlines[GameControl.language].transform.position.x,7.5f,headlines[GameControl.language].transform.position.z);	
-		headlines[GameControl.language].transform.position = lol2;	
+		headlines[GameControl.language].transform.position = new Vector3(headlines[GameControl.language].transform.position.x, 7.5f, headlines[GameControl.language].transform.position.z);
 		headlines[GameControl.language].PlayAnim(GameControl.chapter);
 	
 
@@ -113,15 +109,9 @@ private bool videoonce = true;
 		GameControl.pushx = 0;
 		GameControl.comingfromwin = 0;
 
-		float val3 = 0.5f;
 		// The offer starts at half scale so that it grows toward full size while fading in.
-		Vector3 lol3 = new Vector3(removeads.transform.localScale.x,removeads.transform.localScale.y,removeads.transform.localScale.z);
-		lol3.x = val3;
-		removeads.transform.localScale = lol3;
-		float val4 = 0.5f;
-		Vector3 lol4 = new Vector3(removeads.transform.localScale.x,removeads.transform.localScale.y,removeads.transform.localScale.z);
-		lol4.y = val4;
-		removeads.transform.localScale = lol4;
+		removeads.transform.localScale = new Vector3(0.5f, removeads.transform.localScale.y, removeads.transform.localScale.z);
+		removeads.transform.localScale = new Vector3(removeads.transform.localScale.x, 0.5f, removeads.transform.localScale.z);
 
 		removeads.Hide(true);
 
@@ -140,16 +130,12 @@ private bool videoonce = true;
 		// at once.
 		if(GameControl.unlocked!=1){
 			GameControl.comingfrommain = false;
-			int val111 = -75;			
-			Vector3 lol111 = new Vector3(val111,cam.transform.position.y,cam.transform.position.z);	
-			cam.transform.position = lol111;	
+			cam.transform.position = new Vector3(-75, cam.transform.position.y, cam.transform.position.z);
 			
 			loadit = false;
 			showad = true;
 		}else{
-			int val5111 = 0;			
-			Vector3 lol5111 = new Vector3(val5111,cam.transform.position.y,cam.transform.position.z);	
-			cam.transform.position = lol5111;	
+			cam.transform.position = new Vector3(0, cam.transform.position.y, cam.transform.position.z);
 			
 			loadit = true;
 			showad = false;
@@ -235,12 +221,8 @@ private bool videoonce = true;
 			hover += Time.deltaTime;
 		        // Each frame closes a tenth of the gap to 1 plus a sine wobble of ±0.01, which
 		        // gives a slight pulse. From the starting 0.5, the first frame gives 0.55.
-		        float val44 = removeads.transform.localScale.x-(removeads.transform.localScale.x-(1+Mathf.Sin(hover)*0.01f))/10;
-				Vector3 lol44 = new Vector3(val44,removeads.transform.localScale.y,removeads.transform.localScale.z);
-				removeads.transform.localScale = lol44;
-		        float val4 = removeads.transform.localScale.y-(removeads.transform.localScale.y-(1+Mathf.Sin(hover)*0.01f))/10;
-				Vector3 lol4 = new Vector3(removeads.transform.localScale.x,val4,removeads.transform.localScale.z);
-				removeads.transform.localScale = lol4;
+				removeads.transform.localScale = new Vector3(removeads.transform.localScale.x-(removeads.transform.localScale.x-(1+Mathf.Sin(hover)*0.01f))/10, removeads.transform.localScale.y, removeads.transform.localScale.z);
+				removeads.transform.localScale = new Vector3(removeads.transform.localScale.x, removeads.transform.localScale.y-(removeads.transform.localScale.y-(1+Mathf.Sin(hover)*0.01f))/10, removeads.transform.localScale.z);
 			// The close button only appears once the offer has almost reached full size.
 			if(removeads.transform.localScale.x >0.98f){	
 			if(closealpha<1){
@@ -284,12 +266,8 @@ private bool videoonce = true;
 		if(blinkialpha1<1){			
 			blinkialpha1 += 0.025f;
 			blinkistar1.SetColor(new Color(1,1,1,blinkialpha1));
-			float val5 = blinkialpha1;
-			Vector3 lol5 = new Vector3(val5,blinkistar1.transform.localScale.y,blinkistar1.transform.localScale.z);
-			blinkistar1.transform.localScale = lol5;
-			float val6 = blinkialpha1;
-			Vector3 lol6 = new Vector3(blinkistar1.transform.localScale.x,val6,blinkistar1.transform.localScale.z);
-			blinkistar1.transform.localScale = lol6;			
+			blinkistar1.transform.localScale = new Vector3(blinkialpha1, blinkistar1.transform.localScale.y, blinkistar1.transform.localScale.z);
+			blinkistar1.transform.localScale = new Vector3(blinkistar1.transform.localScale.x, blinkialpha1, blinkistar1.transform.localScale.z);
 		}
 		// A step of 0.025 takes about 37 frames to pass 0.9, and then the star begins to fade out.
 		// Scale follows alpha, so the star grows and shrinks with it.
@@ -299,12 +277,8 @@ private bool videoonce = true;
 		if(blinkimode1 != 0){if(blinkialpha1>0){
 			blinkialpha1 -= 0.025f;
 			blinkistar1.SetColor(new Color(1,1,1,blinkialpha1));
-			float val7 = blinkialpha1;
-			Vector3 lol7 = new Vector3(val7,blinkistar1.transform.localScale.y,blinkistar1.transform.localScale.z);
-			blinkistar1.transform.localScale = lol7;
-			float val8 = blinkialpha1;
-			Vector3 lol8 = new Vector3(blinkistar1.transform.localScale.x,val8,blinkistar1.transform.localScale.z);
-			blinkistar1.transform.localScale = lol8;					
+			blinkistar1.transform.localScale = new Vector3(blinkialpha1, blinkistar1.transform.localScale.y, blinkistar1.transform.localScale.z);
+			blinkistar1.transform.localScale = new Vector3(blinkistar1.transform.localScale.x, blinkialpha1, blinkistar1.transform.localScale.z);
 		}}
 		
 		}
@@ -319,12 +293,8 @@ private bool videoonce = true;
 		if(blinkialpha2<1){			
 			blinkialpha2 += 0.025f;
 			blinkistar2.SetColor(new Color(1,1,1,blinkialpha2));
-			float val9 = blinkialpha2;
-			Vector3 lol9 = new Vector3(val9,blinkistar2.transform.localScale.y,blinkistar2.transform.localScale.z);
-			blinkistar2.transform.localScale = lol9;
-			float val10 = blinkialpha2;
-			Vector3 lol10 = new Vector3(blinkistar2.transform.localScale.x,val10,blinkistar2.transform.localScale.z);
-			blinkistar2.transform.localScale = lol10;			
+			blinkistar2.transform.localScale = new Vector3(blinkialpha2, blinkistar2.transform.localScale.y, blinkistar2.transform.localScale.z);
+			blinkistar2.transform.localScale = new Vector3(blinkistar2.transform.localScale.x, blinkialpha2, blinkistar2.transform.localScale.z);
 		}
 		if(blinkialpha2> 0.9f) blinkimode2 = 1;
 		}
@@ -333,12 +303,8 @@ private bool videoonce = true;
 			blinkialpha2 -= 0.025f;
 			blinkistar2.SetColor(new Color(1,1,1,blinkialpha2));
 			// Star 2 keeps 0.1 added to its scale while fading out, unlike star 1.
-			float val11 = 0.1f+blinkialpha2;
-			Vector3 lol11 = new Vector3(val11,blinkistar2.transform.localScale.y,blinkistar2.transform.localScale.z);
-			blinkistar2.transform.localScale = lol11;
-			float val12 = 0.1f+blinkialpha2;
-			Vector3 lol12 = new Vector3(blinkistar2.transform.localScale.x,val12,blinkistar2.transform.localScale.z);
-			blinkistar2.transform.localScale = lol12;					
+			blinkistar2.transform.localScale = new Vector3(0.1f+blinkialpha2, blinkistar2.transform.localScale.y, blinkistar2.transform.localScale.z);
+			blinkistar2.transform.localScale = new Vector3(blinkistar2.transform.localScale.x, 0.1f+blinkialpha2, blinkistar2.transform.localScale.z);
 		}}
 		
 		}
@@ -361,12 +327,8 @@ private bool videoonce = true;
 
 		        // While closing, the offer shrinks 1% per frame. Its alpha drops 0.025 per frame,
 		        // so from full it takes 40 frames before loading starts.
-		        float val41 = removeads.transform.localScale.x*0.99f;
-				Vector3 lol41 = new Vector3(val41,removeads.transform.localScale.y,removeads.transform.localScale.z);
-				removeads.transform.localScale = lol41;
-		        float val4 = removeads.transform.localScale.y*0.99f;
-				Vector3 lol4 = new Vector3(removeads.transform.localScale.x,val4,removeads.transform.localScale.z);
-				removeads.transform.localScale = lol4;
+				removeads.transform.localScale = new Vector3(removeads.transform.localScale.x*0.99f, removeads.transform.localScale.y, removeads.transform.localScale.z);
+				removeads.transform.localScale = new Vector3(removeads.transform.localScale.x, removeads.transform.localScale.y*0.99f, removeads.transform.localScale.z);
 				
 				if(removealpha > 0){
 					removealpha -= 0.025f;
@@ -380,9 +342,7 @@ private bool videoonce = true;
 		
 		chapters[GameControl.chapter].Hide(false);
 		
-		int val13 = 0;
-		Vector3 lol13 = new Vector3(val13,cam.transform.position.y,cam.transform.position.z);
-		cam.transform.position = lol13;
+		cam.transform.position = new Vector3(0, cam.transform.position.y, cam.transform.position.z);
 		
 		// The black cover is skipped when coming from the main menu. Otherwise its alpha is 1 -
 		// fader, so it clears as the loading text appears.
@@ -441,26 +401,16 @@ private bool videoonce = true;
 		if(handmode == 9){
 			// Closes 1/30 of the gap toward (-73, -7) each frame, so the hand slows as it nears
 			// the button.
-			float val = hand.transform.position.x - (hand.transform.position.x + 73) / 30;
-			Vector3 lol = new Vector3(val, hand.transform.position.y,hand.transform.position.z);
-			hand.transform.position = lol;
-		float val5 = hand.transform.position.y - (hand.transform.position.y + 7) / 30;
-			Vector3 lol5 = new Vector3(hand.transform.position.x, val5,hand.transform.position.z);
-			hand.transform.position = lol5;
+			hand.transform.position = new Vector3(hand.transform.position.x - (hand.transform.position.x + 73) / 30, hand.transform.position.y, hand.transform.position.z);
+			hand.transform.position = new Vector3(hand.transform.position.x, hand.transform.position.y - (hand.transform.position.y + 7) / 30, hand.transform.position.z);
 		
 			// The press fires once x is within 1 unit of -73. It sets the offer to 0.95, and the
 			// pulse then eases it back to full size.
 			if(hand.transform.position.x > -74) if(hand.transform.position.x < -72){
 				handtime = Time.realtimeSinceStartup + 1.50f;
 				hand.PlayAnim("press");
-		float val6 = 0.95f;
-				Vector3 lol6 = new Vector3(removeads.transform.localScale.x,removeads.transform.localScale.y,removeads.transform.localScale.z);
-				lol6.x = val6;
-				removeads.transform.localScale = lol6;
-		float val7 = 0.95f;
-				Vector3 lol7 = new Vector3(removeads.transform.localScale.x,removeads.transform.localScale.y,removeads.transform.localScale.z);
-				lol7.y = val7;
-				removeads.transform.localScale = lol7;
+				removeads.transform.localScale = new Vector3(0.95f, removeads.transform.localScale.y, removeads.transform.localScale.z);
+				removeads.transform.localScale = new Vector3(removeads.transform.localScale.x, 0.95f, removeads.transform.localScale.z);
 		
 		
 				handmode = 10;
@@ -476,12 +426,8 @@ private bool videoonce = true;
 		
 		if(handmode == 11){
 			// Moves away toward (-65, -17). The hand fades out once x is within 1 unit of -65.
-			float val10 = hand.transform.position.x - (hand.transform.position.x + 65) / 45;
-			Vector3 lol10 = new Vector3(val10, hand.transform.position.y,hand.transform.position.z);
-			hand.transform.position = lol10;
-		float val11 = hand.transform.position.y - (hand.transform.position.y + 17) / 30;
-			Vector3 lol11 = new Vector3(hand.transform.position.x, val11,hand.transform.position.z);
-			hand.transform.position = lol11;
+			hand.transform.position = new Vector3(hand.transform.position.x - (hand.transform.position.x + 65) / 45, hand.transform.position.y, hand.transform.position.z);
+			hand.transform.position = new Vector3(hand.transform.position.x, hand.transform.position.y - (hand.transform.position.y + 17) / 30, hand.transform.position.z);
 		
 			if(hand.transform.position.x > -66) if(hand.transform.position.x < -64){
 				handin = false;

@@ -168,18 +168,14 @@ public class MainMenu : MonoBehaviour {
 		hand.Hide(true);
 
 		// The side buttons start off to the right and slide in through Update.
-		int x = 30;
-		sendafriend.transform.position = new Vector3(x, sendafriend.transform.position.y, sendafriend.transform.position.z);
+		sendafriend.transform.position = new Vector3(30, sendafriend.transform.position.y, sendafriend.transform.position.z);
 
-		x = 40;
-		moregames.transform.position = new Vector3(x, moregames.transform.position.y, moregames.transform.position.z);
+		moregames.transform.position = new Vector3(40, moregames.transform.position.y, moregames.transform.position.z);
 
 		// Both banner containers start parked at x -300, outside the view.
-		x = -300;
-		bannercontainer.transform.position = new Vector3(x, bannercontainer.transform.position.y, bannercontainer.transform.position.z);
+		bannercontainer.transform.position = new Vector3(-300, bannercontainer.transform.position.y, bannercontainer.transform.position.z);
 
-		x = -300;
-		newscontainer.transform.position = new Vector3(x,newscontainer.transform.position.y,newscontainer.transform.position.z);
+		newscontainer.transform.position = new Vector3(-300,newscontainer.transform.position.y,newscontainer.transform.position.z);
 		
 		paspertoutleft.Hide(true);
 		paspertoutright.Hide(true);
@@ -217,12 +213,12 @@ public class MainMenu : MonoBehaviour {
 			Debug.Log("loading banner from "+GameControl.bannerassetbundle_url);
 			// The bundle is cached by URL and version; bannercount acts as the version, so raising
 			// it forces a fresh download instead of the cached copy.
-			GameControl.ooo = WWW.LoadFromCacheOrDownload(GameControl.bannerassetbundle_url, GameControl.bannercount);
+			GameControl.bannerdownload = WWW.LoadFromCacheOrDownload(GameControl.bannerassetbundle_url, GameControl.bannercount);
 			// Waits at most timeout seconds (2) for the bundle, yielding one frame at a time; a
 			// request that timed out or failed is disposed and left. The bundle is cached in
 			// GameControl so a later visit to the menu skips the download;
 			// assetbundleisloaded is set only after a finished load without error.
-			if(!GameControl.assetbundleisloaded) { waitUntil = Time.time + timeout;	while (Time.time < waitUntil && !GameControl.ooo.isDone) yield return null;	if(GameControl.ooo==null) yield break; if(!GameControl.ooo.isDone || GameControl.ooo.error!=null) { Debug.Log("DOWNLOADING ERROR CHECKNEWBANNER"); GameControl.ooo.Dispose(); yield break;} GameControl.myLoadedAssetBundle = GameControl.ooo.assetBundle; GameControl.assetbundleisloaded = true; }
+			if(!GameControl.assetbundleisloaded) { waitUntil = Time.time + timeout;	while (Time.time < waitUntil && !GameControl.bannerdownload.isDone) yield return null;	if(GameControl.bannerdownload==null) yield break; if(!GameControl.bannerdownload.isDone || GameControl.bannerdownload.error!=null) { Debug.Log("DOWNLOADING ERROR CHECKNEWBANNER"); GameControl.bannerdownload.Dispose(); yield break;} GameControl.myLoadedAssetBundle = GameControl.bannerdownload.assetBundle; GameControl.assetbundleisloaded = true; }
 						
 			if(GameControl.myLoadedAssetBundle!=null)	{ 
 				Texture texture = GameControl.myLoadedAssetBundle.Load("banner", typeof(Texture)) as Texture; 
@@ -246,7 +242,7 @@ public class MainMenu : MonoBehaviour {
 			}		
 			// The request is disposed even if the bundle came out null, so its cache file is
 			// released.
-			GameControl.ooo.Dispose(); // dispose, or the file stays open and it is not possible to move it!	
+			GameControl.bannerdownload.Dispose(); // dispose, or the file stays open and it is not possible to move it!	
 		}
 	}
 	
@@ -259,9 +255,9 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	public virtual void initbanner () {
-		int x = -10; bannercontainer.transform.position = new Vector3(x, bannercontainer.transform.position.y, bannercontainer.transform.position.z);
-		x = -40; banner1.transform.position = new Vector3(x, banner1.transform.position.y, banner1.transform.position.z);
-		x = 40; banner2.transform.position = new Vector3(x, banner2.transform.position.y, banner2.transform.position.z);
+		bannercontainer.transform.position = new Vector3(-10, bannercontainer.transform.position.y, bannercontainer.transform.position.z);
+		banner1.transform.position = new Vector3(-40, banner1.transform.position.y, banner1.transform.position.z);
+		banner2.transform.position = new Vector3(40, banner2.transform.position.y, banner2.transform.position.z);
 
 		bannerbrown.SetColor(new Color(1.0f,1.0f,1.0f,0.0f));
 		bannerhead.SetColor(new Color(1.0f,1.0f,1.0f,0.0f));
@@ -278,15 +274,15 @@ public class MainMenu : MonoBehaviour {
 		handtime = Time.realtimeSinceStartup+1;
 		handmode = 1;
 		// The banners start at scale 0.2 and grow toward 0.4 in Update.
-		float x2 = 0.2f; banner1.transform.localScale = new Vector3(x2, banner1.transform.localScale.y, banner1.transform.localScale.z);
-		x2 = 0.2f; banner2.transform.localScale = new Vector3(x2, banner2.transform.localScale.y, banner2.transform.localScale.z);
-		x2 = 0.2f; banner1.transform.localScale = new Vector3(banner1.transform.localScale.x, x2, banner1.transform.localScale.z);
-		x2 = 0.2f; banner2.transform.localScale = new Vector3(banner2.transform.localScale.x, x2, banner2.transform.localScale.z);
+		banner1.transform.localScale = new Vector3(0.2f, banner1.transform.localScale.y, banner1.transform.localScale.z);
+		banner2.transform.localScale = new Vector3(0.2f, banner2.transform.localScale.y, banner2.transform.localScale.z);
+		banner1.transform.localScale = new Vector3(banner1.transform.localScale.x, 0.2f, banner1.transform.localScale.z);
+		banner2.transform.localScale = new Vector3(banner2.transform.localScale.x, 0.2f, banner2.transform.localScale.z);
 	}
 
 	public virtual void initnewsbanner () {
-		int x = -10; newscontainer.transform.position = new Vector3(x, newscontainer.transform.position.y, newscontainer.transform.position.z);
-		x = -60; newsbanner.transform.position = new Vector3(x, newsbanner.transform.position.y, newsbanner.transform.position.z);
+		newscontainer.transform.position = new Vector3(-10, newscontainer.transform.position.y, newscontainer.transform.position.z);
+		newsbanner.transform.position = new Vector3(-60, newsbanner.transform.position.y, newsbanner.transform.position.z);
 		newsbanneralpha = 0;
 		newsbannerspeed = 1;
 		closenewsalpha = 0;
@@ -451,25 +447,23 @@ public class MainMenu : MonoBehaviour {
 	
 		if(GameControl.viewmode==5) { if(GameControl.controler == 1) {
 		input2.PlayAnim(0); hint.PlayAnim(0);
-		float x;
-		x = -79.5f; hint.transform.position = new Vector3(hint.transform.position.x,x,hint.transform.position.z);
-		x = -72.5f; icontrol.transform.position = new Vector3(icontrol.transform.position.x,x,icontrol.transform.position.z);
-		x = -75.6f; input2.transform.position = new Vector3(input2.transform.position.x,x,input2.transform.position.z);
+		hint.transform.position = new Vector3(hint.transform.position.x,-79.5f,hint.transform.position.z);
+		icontrol.transform.position = new Vector3(icontrol.transform.position.x,-72.5f,icontrol.transform.position.z);
+		input2.transform.position = new Vector3(input2.transform.position.x,-75.6f,input2.transform.position.z);
 		sinus += 1.5f * Time.deltaTime;
 		arcade.SetColor(new Color(1.0f,1.0f,1.0f, Mathf.Abs(Mathf.Sin(sinus)*0.75f)+0.25f));
 		balance.SetColor(new Color(1.0f,1.0f,1.0f, 1));
-		x = -44.4f; blinky.transform.position = new Vector3(x,blinky.transform.position.y,blinky.transform.position.z);
+		blinky.transform.position = new Vector3(-44.4f,blinky.transform.position.y,blinky.transform.position.z);
 		blinky.SetColor(new Color(1.0f,1.0f,1.0f, Mathf.Abs(Mathf.Sin(sinus)*0.75f)+0.5f));
 		} else {
 		input2.PlayAnim(1); hint.PlayAnim(1);
-		float x;
-		x = -79.5f; hint.transform.position = new Vector3(hint.transform.position.x,x,hint.transform.position.z);
-		x = -72.5f; icontrol.transform.position = new Vector3(icontrol.transform.position.x,x,icontrol.transform.position.z);
-		x = -75.8f; input2.transform.position = new Vector3(input2.transform.position.x,x,input2.transform.position.z);
+		hint.transform.position = new Vector3(hint.transform.position.x,-79.5f,hint.transform.position.z);
+		icontrol.transform.position = new Vector3(icontrol.transform.position.x,-72.5f,icontrol.transform.position.z);
+		input2.transform.position = new Vector3(input2.transform.position.x,-75.8f,input2.transform.position.z);
 		sinus += 1.5f * Time.deltaTime;
 		balance.SetColor(new Color(1.0f,1.0f,1.0f, Mathf.Abs(Mathf.Sin(sinus)*0.75f)+0.25f));
 		arcade.SetColor(new Color(1.0f,1.0f,1.0f, 1));
-		x = -27.5f; blinky.transform.position = new Vector3(x,blinky.transform.position.y,blinky.transform.position.z);
+		blinky.transform.position = new Vector3(-27.5f,blinky.transform.position.y,blinky.transform.position.z);
 		blinky.SetColor(new Color(1.0f,1.0f,1.0f, Mathf.Abs(Mathf.Sin(sinus)*0.75f)+0.25f));
 		} }
 	
@@ -479,8 +473,8 @@ public class MainMenu : MonoBehaviour {
 		{
 			if(nextstep != "STARTGAME")
 			{
-				bool hit1 = Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0)), out hit, float.PositiveInfinity);
-				if (hit1 == true && GameControl.isPirated==false) detectinputs();
+				bool hitButton = Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0)), out hit, float.PositiveInfinity);
+				if (hitButton == true && GameControl.isPirated==false) detectinputs();
 			}
 		}
 	
@@ -538,18 +532,16 @@ public class MainMenu : MonoBehaviour {
 		{
 			if(hit.collider.gameObject.name=="moregames" && bannerin==false) 
 			{ 
-				float x;
-				x = 0.5f; moregames.transform.localScale = new Vector3(x, moregames.transform.localScale.y, moregames.transform.localScale.z); 
-				x = 0.5f; moregames.transform.localScale = new Vector3(moregames.transform.localScale.x, x, moregames.transform.localScale.z); 
+				moregames.transform.localScale = new Vector3(0.5f, moregames.transform.localScale.y, moregames.transform.localScale.z); 
+				moregames.transform.localScale = new Vector3(moregames.transform.localScale.x, 0.5f, moregames.transform.localScale.z); 
 				source.audio.PlayOneShot(audios[4]);
 				initbanner();
 			}
 			if(hit.collider.gameObject.name=="sendafriend") 
 			{ 
 				source.audio.PlayOneShot(audios[4]); 
-				float x;
-				x = 0.5f; sendafriend.transform.localScale = new Vector3(x, sendafriend.transform.localScale.y, sendafriend.transform.localScale.z); 
-				x = 0.5f; sendafriend.transform.localScale = new Vector3(sendafriend.transform.localScale.x, x, sendafriend.transform.localScale.z); 
+				sendafriend.transform.localScale = new Vector3(0.5f, sendafriend.transform.localScale.y, sendafriend.transform.localScale.z); 
+				sendafriend.transform.localScale = new Vector3(sendafriend.transform.localScale.x, 0.5f, sendafriend.transform.localScale.z); 
 				Debug.Log("START EMAIL!");
 				createemail();
 			}
@@ -685,9 +677,8 @@ public class MainMenu : MonoBehaviour {
 			highscores.transform.position = new Vector3(5.92f,-4.3f,0f);
 			headline.transform.position = new Vector3(36.4f,-18f,-1f);
 			
-			int z;
-			z = -200; gcscores.transform.position = new Vector3(gcscores.transform.position.x,z,gcscores.transform.position.z);
-			z = -200; gcachievements.transform.position = new Vector3(gcachievements.transform.position.x,z,gcachievements.transform.position.z);
+			gcscores.transform.position = new Vector3(gcscores.transform.position.x,-200,gcscores.transform.position.z);
+			gcachievements.transform.position = new Vector3(gcachievements.transform.position.x,-200,gcachievements.transform.position.z);
 			}
 			
 			if(hit.collider.gameObject.name=="gcscores") 
@@ -880,49 +871,35 @@ public class MainMenu : MonoBehaviour {
 			}
 		}
 		if(handmode==2) { 
-		float x;
 			// Eases 1/20 of the way a frame toward (-15.77, -31.61). The press fires once x is
 			// within the window -16 to -15.
-			x = hand.transform.position.x - (hand.transform.position.x + 15.77f)/20;
-			hand.transform.position = new Vector3(x, hand.transform.position.y,hand.transform.position.z);
-			x = hand.transform.position.y - (hand.transform.position.y + 31.61f)/20;
-			hand.transform.position = new Vector3(hand.transform.position.x, x,hand.transform.position.z);
+			hand.transform.position = new Vector3(hand.transform.position.x - (hand.transform.position.x + 15.77f)/20, hand.transform.position.y,hand.transform.position.z);
+			hand.transform.position = new Vector3(hand.transform.position.x, hand.transform.position.y - (hand.transform.position.y + 31.61f)/20,hand.transform.position.z);
 			if(hand.transform.position.x>-16)
 			if(hand.transform.position.x<-15)
 			{ handtime = Time.realtimeSinceStartup + 1; hand.PlayAnim("press");
-				float z;
-				z = 0.39f;
 				// The press pulse makes banner1 smaller, to 0.39, which Update then eases back to
 				// 0.4.
-				banner1.transform.localScale = new Vector3(z, banner1.transform.localScale.y, banner1.transform.localScale.z);
-				z = 0.39f;
-				banner1.transform.localScale = new Vector3(banner1.transform.localScale.x, z, banner1.transform.localScale.z);
+				banner1.transform.localScale = new Vector3(0.39f, banner1.transform.localScale.y, banner1.transform.localScale.z);
+				banner1.transform.localScale = new Vector3(banner1.transform.localScale.x, 0.39f, banner1.transform.localScale.z);
 			handmode = 3;
 			}
 		}
 		if(handmode==3) if(Time.realtimeSinceStartup>handtime) handmode = 4;
 		if(handmode==4) { 
-		float x;
-			x = hand.transform.position.x - (hand.transform.position.x + 0)/20;
-			hand.transform.position = new Vector3(x, hand.transform.position.y,hand.transform.position.z);
+			hand.transform.position = new Vector3(hand.transform.position.x - (hand.transform.position.x + 0)/20, hand.transform.position.y,hand.transform.position.z);
 			if(hand.transform.position.x>-1)
 			if(hand.transform.position.x<1)
 			{ handtime = Time.realtimeSinceStartup + 1; hand.PlayAnim("press");
-				float z;
-				z = 0.39f;
-				banner2.transform.localScale = new Vector3(z, banner2.transform.localScale.y, banner2.transform.localScale.z);
-				z = 0.39f;
-				banner2.transform.localScale = new Vector3(banner2.transform.localScale.x, z, banner2.transform.localScale.z);
+				banner2.transform.localScale = new Vector3(0.39f, banner2.transform.localScale.y, banner2.transform.localScale.z);
+				banner2.transform.localScale = new Vector3(banner2.transform.localScale.x, 0.39f, banner2.transform.localScale.z);
 			handmode = 5;
 			}
 		}
 		if(handmode==5) if(Time.realtimeSinceStartup>handtime) handmode = 6;
 		if(handmode==6) {
-		float x;
-			x = hand.transform.position.x - (hand.transform.position.x - 12f)/20;
-			hand.transform.position = new Vector3(x, hand.transform.position.y,hand.transform.position.z);
-			x = hand.transform.position.y - (hand.transform.position.y + 40f)/20;
-			hand.transform.position = new Vector3(hand.transform.position.x, x,hand.transform.position.z);
+			hand.transform.position = new Vector3(hand.transform.position.x - (hand.transform.position.x - 12f)/20, hand.transform.position.y,hand.transform.position.z);
+			hand.transform.position = new Vector3(hand.transform.position.x, hand.transform.position.y - (hand.transform.position.y + 40f)/20,hand.transform.position.z);
 			if(hand.transform.position.x>10)
 			if(hand.transform.position.x<16)
 			{ handin = false; handmode = 0; }
@@ -936,31 +913,22 @@ public class MainMenu : MonoBehaviour {
 			}
 		}
 		if(handmode==9) { 
-		float x;
-			x = hand.transform.position.x - (hand.transform.position.x + 7.83f)/20;
-			hand.transform.position = new Vector3(x, hand.transform.position.y,hand.transform.position.z);
-			x = hand.transform.position.y - (hand.transform.position.y + 31.61f)/20;
-			hand.transform.position = new Vector3(hand.transform.position.x, x,hand.transform.position.z);
+			hand.transform.position = new Vector3(hand.transform.position.x - (hand.transform.position.x + 7.83f)/20, hand.transform.position.y,hand.transform.position.z);
+			hand.transform.position = new Vector3(hand.transform.position.x, hand.transform.position.y - (hand.transform.position.y + 31.61f)/20,hand.transform.position.z);
 			if(hand.transform.position.x>-8.5f)
 			if(hand.transform.position.x<-7)
 			{ handtime = Time.realtimeSinceStartup + 1; hand.PlayAnim("press");
-				float z;
-				z = 2.2f;
 				// The press shrinks the news banner below its 2.25 by 1.25 target, which Update
 				// then restores.
-				newsbanner.transform.localScale = new Vector3(z, newsbanner.transform.localScale.y, newsbanner.transform.localScale.z);
-				z = 1.2f;
-				newsbanner.transform.localScale = new Vector3(newsbanner.transform.localScale.x, z, newsbanner.transform.localScale.z);
+				newsbanner.transform.localScale = new Vector3(2.2f, newsbanner.transform.localScale.y, newsbanner.transform.localScale.z);
+				newsbanner.transform.localScale = new Vector3(newsbanner.transform.localScale.x, 1.2f, newsbanner.transform.localScale.z);
 			handmode = 10;
 			}
 		}
 		if(handmode==10) if(Time.realtimeSinceStartup>handtime) handmode = 11;
 		if(handmode==11) { 
-		float x;
-			x = hand.transform.position.x - (hand.transform.position.x - 10f)/40;
-			hand.transform.position = new Vector3(x, hand.transform.position.y,hand.transform.position.z);
-			x = hand.transform.position.y - (hand.transform.position.y + 45f)/25;
-			hand.transform.position = new Vector3(hand.transform.position.x, x,hand.transform.position.z);
+			hand.transform.position = new Vector3(hand.transform.position.x - (hand.transform.position.x - 10f)/40, hand.transform.position.y,hand.transform.position.z);
+			hand.transform.position = new Vector3(hand.transform.position.x, hand.transform.position.y - (hand.transform.position.y + 45f)/25,hand.transform.position.z);
 			if(hand.transform.position.x>1)
 			if(hand.transform.position.x<9)
 			{ handin = false; handmode = 0; }
@@ -989,10 +957,6 @@ public class MainMenu : MonoBehaviour {
 		}	}
 		// The last argument sends the body as HTML.
 		Prime31.EtceteraAndroid.showEmailComposer(string.Empty, subject, body, true);
-	}
-
-	public virtual void Main () {
-	
 	}
 	
 }

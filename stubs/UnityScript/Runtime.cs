@@ -27,12 +27,5 @@ namespace Boo.Lang.Runtime
     {
         public static int UnboxInt32(object value) { return Convert.ToInt32(value, CultureInfo.InvariantCulture); }
         public static float UnboxSingle(object value) { return Convert.ToSingle(value, CultureInfo.InvariantCulture); }
-
-        public static object op_Addition(object left, object right)
-        {
-            if (left is string || right is string) return string.Concat(left, right);
-            if (left is int a && right is int b) return a + b;
-            return Convert.ToDouble(left, CultureInfo.InvariantCulture) + Convert.ToDouble(right, CultureInfo.InvariantCulture);
-        }
     }
 }
