@@ -65,10 +65,6 @@ public class SoundControl : MonoBehaviour
     private int flip = 1;
     private int soundlist = 1;
 
-    static SoundControl()
-    {
-    }
-
     public virtual void musicvol()
     {
         // Music plays at a quarter of the global loudness.
@@ -189,15 +185,13 @@ public class SoundControl : MonoBehaviour
         source4 = (GameObject)Instantiate(source, new Vector3(0, 0, -2), Quaternion.Euler(0, 0, 0));
         source5 = (GameObject)Instantiate(source, new Vector3(0, 0, -2), Quaternion.Euler(0, 0, 0));
         {
-            int depth = -13;
             Vector3 pos = transform.position;
-            pos.z = depth;
+            pos.z = -13;
             transform.position = pos;
         }
         {
-            int left = -50;
             Vector3 pos = transform.position;
-            pos.x = left;
+            pos.x = -50;
             transform.position = pos;
         }
         musicvol();
@@ -252,30 +246,24 @@ public class SoundControl : MonoBehaviour
         // one-shot at a fixed screen offset instead of left behind as the camera scrolls. Example:
         // camera goes 100 to 102.5, cmove is 2.5, a source at 98 moves to 100.5.
         cmove = Camera.main.transform.position.x - lastcx;
-        float camX = Camera.main.transform.position.x;
         // source0 carries music and is pinned to the camera x, not shifted by cmove.
         Vector3 pos0 = source0.transform.position;
-        pos0.x = camX;
+        pos0.x = Camera.main.transform.position.x;
         source0.transform.position = pos0;
-        float x1 = source1.transform.position.x + cmove;
         Vector3 pos1 = source1.transform.position;
-        pos1.x = x1;
+        pos1.x = source1.transform.position.x + cmove;
         source1.transform.position = pos1;
-        float x2 = source2.transform.position.x + cmove;
         Vector3 pos2 = source2.transform.position;
-        pos2.x = x2;
+        pos2.x = source2.transform.position.x + cmove;
         source2.transform.position = pos2;
-        float x3 = source3.transform.position.x + cmove;
         Vector3 pos3 = source3.transform.position;
-        pos3.x = x3;
+        pos3.x = source3.transform.position.x + cmove;
         source3.transform.position = pos3;
-        float x4 = source4.transform.position.x + cmove;
         Vector3 pos4 = source4.transform.position;
-        pos4.x = x4;
+        pos4.x = source4.transform.position.x + cmove;
         source4.transform.position = pos4;
-        float x5 = source5.transform.position.x + cmove;
         Vector3 pos5 = source5.transform.position;
-        pos5.x = x5;
+        pos5.x = source5.transform.position.x + cmove;
         source5.transform.position = pos5;
         // Must be stored after all shifts; reading it earlier would make next frame's cmove zero.
         lastcx = Camera.main.transform.position.x;
@@ -291,9 +279,8 @@ public class SoundControl : MonoBehaviour
         audio.Stop();
         if ((bool)music[1])
         {
-            float camX = Camera.main.transform.position.x;
             Vector3 pos = source0.transform.position;
-            pos.x = camX;
+            pos.x = Camera.main.transform.position.x;
             source0.transform.position = pos;
             source0.audio.PlayOneShot(music[1]);
         }
@@ -308,9 +295,8 @@ public class SoundControl : MonoBehaviour
         audio.Stop();
         if ((bool)music[2])
         {
-            float camX = Camera.main.transform.position.x;
             Vector3 pos = source0.transform.position;
-            pos.x = camX;
+            pos.x = Camera.main.transform.position.x;
             source0.transform.position = pos;
             source0.audio.PlayOneShot(music[2]);
         }
@@ -341,26 +327,20 @@ public class SoundControl : MonoBehaviour
                 if (so == 1)
                 {
                     {
-                        object value = sx;
                         Vector3 pos = source1.transform.position;
-                        float unboxed = RuntimeServices.UnboxSingle(value);
-                        pos.x = unboxed;
+                        pos.x = RuntimeServices.UnboxSingle(sx);
                         source1.transform.position = pos;
                     }
                     {
-                        object value = sy;
                         Vector3 pos = source1.transform.position;
-                        float unboxed = RuntimeServices.UnboxSingle(value);
-                        pos.y = unboxed;
+                        pos.y = RuntimeServices.UnboxSingle(sy);
                         source1.transform.position = pos;
                     }
                     {
                         // Sources sit at z -8, in front of the scene, so the played position
                         // depends only on x and y.
-                        int depth = -8;
                         Vector3 pos = source1.transform.position;
-                        float z = depth;
-                        pos.z = z;
+                        pos.z = -8;
                         source1.transform.position = pos;
                     }
                     source1.audio.PlayOneShot(audios[RuntimeServices.UnboxInt32(sound)]);
@@ -368,24 +348,18 @@ public class SoundControl : MonoBehaviour
                 if (so == 2)
                 {
                     {
-                        object value = sx;
                         Vector3 pos = source2.transform.position;
-                        float unboxed = RuntimeServices.UnboxSingle(value);
-                        pos.x = unboxed;
+                        pos.x = RuntimeServices.UnboxSingle(sx);
                         source2.transform.position = pos;
                     }
                     {
-                        object value = sy;
                         Vector3 pos = source2.transform.position;
-                        float unboxed = RuntimeServices.UnboxSingle(value);
-                        pos.y = unboxed;
+                        pos.y = RuntimeServices.UnboxSingle(sy);
                         source2.transform.position = pos;
                     }
                     {
-                        int depth = -8;
                         Vector3 pos = source2.transform.position;
-                        float z = depth;
-                        pos.z = z;
+                        pos.z = -8;
                         source2.transform.position = pos;
                     }
                     source2.audio.PlayOneShot(audios[RuntimeServices.UnboxInt32(sound)]);
@@ -393,24 +367,18 @@ public class SoundControl : MonoBehaviour
                 if (so == 3)
                 {
                     {
-                        object value = sx;
                         Vector3 pos = source3.transform.position;
-                        float unboxed = RuntimeServices.UnboxSingle(value);
-                        pos.x = unboxed;
+                        pos.x = RuntimeServices.UnboxSingle(sx);
                         source3.transform.position = pos;
                     }
                     {
-                        object value = sy;
                         Vector3 pos = source3.transform.position;
-                        float unboxed = RuntimeServices.UnboxSingle(value);
-                        pos.y = unboxed;
+                        pos.y = RuntimeServices.UnboxSingle(sy);
                         source3.transform.position = pos;
                     }
                     {
-                        int depth = -8;
                         Vector3 pos = source3.transform.position;
-                        float z = depth;
-                        pos.z = z;
+                        pos.z = -8;
                         source3.transform.position = pos;
                     }
                     source3.audio.PlayOneShot(audios[RuntimeServices.UnboxInt32(sound)]);
@@ -418,24 +386,18 @@ public class SoundControl : MonoBehaviour
                 if (so == 4)
                 {
                     {
-                        object value = sx;
                         Vector3 pos = source4.transform.position;
-                        float unboxed = RuntimeServices.UnboxSingle(value);
-                        pos.x = unboxed;
+                        pos.x = RuntimeServices.UnboxSingle(sx);
                         source4.transform.position = pos;
                     }
                     {
-                        object value = sy;
                         Vector3 pos = source4.transform.position;
-                        float unboxed = RuntimeServices.UnboxSingle(value);
-                        pos.y = unboxed;
+                        pos.y = RuntimeServices.UnboxSingle(sy);
                         source4.transform.position = pos;
                     }
                     {
-                        int depth = -8;
                         Vector3 pos = source4.transform.position;
-                        float z = depth;
-                        pos.z = z;
+                        pos.z = -8;
                         source4.transform.position = pos;
                     }
                     source4.audio.PlayOneShot(audios[RuntimeServices.UnboxInt32(sound)]);
@@ -443,24 +405,18 @@ public class SoundControl : MonoBehaviour
                 if (so == 5)
                 {
                     {
-                        object value = sx;
                         Vector3 pos = source5.transform.position;
-                        float unboxed = RuntimeServices.UnboxSingle(value);
-                        pos.x = unboxed;
+                        pos.x = RuntimeServices.UnboxSingle(sx);
                         source5.transform.position = pos;
                     }
                     {
-                        object value = sy;
                         Vector3 pos = source5.transform.position;
-                        float unboxed = RuntimeServices.UnboxSingle(value);
-                        pos.y = unboxed;
+                        pos.y = RuntimeServices.UnboxSingle(sy);
                         source5.transform.position = pos;
                     }
                     {
-                        int depth = -8;
                         Vector3 pos = source5.transform.position;
-                        float z = depth;
-                        pos.z = z;
+                        pos.z = -8;
                         source5.transform.position = pos;
                     }
                     source5.audio.PlayOneShot(audios[RuntimeServices.UnboxInt32(sound)]);
@@ -841,9 +797,5 @@ public class SoundControl : MonoBehaviour
                 break;
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }
