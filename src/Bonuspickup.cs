@@ -19,9 +19,8 @@ GameControl.sn[55]=1;
 GameControl.sn[61]=1;
 sc=(SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
 gs=(GUIsprites)GameObject.Find("GUIgame").GetComponent(typeof(GUIsprites));
-float depth=0.5f;
 Vector3 pos=transform.position;
-pos.z=depth;
+pos.z=0.5f;
 transform.position=pos;
 // A typ 7 pickup is moved off-screen to GameControl.off once firesize is already 2 or more, so it
 // cannot be taken twice.
@@ -29,9 +28,8 @@ if(typ==7)
 {
 if(GameControl.firesize>=2)
 			{
-			float offx=GameControl.off;
 			Vector3 offpos=transform.position;
-			offpos.x=offx;
+			offpos.x=GameControl.off;
 			transform.position=offpos;
 			}
 }
@@ -54,9 +52,8 @@ sprite.SetColor(new Color(1,1,1,alpha));
 if(mode==1 && alpha<0.1f)
 {
 sprite.Hide(true);
-float offx=GameControl.off;
 Vector3 offpos=transform.position;
-offpos.x=offx;
+offpos.x=GameControl.off;
 transform.position=offpos;
 gameObject.active=false;
 }
@@ -66,7 +63,6 @@ gameObject.active=false;
  /// </summary>
  public void OnTriggerEnter (Collider other)
 {
-float cd=2f;
 if(other.gameObject.tag=="near")
 sprite.Hide(false);
 if(other.gameObject.tag=="Player" && mode==0)
@@ -167,7 +163,7 @@ GameControl.magictip=2;
 if(typ==7)
 {
 GameControl.pickup=0;
-GameControl.firesize=(int)cd;
+GameControl.firesize=2;
 GameControl.allspells[5]=1;
 gs.Updateweapon();
 sc.sfx(55,transform.position.x,transform.position.y);

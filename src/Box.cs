@@ -38,14 +38,14 @@ public class Box : MonoBehaviour
 		GameControl.sn[87] = 1;
 		GameControl.sn[4] = 1;
 		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
-		((SpriteBase)sprite).SetColor(GameControl.levelcol);
-		((SpriteBase)sprite).Hide(true);
-		Vector3 position = ((Component)this).transform.position;
+		sprite.SetColor(GameControl.levelcol);
+		sprite.Hide(true);
+		Vector3 position = transform.position;
 		// z = -2 puts the crate in front of the level. Hidden and disabled until a "near" trigger
 		// wakes it.
-		float num = (position.z = -2f);
-		((Component)this).transform.position = position;
-		((Behaviour)this).enabled = false;
+		position.z = -2f;
+		transform.position = position;
+		enabled = false;
 	}
 
 	public virtual void Update()
@@ -58,13 +58,13 @@ public class Box : MonoBehaviour
 		flip *= -1;
 		// The ray starts 2 units up, so hit.distance < 4 means ground within about 2 units below
 		// the crate.
-		if (flip == 1 && Physics.Raycast(((Component)this).transform.position + new Vector3(0f, 2f, 0f), Vector3.down, out hit) && hit.distance < 4f)
+		if (flip == 1 && Physics.Raycast(transform.position + new Vector3(0f, 2f, 0f), Vector3.down, out hit) && hit.distance < 4f)
 		{
 			// The landing sound plays only when falling faster than 2, so resting contact stays
 			// silent.
 			if (g > 2f)
 			{
-				sc.sfx((object)87, (object)((Component)this).transform.position.x, ((Component)this).transform.position.y);
+				sc.sfx(87, transform.position.x, transform.position.y);
 			}
 			isground = 1;
 			// Tilt eases halfway toward the w of the rotation between straight down and the ground
@@ -76,14 +76,12 @@ public class Box : MonoBehaviour
 			colwait = 2;
 			// Closes a third of the gap to 2 units above the hit point. Example: y 5 and ground 2
 			// moves y to 5 - (5 - 4) / 3, about 4.67.
-			float num = ((Component)this).transform.position.y - (((Component)this).transform.position.y - (hit.point.y + 2f)) / 3f;
-			Vector3 position = ((Component)this).transform.position;
-			float num2 = (position.y = num);
-			((Component)this).transform.position = position;
-			float num3 = zrot;
-			Quaternion rotation = ((Component)sprite).transform.rotation;
-			float num4 = (rotation.z = num3);
-			((Component)sprite).transform.rotation = rotation;
+			Vector3 position = transform.position;
+			position.y = transform.position.y - (transform.position.y - (hit.point.y + 2f)) / 3f;
+			transform.position = position;
+			Quaternion rotation = sprite.transform.rotation;
+			rotation.z = zrot;
+			sprite.transform.rotation = rotation;
 		}
 		colwait--;
 		if (colwait < 0)
@@ -91,20 +89,16 @@ public class Box : MonoBehaviour
 			isground = 0;
 			// Keeps the crate from sinking below the last ground height. A height of exactly 0
 			// counts as unset.
-			if (lastcoly != 0f && ((Component)this).transform.position.y < lastcoly)
+			if (lastcoly != 0f && transform.position.y < lastcoly)
 			{
-				float num = lastcoly;
-				Vector3 position = ((Component)this).transform.position;
-				float num2 = (position.y = num);
-				((Component)this).transform.position = position;
+				Vector3 position = transform.position;
+				position.y = lastcoly;
+				transform.position = position;
 			}
 			lastcoly = hit.point.y;
 			// Gravity builds in g while airborne and is reset to 0 on landing.
 			g += GameControl.grav * Time.deltaTime;
-			float num3 = ((Component)this).transform.position.y - g * Time.deltaTime;
-			Vector3 position2 = ((Component)this).transform.position;
-			float num4 = (position2.y = num3);
-			((Component)this).transform.position = position2;
+			transform.position -= new Vector3(0f, g * Time.deltaTime, 0f);
 		}
 	}
 
@@ -112,8 +106,8 @@ public class Box : MonoBehaviour
 	{
 		if (other.gameObject.tag == "near")
 		{
-			((SpriteBase)sprite).Hide(false);
-			((Behaviour)this).enabled = true;
+			sprite.Hide(false);
+			enabled = true;
 		}
 		// Anything other than fire or fireball ends here. Both burn the crate.
 		if (!(other.gameObject.tag == "fire") && !(other.gameObject.tag == "fireball"))
@@ -124,33 +118,29 @@ public class Box : MonoBehaviour
 		{
 			sc.polar(other.gameObject.transform.position.x, other.gameObject.transform.position.y);
 		}
-		sc.flame(((Component)this).transform.position.x, ((Component)this).transform.position.y);
-		sc.sfx((object)4, (object)((Component)this).transform.position.x, ((Component)this).transform.position.y);
-		sc.goldrain(6, ((Component)this).transform.position.x, ((Component)this).transform.position.y);
+		sc.flame(transform.position.x, transform.position.y);
+		sc.sfx(4, transform.position.x, transform.position.y);
+		sc.goldrain(6, transform.position.x, transform.position.y);
 		if (other.gameObject.tag == "fireball")
 		{
-			int num = -45;
 			Vector3 position = other.gameObject.transform.position;
 			// Sending the fireball to x = -45 takes it out of play instead of destroying it.
-			float num2 = (position.x = num);
+			position.x = -45;
 			other.gameObject.transform.position = position;
 		}
-		sc.sfx((object)87, (object)((Component)this).transform.position.x, ((Component)this).transform.position.y);
-		int off = GameControl.off;
-		Vector3 position2 = ((Component)this).transform.position;
+		sc.sfx(87, transform.position.x, transform.position.y);
 		// The crate is moved to GameControl.off before deactivating, so its colliders leave the
 		// play area.
-		float num3 = (position2.x = off);
-		((Component)this).transform.position = position2;
-		((Component)this).gameObject.active = false;
+		transform.position = new Vector3(GameControl.off, transform.position.y, transform.position.z);
+		gameObject.active = false;
 	}
 
 	public virtual void OnTriggerExit(Collider other)
 	{
 		if (other.gameObject.tag == "near")
 		{
-			((SpriteBase)sprite).Hide(true);
-			((Behaviour)this).enabled = false;
+			sprite.Hide(true);
+			enabled = false;
 		}
 	}
 }

@@ -15,9 +15,8 @@ GameControl.sn[0]=1;
 sc=(SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
 gs=(GUIsprites)GameObject.Find("GUIgame").GetComponent(typeof(GUIsprites));
 // Crystals are placed at z -1, in front of pickups at 0.5.
-float depth=-1f;
 Vector3 pos=transform.position;
-pos.z=depth;
+pos.z=-1f;
 transform.position=pos;
 sprite.Hide(true);
 enabled=false;

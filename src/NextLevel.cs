@@ -31,7 +31,7 @@ public class NextLevel : MonoBehaviour
 				// Chapter 9 marks comingfromwin, which GameOverMusic reads to pick the win clip.
 				GameControl.comingfromwin = 1;
 			}
-			((Component)this).gameObject.active = false;
+			gameObject.active = false;
 		}
 	}
 }

@@ -324,23 +324,23 @@ public class PlayerScript : MonoBehaviour
 		gs.Updatelifes();
 		gs.Updatescore();
 		gs.Updatecrystals();
-		fxfire = (PackedSprite)UnityEngine.Object.Instantiate(firesource, transform.position + new Vector3((float)GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
-		smok = (PackedSprite)UnityEngine.Object.Instantiate(smoksource, transform.position + new Vector3((float)GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
+		fxfire = (PackedSprite)UnityEngine.Object.Instantiate(firesource, transform.position + new Vector3(GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
+		smok = (PackedSprite)UnityEngine.Object.Instantiate(smoksource, transform.position + new Vector3(GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
 		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
 		GameControl.fade = -1;
 		GameControl.fader = 1;
 		smok.SetColor(GameControl.levelcol);
-		rainbow = (PackedSprite)UnityEngine.Object.Instantiate(rainbowsource, transform.position + new Vector3((float)GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
-		rainbowC = (GameObject)UnityEngine.Object.Instantiate(rainbowCollider, transform.position + new Vector3((float)GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
-		bubble = (PackedSprite)UnityEngine.Object.Instantiate(bubblesource, transform.position + new Vector3((float)(GameControl.off - 5), 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
-		ball = (GameObject)UnityEngine.Object.Instantiate(ballsource, transform.position + new Vector3((float)(GameControl.off - 5), 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
+		rainbow = (PackedSprite)UnityEngine.Object.Instantiate(rainbowsource, transform.position + new Vector3(GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
+		rainbowC = (GameObject)UnityEngine.Object.Instantiate(rainbowCollider, transform.position + new Vector3(GameControl.off, 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
+		bubble = (PackedSprite)UnityEngine.Object.Instantiate(bubblesource, transform.position + new Vector3(GameControl.off - 5, 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
+		ball = (GameObject)UnityEngine.Object.Instantiate(ballsource, transform.position + new Vector3(GameControl.off - 5, 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
 		// The ice array must already hold at least 20 slots. drawbox and detectball index it from
 		// 0 to 19.
 		for (i = 0; i < 20; i++)
 		{
-			ice[i] = (GameObject)UnityEngine.Object.Instantiate(newboxsource, new Vector3((float)(GameControl.off - 5), 9f, 0f), Quaternion.Euler(0f, 0f, 0f));
+			ice[i] = (GameObject)UnityEngine.Object.Instantiate(newboxsource, new Vector3(GameControl.off - 5, 9f, 0f), Quaternion.Euler(0f, 0f, 0f));
 		}
-		icetrail = (GameObject)UnityEngine.Object.Instantiate(icetrailsource, transform.position + new Vector3((float)(GameControl.off - 5), 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
+		icetrail = (GameObject)UnityEngine.Object.Instantiate(icetrailsource, transform.position + new Vector3(GameControl.off - 5, 0.5f, 1.5f), Quaternion.Euler(0f, 0f, 0f));
 		HUD = GameObject.Find("HUD");
 		// Only one of the two on-screen control sets is parked: "Balance" when controler is 1,
 		// otherwise "Arcade".
@@ -1346,7 +1346,7 @@ public class PlayerScript : MonoBehaviour
 					rigidbody.velocity = sinkVelocity;
 					// Integer sink decays toward 0. For example 10 gives 9, 8, 7, 6, 5, 4, 3, 2,
 					// 1, then 0.
-					sink = (int)((float)sink * 0.9f);
+					sink = (int)(sink * 0.9f);
 				}
 			}
 			else if (respawn == 2)
@@ -1449,12 +1449,12 @@ public class PlayerScript : MonoBehaviour
 				if (!fxfire.IsAnimating())
 				{
 					fires = 0;
-					fxfire.transform.position = transform.position + new Vector3((float)(GameControl.off - 5), 0f, 0f);
+					fxfire.transform.position = transform.position + new Vector3(GameControl.off - 5, 0f, 0f);
 				}
 			}
 			else
 			{
-				fxfire.transform.position = transform.position + new Vector3((float)(GameControl.off - 5), 0f, 0f);
+				fxfire.transform.position = transform.position + new Vector3(GameControl.off - 5, 0f, 0f);
 			}
 			if (fires == 2)
 			{
@@ -1501,7 +1501,7 @@ public class PlayerScript : MonoBehaviour
 			}
 			else
 			{
-				rainbow.transform.position = transform.position + new Vector3((float)(GameControl.off - 5), 0f, 0f);
+				rainbow.transform.position = transform.position + new Vector3(GameControl.off - 5, 0f, 0f);
 				Vector3 colliderPosition = rainbowC.transform.position;
 				colliderPosition.x = GameControl.off - 5;
 				rainbowC.transform.position = colliderPosition;
@@ -1734,9 +1734,9 @@ public class PlayerScript : MonoBehaviour
 		if (GameControl.fixy != 0 && GameControl.isjumping <= 0 && respawn == 0)
 		{
 			Vector3 smokPosition = smok.transform.position;
-			smokPosition.y = smok.transform.position.y - (smok.transform.position.y - ((float)GameControl.fixy - 0.5f)) / 2;
+			smokPosition.y = smok.transform.position.y - (smok.transform.position.y - (GameControl.fixy - 0.5f)) / 2;
 			smok.transform.position = smokPosition;
-			rigidbody.MovePosition(new Vector3(rigidbody.transform.position.x, (float)GameControl.fixy + 1.5f, 0.5f));
+			rigidbody.MovePosition(new Vector3(rigidbody.transform.position.x, GameControl.fixy + 1.5f, 0.5f));
 			rigidbody.transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
 			rigidbody.useGravity = false;
 			posy = transform.position.y - 2f;

@@ -29,8 +29,8 @@ public class Sack : MonoBehaviour
 		// sn[44] flags the burn sound this sack plays through sc.sfx.
 		GameControl.sn[44] = 1;
 		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
-		((SpriteBase)sprite).Hide(true);
-		((SpriteBase)sprite).SetColor(GameControl.levelcol);
+		sprite.Hide(true);
+		sprite.SetColor(GameControl.levelcol);
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
@@ -38,16 +38,16 @@ public class Sack : MonoBehaviour
 		// Unlike the crate, the sack only shows and hides its sprite. It has no Update to enable.
 		if (other.gameObject.tag == "near")
 		{
-			((SpriteBase)sprite).Hide(false);
+			sprite.Hide(false);
 		}
 		// Fireballs burn the sack but, unlike the crate and vase, are not moved away, so they
 		// travel on.
 		if (other.gameObject.tag == "fire" || other.gameObject.tag == "fireball")
 		{
-			sc.flame(((Component)this).transform.position.x, ((Component)this).transform.position.y);
-			sc.sfx((object)44, (object)((Component)this).transform.position.x, ((Component)this).transform.position.y);
-			sc.goldrain(6, ((Component)this).transform.position.x, ((Component)this).transform.position.y);
-			((Component)this).gameObject.active = false;
+			sc.flame(transform.position.x, transform.position.y);
+			sc.sfx(44, transform.position.x, transform.position.y);
+			sc.goldrain(6, transform.position.x, transform.position.y);
+			gameObject.active = false;
 		}
 	}
 
@@ -55,7 +55,7 @@ public class Sack : MonoBehaviour
 	{
 		if (other.gameObject.tag == "near")
 		{
-			((SpriteBase)sprite).Hide(true);
+			sprite.Hide(true);
 		}
 	}
 }

@@ -40,12 +40,12 @@ public class Stammfloating : MonoBehaviour
 	public virtual void Start()
 	{
 		GameControl.sn[75] = 1;
-		oy = ((Component)fall).transform.position.y;
+		oy = fall.transform.position.y;
 		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
-		((SpriteBase)fall).SetColor(GameControl.levelcol);
-		starty = ((Component)this).transform.position.y;
-		startx = ((Component)this).transform.position.x;
-		((Behaviour)this).enabled = false;
+		fall.SetColor(GameControl.levelcol);
+		starty = transform.position.y;
+		startx = transform.position.x;
+		enabled = false;
 	}
 
 	public virtual void Update()
@@ -58,14 +58,8 @@ public class Stammfloating : MonoBehaviour
 		if (mode == 0)
 		{
 			sinus = Time.deltaTime + sinus;
-			float num = starty + Mathf.Sin(sinus) * 0.25f;
-			Vector3 position = ((Component)fall).transform.position;
-			float num2 = (position.y = num);
-			((Component)fall).transform.position = position;
-			float num3 = startx + Mathf.Cos(sinus + 1f) * 0.25f;
-			Vector3 position2 = ((Component)fall).transform.position;
-			float num4 = (position2.x = num3);
-			((Component)fall).transform.position = position2;
+			fall.transform.position = new Vector3(fall.transform.position.x, starty + Mathf.Sin(sinus) * 0.25f, fall.transform.position.z);
+			fall.transform.position = new Vector3(startx + Mathf.Cos(sinus + 1f) * 0.25f, fall.transform.position.y, fall.transform.position.z);
 		}
 		if (mode == 0)
 		{
@@ -73,25 +67,19 @@ public class Stammfloating : MonoBehaviour
 		}
 		if (mode == 1)
 		{
-			float num = ((Component)fall).transform.position.x - (((Component)fall).transform.position.x - startx) / 10f;
-			Vector3 position3 = ((Component)fall).transform.position;
-			float num2 = (position3.x = num);
-			((Component)fall).transform.position = position3;
+			fall.transform.position -= new Vector3((fall.transform.position.x - startx) / 10f, 0f, 0f);
 			// Sinks at a tenth of gravity, half the rate of the brown log.
 			g += GameControl.grav * Time.deltaTime * 0.1f;
-			float num3 = ((Component)fall).transform.position.y - g * Time.deltaTime;
-			Vector3 position4 = ((Component)fall).transform.position;
-			float num4 = (position4.y = num3);
-			((Component)fall).transform.position = position4;
+			fall.transform.position -= new Vector3(0f, g * Time.deltaTime, 0f);
 			// The player must stay within a 6 by 6 box around this object. Leaving it clears onit,
 			// so the log can rise again.
-			if (!((float)GameControl.px <= ((Component)this).transform.position.x - 3f) && !((float)GameControl.px >= ((Component)this).transform.position.x + 3f) && !((float)GameControl.py <= ((Component)this).transform.position.y - 3f) && !((float)GameControl.py >= ((Component)this).transform.position.y + 3f))
+			if (!(GameControl.px <= transform.position.x - 3f) && !(GameControl.px >= transform.position.x + 3f) && !(GameControl.py <= transform.position.y - 3f) && !(GameControl.py >= transform.position.y + 3f))
 			{
 				// pushy passes this object's height to the player only while standing on the log
 				// and not jumping. kill is always 0 here.
 				if (onit == 1 && GameControl.plat == 1 && kill == 0 && GameControl.isjumping < 0)
 				{
-					GameControl.pushy = ((Component)this).transform.position.y;
+					GameControl.pushy = transform.position.y;
 				}
 			}
 			else
@@ -100,7 +88,7 @@ public class Stammfloating : MonoBehaviour
 			}
 			// Stops when something lies less than 1 unit under the log, or once the log is 5 units
 			// below the player.
-			if ((Physics.Raycast(((Component)fall).transform.position + new Vector3(0f, -1.5f, 2f), Vector3.down, out hit) && hit.distance < 1f) || (!(((Component)fall).transform.position.y >= (float)GameControl.py - 5f)))
+			if ((Physics.Raycast(fall.transform.position + new Vector3(0f, -1.5f, 2f), Vector3.down, out hit) && hit.distance < 1f) || (!(fall.transform.position.y >= GameControl.py - 5f)))
 			{
 				g = 0f;
 				mode = 2;
@@ -120,18 +108,12 @@ public class Stammfloating : MonoBehaviour
 		{
 			g -= 0.25f * Time.deltaTime;
 		}
-		float num5 = ((Component)fall).transform.position.y - g * Time.deltaTime;
-		Vector3 position5 = ((Component)fall).transform.position;
-		float num6 = (position5.y = num5);
-		((Component)fall).transform.position = position5;
+		fall.transform.position -= new Vector3(0f, g * Time.deltaTime, 0f);
 		// Reaching rest height ends the rise and restarts bobbing at phase 0.
-		if (((Component)fall).transform.position.y > oy)
+		if (fall.transform.position.y > oy)
 		{
 			kill = 0;
-			float num7 = oy;
-			Vector3 position6 = ((Component)fall).transform.position;
-			float num8 = (position6.y = num7);
-			((Component)fall).transform.position = position6;
+			fall.transform.position = new Vector3(fall.transform.position.x, oy, fall.transform.position.z);
 			g = 0f;
 			mode = 0;
 			sinus = 0f;
@@ -140,10 +122,10 @@ public class Stammfloating : MonoBehaviour
 
 	public virtual void OnTriggerStay(Collider other)
 	{
-		((Behaviour)this).enabled = true;
+		enabled = true;
 		// Landing needs the player within 6 units in x and 3 in y, and a ray hitting a "platte"
 		// collider less than 2.2 units below.
-		if (!((float)GameControl.py <= ((Component)this).transform.position.y - 3f) && !((float)GameControl.py >= ((Component)this).transform.position.y + 3f) && !((float)GameControl.px <= ((Component)this).transform.position.x - 6f) && !((float)GameControl.px >= ((Component)this).transform.position.x + 6f) && Physics.Raycast(new Vector3((float)GameControl.px, (float)GameControl.py, 0f), Vector3.down, out hit) && !(hit.distance >= 2.2f) && hit.collider.gameObject.tag == "platte")
+		if (!(GameControl.py <= transform.position.y - 3f) && !(GameControl.py >= transform.position.y + 3f) && !(GameControl.px <= transform.position.x - 6f) && !(GameControl.px >= transform.position.x + 6f) && Physics.Raycast(new Vector3(GameControl.px, GameControl.py, 0f), Vector3.down, out hit) && !(hit.distance >= 2.2f) && hit.collider.gameObject.tag == "platte")
 		{
 			onit = 1;
 			// The splash and the switch to sinking happen only on entry, not while already
@@ -153,7 +135,7 @@ public class Stammfloating : MonoBehaviour
 				if (soundy == 1)
 				{
 					soundy = 0;
-					sc.sfx((object)75, (object)GameControl.px, (object)GameControl.py);
+					sc.sfx(75, GameControl.px, GameControl.py);
 				}
 				mode = 1;
 			}
@@ -164,7 +146,7 @@ public class Stammfloating : MonoBehaviour
 	{
 		if (other.gameObject.tag == "near")
 		{
-			((Behaviour)this).enabled = true;
+			enabled = true;
 		}
 	}
 

@@ -27,17 +27,17 @@ public class Truhe : MonoBehaviour
 	{
 		GameControl.sn[43] = 1;
 		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
-		((SpriteBase)sprite).SetColor(GameControl.levelcol);
-		((SpriteBase)sprite).Hide(true);
-		((Behaviour)this).enabled = false;
+		sprite.SetColor(GameControl.levelcol);
+		sprite.Hide(true);
+		enabled = false;
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.tag == "near")
 		{
-			((SpriteBase)sprite).Hide(false);
-			((Behaviour)this).enabled = true;
+			sprite.Hide(false);
+			enabled = true;
 		}
 		// A chest ignores hits while the game is frozen. Balls open it too, not just fire.
 		if (GameControl.freeze == 0 && (other.gameObject.tag == "fire" || other.gameObject.tag == "fireball" || other.gameObject.tag == "ball") && mode == 1)
@@ -45,17 +45,16 @@ public class Truhe : MonoBehaviour
 			mode = 0;
 			sprite.PlayAnim(0);
 			// The flame appears 1 unit above the chest's position.
-			sc.flame(((Component)this).transform.position.x, ((Component)this).transform.position.y + 1f);
-			sc.sfx((object)43, (object)((Component)this).transform.position.x, ((Component)this).transform.position.y);
-			sc.goldrain(6, ((Component)this).transform.position.x, ((Component)this).transform.position.y);
+			sc.flame(transform.position.x, transform.position.y + 1f);
+			sc.sfx(43, transform.position.x, transform.position.y);
+			sc.goldrain(6, transform.position.x, transform.position.y);
 			if (other.gameObject.tag == "fireball")
 			{
 				sc.polar(other.gameObject.transform.position.x, other.gameObject.transform.position.y);
-				int off = GameControl.off;
 				Vector3 position = other.gameObject.transform.position;
 				// The fireball is moved to GameControl.off, taking it out of play. Balls and fire
 				// are left where they are.
-				float num = (position.x = off);
+				position.x = GameControl.off;
 				other.gameObject.transform.position = position;
 			}
 		}
@@ -65,8 +64,8 @@ public class Truhe : MonoBehaviour
 	{
 		if (other.gameObject.tag == "near")
 		{
-			((SpriteBase)sprite).Hide(true);
-			((Behaviour)this).enabled = false;
+			sprite.Hide(true);
+			enabled = false;
 		}
 	}
 }

@@ -15,17 +15,17 @@ public class Vase : MonoBehaviour
 		// sn[26] flags the break sound this vase plays through sc.sfx.
 		GameControl.sn[26] = 1;
 		sc = (SoundControl)GameObject.Find("SoundC").GetComponent(typeof(SoundControl));
-		((SpriteBase)sprite).SetColor(GameControl.levelcol);
-		((SpriteBase)sprite).Hide(true);
-		((Behaviour)this).enabled = false;
+		sprite.SetColor(GameControl.levelcol);
+		sprite.Hide(true);
+		enabled = false;
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.tag == "near")
 		{
-			((SpriteBase)sprite).Hide(false);
-			((Behaviour)this).enabled = true;
+			sprite.Hide(false);
+			enabled = true;
 		}
 		// Fire, fireballs and balls all break the vase. Each hit drops 6 gold.
 		if (other.gameObject.tag == "fire" || other.gameObject.tag == "fireball" || other.gameObject.tag == "ball")
@@ -35,18 +35,17 @@ public class Vase : MonoBehaviour
 				sc.polar(other.gameObject.transform.position.x, other.gameObject.transform.position.y);
 			}
 			// The flame appears half a unit below the vase's position.
-			sc.flame(((Component)this).transform.position.x, ((Component)this).transform.position.y - 0.5f);
-			sc.sfx((object)26, (object)((Component)this).transform.position.x, ((Component)this).transform.position.y);
-			sc.goldrain(6, ((Component)this).transform.position.x, ((Component)this).transform.position.y);
+			sc.flame(transform.position.x, transform.position.y - 0.5f);
+			sc.sfx(26, transform.position.x, transform.position.y);
+			sc.goldrain(6, transform.position.x, transform.position.y);
 			if (other.gameObject.tag == "fireball")
 			{
 				// Fireballs are sent to x = -45, out of play. Balls keep moving.
-				int num = -45;
 				Vector3 position = other.gameObject.transform.position;
-				float num2 = (position.x = num);
+				position.x = -45;
 				other.gameObject.transform.position = position;
 			}
-			((Component)this).gameObject.active = false;
+			gameObject.active = false;
 		}
 	}
 
@@ -54,8 +53,8 @@ public class Vase : MonoBehaviour
 	{
 		if (other.gameObject.tag == "near")
 		{
-			((SpriteBase)sprite).Hide(true);
-			((Behaviour)this).enabled = false;
+			sprite.Hide(true);
+			enabled = false;
 		}
 	}
 }

@@ -85,8 +85,4 @@ public class pAway : MonoBehaviour
 		}
 	}
 
-	public virtual void  Main ()
-	{
-	}
-
 }

@@ -135,8 +135,4 @@ public class pElevator : MonoBehaviour
 		drive = 1;
 	}
 
-	public virtual void  Main ()
-	{
-	}
-
 }

@@ -47,7 +47,7 @@ public class pFall : MonoBehaviour
 							landPos.y = hit.point.y + 1.1f;
 							fall.transform.position = landPos;
 						}
-						// A small negative g starts the rise, and because of it line 306 skips the
+						// A small negative g starts the rise, and because of it OnTriggerStay skips the
 						// sink sound.
 						g = -.1f;
 						mode = 2;
@@ -109,10 +109,6 @@ public class pFall : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Player") onit = 0;
 		if (other.gameObject.tag == "near") mode = 2;
-	}
-
-	public virtual void  Main ()
-	{
 	}
 
 }

@@ -96,8 +96,4 @@ public class pHoverH : MonoBehaviour
 		if (other.gameObject.tag == "near") enabled = false;
 	}
 
-	public virtual void  Main ()
-	{
-	}
-
 }

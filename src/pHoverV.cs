@@ -101,8 +101,4 @@ public class pHoverV : MonoBehaviour
 		if (other.gameObject.tag == "Player") onit = 0;
 	}
 
-	public virtual void  Main ()
-	{
-	}
-
 }

@@ -61,8 +61,4 @@ public class pJumper : MonoBehaviour
 		}
 	}
 
-	public virtual void  Main ()
-	{
-	}
-
 }

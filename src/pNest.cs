@@ -43,8 +43,4 @@ public class pNest : MonoBehaviour
 		if (other.gameObject.tag == "near") sprite.Hide(true);
 	}
 
-	public virtual void  Main ()
-	{
-	}
-
 }

@@ -43,8 +43,8 @@ public void Update () {
 				
 	
 		if ((GameControl.isjumping < 0) && (onit == 1)) {
-		bool truth = Physics.Raycast (new Vector3(GameControl.px,GameControl.py+0.5f,0),-Vector3.up, out hit); 
-		if (truth) {
+		bool grounded = Physics.Raycast (new Vector3(GameControl.px,GameControl.py+0.5f,0),-Vector3.up, out hit); 
+		if (grounded) {
 		if (hit.distance < 3.5f) {
 		if (hit.collider.gameObject.tag == "pSwing") {
 		// posx keeps the rider's offset from the sprite centre, nudged by tilt, so the player
@@ -69,8 +69,8 @@ public void OnTriggerStay(Collider other) {
 	if (GameControl.px > sprite.transform.position.x-6) {
 	if (GameControl.px < sprite.transform.position.x+6) {
 	if (other.gameObject.tag == "Player") { 
-	bool truth = Physics.Raycast (new Vector3(GameControl.px,GameControl.py,0),-Vector3.up, out hit); 
-	    if (truth) {
+	bool grounded = Physics.Raycast (new Vector3(GameControl.px,GameControl.py,0),-Vector3.up, out hit); 
+	    if (grounded) {
 		if (hit.distance < 2.3f) {
 		if (hit.collider.gameObject.tag == "pSwing") {
 		if ((onit == 0) && (Mathf.Abs (GameControl.tilt) < 2)) {

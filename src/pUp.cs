@@ -84,8 +84,8 @@ public void Update () {
 	if (onit == 1) {
 	if (GameControl.isjumping <= 0) {
 	if (Vector3.Distance (transform.position,new Vector3 (GameControl.px,GameControl.py,0)) < 5) {
-	bool truth = Physics.Raycast (new Vector3(GameControl.px,GameControl.py+0.5f,0),-Vector3.up, out hit); 
-	    if (truth) {
+	bool grounded = Physics.Raycast (new Vector3(GameControl.px,GameControl.py+0.5f,0),-Vector3.up, out hit); 
+	    if (grounded) {
 		if (hit.distance < 3.25f) {
 		if (hit.collider.gameObject.tag == "pup") {
 		// Pins the player's height just above the lift while riding, as long as they are not
@@ -115,8 +115,8 @@ public void Update () {
 public void OnTriggerStay(Collider other) { 
      if (other.gameObject.tag == "Player") { 
 	 enabled = true;
-	 bool truth = Physics.Raycast (new Vector3(GameControl.px,GameControl.py,0),-Vector3.up, out hit); 
-	    if (truth) {
+	 bool grounded = Physics.Raycast (new Vector3(GameControl.px,GameControl.py,0),-Vector3.up, out hit); 
+	    if (grounded) {
 		if (hit.distance < 2.3f) {
 		if (hit.collider.gameObject.tag == "pup") {
 		// Only boards from rest, so contact during travel or the cooldown does not restart the

@@ -55,9 +55,9 @@ public void OnTriggerEnter (Collider other) {
 
 public void OnTriggerStay(Collider other) {
      if (other.gameObject.tag == "Player") { 
-	    bool truth = Physics.Raycast (new Vector3(GameControl.px,GameControl.py,0),-Vector3.up, out hit); 
+	    bool grounded = Physics.Raycast (new Vector3(GameControl.px,GameControl.py,0),-Vector3.up, out hit); 
 
-	    if (truth) {
+	    if (grounded) {
 		if (hit.distance < 2.2f) {
 		if (mode != 1) {		
 		if (hit.collider.gameObject.tag == "platte") {
